@@ -1,0 +1,15 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using Microsoft.VisualC;
+
+/// <summary>
+/// Opaque 28-byte layout; the int field only fixes alignment, not length.
+/// </summary>
+[StructLayout(LayoutKind.Sequential, Size = 28)]
+[NativeCppClass]
+[MiscellaneousBits(65)]
+[DebugInfoInPDB]
+internal struct LGSPCEAC
+{
+	private int A;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Holds no state and has no members beyond an empty constructor.
+/// </summary>
+internal class NativeHelper
+{
+	public NativeHelper()
+	{
+	}
+}

@@ -1,0 +1,20 @@
+using System.Reflection;
+using SelviZa.ApiFramework.Core;
+using SelviZa.ApiFramework.Properties;
+using SelviZa.PointCloudEngine.PointClouds;
+
+namespace SelviZa.PointCloudEngine.Mesh
+{
+	/// <summary>
+	/// Remote meshfile object representing a mesh or set of meshes
+	/// </summary>
+	[TypeInfo("com.SelviZa.PointCloudEngine.Mesh.Mesh", TypeCategory.RemotableInterface)]
+	public interface IRMesh : IRPropertyContainer
+	{		
+		/// <summary>
+		/// Underlying pointcloud
+		/// </summary>
+		[return: FieldType("SelviZa.PointCloudEngine.PointClouds.PointEditor3D", "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointEditor3D")]
+		IRProperties3D Vertexes { get; }
+	}
+}
