@@ -1,4 +1,4 @@
-using LanmeRel;
+using static SelviZa.Exceptions.LanmeRel;
 using log4net;
 
 namespace SelviZa.Exceptions.log4net

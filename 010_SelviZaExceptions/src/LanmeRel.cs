@@ -33,7 +33,12 @@ namespace SelviZa.Exceptions
             /// <summary>
             /// The reason is that some code decided to log this specific exception
             /// </summary>
-            OnLog
+            OnLog,
+
+            /// <summary>
+            /// The reason is that the exception reached the top of a thread without being handled
+            /// </summary>
+            PreviouslyUnhandledException
         }
 
         internal static void Log(Exception e, LogReason reason)

@@ -60,6 +60,22 @@ namespace SelviZa.IO {
       // single generic Run.
       Run<object>(new WithReturn(() => { method(); return null; }));
     }
+
+    ///<summary>
+    /// Run a method which can throw an exception of type T and return its result.
+    /// If an exception of type T is thrown and passes <see cref="FilterException"/>, the method is
+    /// retried after the delay; after the last attempt the exception is rethrown.
+    ///</summary>
+    public TResult Run<TResult>(RetryLoop<T>.WithReturn method) {
+      for (int attempt = 1; ; attempt++) {
+        try {
+          return (TResult)method();
+        } catch (T e) {
+          if (attempt >= _MaxAttempts || !FilterException(e)) throw;
+        }
+        System.Threading.Thread.Sleep(_DelayInMS);
+      }
+    }
   }
   /// <summary>
   /// Implement a class that retries commands of T type IOException
