@@ -426,7 +426,7 @@ namespace SelviZa.Geometry
             foreach (LineSegment3D lineSegment in Edges)
             {
                 crossing = new Point3D();
-                if (lineSegment.IntersectsWith(plane, out crossing))
+                if (lineSegment.IntersectsWith(plane, ref crossing))
                     interiorBox.Add(crossing);
             }
 

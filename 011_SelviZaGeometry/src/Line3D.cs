@@ -392,7 +392,7 @@ namespace SelviZa.Geometry
 				// Each plane is taken to bound the hull, with its normal pointing inward. A normal
 				// along the direction means the line enters there, which raises start; a normal
 				// against the direction means it leaves there, which lowers end.
-				if (plane.Intersects(this, out intsectPoint, 0.0, 0.0))
+				if (plane.Intersects(this, ref intsectPoint, 0.0, 0.0))
 				{
 					Vector3D normal = plane.Normal;
 					double normalProjNDirection = normal.Dot(_Direction);

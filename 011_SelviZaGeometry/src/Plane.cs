@@ -297,6 +297,11 @@ namespace SelviZa.Geometry
 			return true;
 		}
 
+		public bool Intersects(Plane plane, ref Line3D intersectionLine)
+		{
+			return Intersects(plane, ref intersectionLine, 0.0, 0.0);
+		}
+
 		//return intersection P by line
 		public bool Intersects(Line3D line, ref Point3D intersectionPoint, double distanceTolerance,
 								double angleTolerance)
@@ -327,6 +332,11 @@ namespace SelviZa.Geometry
 			intersectionPoint = line.Point + t * line.Direction;
 
 			return true;
+		}
+
+		public bool Intersects(Line3D line, ref Point3D intersectionPoint)
+		{
+			return Intersects(line, ref intersectionPoint, 0.0, 0.0);
 		}
 
 		public Point3D ClosestPointTo(Point3D point)

@@ -96,6 +96,15 @@ namespace SelviZa.LinearAlgebra
         }
 
         /// <summary>
+        /// Constructor converting from a PolarPoint, the reverse of ToPolarPoint
+        /// </summary>
+        /// <param name="point"></param>
+        public StandardPolarPoint(PolarPoint point)
+            : this(GetTheta(point.Theta), point.Phi, point.R)
+        {
+        }
+
+        /// <summary>
         /// Delegate constructor
         /// </summary>
         /// <param name="p"></param>

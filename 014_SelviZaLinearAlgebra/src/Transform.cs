@@ -1,3 +1,4 @@
+using System;
 using SelviZa.PrivateUtilities;
 
 namespace SelviZa.LinearAlgebra

@@ -108,7 +108,7 @@ namespace SelviZa.SDK.Registration
 	[SuppressUnmanagedCodeSecurity()]
     public class Mkl
     {
-        const string DllName = "mkl_lapack64.dll";
+        const string DllName = "liblapack.so.3";
 
         /// <summary>
         /// Find eigenvalues and optionally, the corresponding eigenvectors.
@@ -213,7 +213,7 @@ namespace SelviZa.SDK.Registration
         /// If JOBZ = 'N', then IFAIL is not referenced.
         /// </param>
         /// <param name="info">0 on success, otherwise an error code.</param>
-		[DllImport(DllName, EntryPoint = "dsyevx", CallingConvention = CallingConvention.Cdecl, ExactSpelling = true)]
+		[DllImport(DllName, EntryPoint = "dsyevx_", CallingConvention = CallingConvention.Cdecl, ExactSpelling = true)]
 		public static extern void dsyevx ( ref char jobz, ref char range, ref char uplo,      
 											ref int n, [In(), Out()] double[] a, ref int lda, 
 											ref double vl, ref double vu, ref int il, ref int iu, ref double abstol, 
