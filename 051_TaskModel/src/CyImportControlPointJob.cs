@@ -1,14 +1,11 @@
 using System;
 using System.Collections.Generic;
 
-using SelviZa.ProjectModel;
 using System.Xml;
-using SelviZa.TransmissionFormats.Laserscan;
 using SelviZa.LinearAlgebra;
 using SelviZa.Cyclone.Scan;
 using System.Collections;
 using System.Drawing.Drawing2D;
-using ImageUtility;
 
 namespace TaskModel
 {

@@ -4,15 +4,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 
-using SelviZa.ModelSpace;
-using SelviZa.ProjectModel;
-using SelviZa.LandXMLClasses;
 
-using SelviZa.Globals;
-using SelviZa.RegistrationServerClient;
-using ImageUtility;
 using SelviZa.Cyclone.Scan;
-using Alrinor.Application.Log;
 
 namespace TaskModel
 {

@@ -10,7 +10,7 @@ namespace TaskModel
     /// and children.
     /// </summary>
     [Obfuscation(Exclude = true, ApplyToMembers = true)]
-    public interface ICyImportJob
+    public interface ICyImportJob : ICySelectableObject
     {
         IImportOptions ImportOptions { get; }
         string FullFileName { get; set; }

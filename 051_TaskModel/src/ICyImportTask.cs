@@ -7,7 +7,7 @@ namespace TaskModel
     /// One source file (CbcFileName) and the jobs read from it, plus a work folder on disk.
     /// </summary>
     [Obfuscation(Exclude = true, ApplyToMembers = true)]
-    public interface ICyImportTask
+    public interface ICyImportTask : ICySelectableObject
     {
         string CbcFileName { get; set; }
         IList<ICyImportJob> Jobs { get; set; }

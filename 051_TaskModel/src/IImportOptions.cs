@@ -43,6 +43,7 @@ namespace TaskModel
     [Obfuscation(Exclude = true, ApplyToMembers = true)]
     public enum OptionsMask
     {
+        None = 0,
         EstimateNormals = 0x1,
         MapColors = 0x2,
         IncludeImages = 0x4,

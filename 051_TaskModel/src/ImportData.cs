@@ -5,11 +5,7 @@ using System.Xml;
 using System.IO;
 
 using SelviZa.LinearAlgebra;
-using SelviZa.Cyclone.Utils.File;
-using SelviZa.Cyclone.Utils.CyclTools;
-using SelviZa.Cyclone.Utils.Util;
-using SelviZa.Cyclone.Utils.HxiCom;
-using SelviZa.Cyclone.Utils.CyclLib;
+using static SelviZa.Cyclone.Utils.HxiCom;
 using SelviZa.TruViewPublish.API;
 
 namespace TaskModel

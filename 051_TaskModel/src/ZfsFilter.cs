@@ -1,7 +1,5 @@
 using System;
 
-using Alrinor.Cyclone.GeoUtilities;
-using ImageUtility;
 using System.Globalization;
 
 namespace TaskModel
