@@ -6,13 +6,12 @@ using System.Runtime.Remoting;
 using System.IO;
 
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Interfaces;
 using SelviZa.ApiFramework.Services;
 using SelviZa.Exceptions;
 
 namespace SelviZa.ApiFramework.Servers
 {
-    public class AggregatedRemotableServiceManager : MarshalByRefObject, IRRemotableServiceManager
+    public class AggregatedRemotableServiceManager : MarshalByRefObject, IRRemotableServiceManager, IList<IRRemotableServiceManager>, IDisposable
     {
         #region Private nested class (DelegatingRemotableServiceFactory)
 

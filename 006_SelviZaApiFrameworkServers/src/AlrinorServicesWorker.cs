@@ -176,12 +176,12 @@ namespace SelviZa.ApiFramework.Servers
                 }
             }
 
-            // Load all subgroups
-            foreach (ConfigurationSectionGroup childGroup in group.SectionGroups)
+            // Load all subgroups (by name: Mono's collection enumerates the names, not the groups)
+            foreach (string childGroupName in group.SectionGroups.Keys)
             {
                 // Child groups are read with isTopLevel false, so server settings sections are
                 // only accepted directly in the root group.
-                InnerReadPlugInGroup(childGroup, false, sharedConfiguration);
+                InnerReadPlugInGroup(group.SectionGroups[childGroupName], false, sharedConfiguration);
             }
 
             Logger.Info(StringTable.DoneLoadingServicesGroupFormat(group.SectionGroupName));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using SelviZa.ApiFramework.Debug;
 using SelviZa.ApiFramework.Services;
 using SelviZa.ApiFramework.Core;
 using SelviZa.Exceptions;

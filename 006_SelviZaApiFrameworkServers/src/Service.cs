@@ -5,7 +5,6 @@ namespace SelviZa.ApiFramework.Servers
 
     using System.ServiceProcess;
 
-    using SelviZa.ApiFramework.Receivers;
     using System.Diagnostics;
 
     using System.Runtime.Remoting;

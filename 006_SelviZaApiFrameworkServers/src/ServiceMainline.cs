@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.ServiceProcess;
-using SelviZa.ApiFramework.Debug;
 
 namespace SelviZa.ApiFramework.Servers {
     /// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.Remoting.Lifetime;
 using System.ServiceProcess;
-using SelviZa.ApiFramework.Debug;
 using log4net;
 using SelviZa.ApiFramework.Core;
 using System.Threading;

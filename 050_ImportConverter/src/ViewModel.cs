@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Xml;
 using System.IO;
 using SelviZa.Cyclone.Scan;
-using SelviZa.Cyclone.Utils.HxiCom;
+using static SelviZa.Cyclone.Utils.HxiCom;
 using SelviZa.Cyclone;
 using SelviZa.LinearAlgebra;
 
@@ -688,7 +688,7 @@ namespace ImportConverter
                         {
                             // Every scan world with an ex-image list gets a cube job, even when
                             // that list is empty.
-                            ICyImportJob cubeJob = CyJobFactory.CreateJob("Cube", CyJobType.Cube);
+                            ICyImportJob cubeJob = CyJobFactory.CreateJob("Cube", CyJobType.CubeImage);
 
                             TaskModel.TaskModel.ICyImportCubeImageJob jobCube = (cubeJob as TaskModel.TaskModel.ICyImportCubeImageJob);
 

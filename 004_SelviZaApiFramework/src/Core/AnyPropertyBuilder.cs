@@ -4,6 +4,7 @@ namespace SelviZa.ApiFramework.Core
 	using System.Collections;
 	
 	using SelviZa.Exceptions;
+	using SelviZa.PrivateUtilities;
 
 	/// <summary>
 	/// This class provides functionality to construct AnyProperty instances from .NET constructs.

@@ -1,6 +1,6 @@
 using System;
 using SelviZa.ApiFramework.Core;
-using NVNamedValues;
+using static SelviZa.ApiFramework.Core.NVNamedValues;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 

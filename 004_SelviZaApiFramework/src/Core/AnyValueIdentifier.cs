@@ -2,7 +2,7 @@ namespace SelviZa.ApiFramework.Core
 {
 	
 	using System.Runtime.Serialization;
-	using NVNamedValues;
+	using static NVNamedValues;
 	
 	/////////////////////////////////////////////////////////////////////////////////
 	////// <summary>An AnyValue decorator that contains a non-null Identifier.</summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Security.Permissions;
 
-using SelviZa.ApiFramework.Attributes;
 using SelviZa.ApiFramework.Core;
 using SelviZa.Exceptions;
 

@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Security.Permissions;
 using System.Runtime.Serialization;
 
-using SelviZa.ApiFramework.Core.Generated;
 using SelviZa.Exceptions;
 
 #endregion

@@ -311,7 +311,7 @@ namespace SelviZa.ApiFramework.Core
 		}
 
 		/// <inheritdoc/>
-		protected override void SetApiEnumByIndex(int index,SelviZa.ApiFramework.ApiEnum value)
+		protected override void SetApiEnumByIndex(int index,SelviZa.ApiFramework.Core.ApiEnum value)
 		{
 			switch (index)
 			{

@@ -365,7 +365,7 @@ namespace SelviZa.ApiFramework.Core
 		}
 
 		/// <inheritdoc/>
-		protected override void SetApiEnumByIndex(int index,SelviZa.ApiFramework.ApiEnum value)
+		protected override void SetApiEnumByIndex(int index,SelviZa.ApiFramework.Core.ApiEnum value)
 		{
 			// An ApiEnum value is refused the same way, so neither field can be set from an enum.
 			switch (index)

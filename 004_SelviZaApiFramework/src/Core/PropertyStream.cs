@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections;
 using System.Collections.Generic;
 
-using SelviZa.ApiFramework.UtilityInterfaces;
 using SelviZa.Exceptions;
 using SelviZa.PrivateUtilities;
 

@@ -24,6 +24,10 @@ namespace SelviZa.ApiFramework.Core
         ValueTypeInterface,
         RemotableInterface,
         Object,
-        Timestamp
+        Timestamp,
+        /// <summary>The primitive category under the name TypeInfo uses for it.</summary>
+        Unknown = Primitive,
+        /// <summary>The primitive category under the name the primitive deserializer uses for it.</summary>
+        Normal = Primitive
     }
 }

@@ -6,7 +6,6 @@ using System.Text;
 using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using SelviZa.Exceptions;
-using SelviZa.PrivateUtilities.Utilities;
 
 namespace SelviZa.ApiFramework.Core
 {

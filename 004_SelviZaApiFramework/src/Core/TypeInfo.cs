@@ -15,7 +15,7 @@ namespace SelviZa.ApiFramework.Core
     /// </summary>
     [Serializable]
     [TypeInfoAttribute("SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.TypeInfo", TypeCategory.TypeInfo, null)]
-    public sealed class TypeInfo : ICloneable, System.ICloneable, IEquatable<TypeInfo>, ISerializable
+    public sealed class TypeInfo : IVisitorCloneable, System.ICloneable, IEquatable<TypeInfo>, ISerializable
     {
         /**
          * The truncation name of the data type.
@@ -935,12 +935,12 @@ namespace SelviZa.ApiFramework.Core
             return typeInfo;
         }
 
-        object ICloneable.Clone(CopyVisitor cloned)
+        object IVisitorCloneable.Clone(CopyVisitor cloned)
         {
             return Clone(cloned);
         }
 
-        bool ICloneable.Equals(Object other, ComparisonVisitor compared)
+        bool IVisitorCloneable.Equals(Object other, ComparisonVisitor compared)
         {
             return Equals(other, compared);
         }

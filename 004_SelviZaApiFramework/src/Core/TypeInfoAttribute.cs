@@ -39,6 +39,16 @@ namespace SelviZa.ApiFramework.Core
 		}
 
 		/// <summary>
+		/// Contructs a TypeInfo attribute for a type that truncates to no other type
+		/// </summary>
+		/// <param name="typeName">The explicit type name</param>
+		/// <param name="typeCategory">The type's type category</param>
+		public TypeInfoAttribute(string typeName, TypeCategory typeCategory)
+			: this(typeName, typeCategory, null)
+		{
+		}
+
+		/// <summary>
 		/// The explicit type name
 		/// </summary>
 		/// <seealso cref="TypeInfoAttribute"/>

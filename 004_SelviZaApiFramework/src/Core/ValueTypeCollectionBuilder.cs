@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using SelviZa.PrivateUtilities;
 using SelviZa.Exceptions;
 
-using SelviZa.ApiFramework.UtilityInterfaces;
 
 namespace SelviZa.ApiFramework.Core
 {

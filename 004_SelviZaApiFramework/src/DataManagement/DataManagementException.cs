@@ -7,7 +7,6 @@ using SelviZa.Exceptions;
 #region Using SelviZa.ApiFramework
 
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Transactions.Parameters;
 
 #endregion
 

@@ -6,6 +6,7 @@ namespace SelviZa.ApiFramework.DataManagement
 	using System.Reflection;
 	using System.Runtime.Serialization;
 	using SelviZa.ApiFramework.Core;
+	using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 	/// <summary>
 	/// Holds the base type's fields plus fields added at runtime. Indexes below mParentSize go to

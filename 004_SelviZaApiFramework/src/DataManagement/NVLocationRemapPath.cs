@@ -5,8 +5,8 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Exceptions;
 using SelviZa.ApiFramework.Properties;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.ApiFramework.DataManagement
 {

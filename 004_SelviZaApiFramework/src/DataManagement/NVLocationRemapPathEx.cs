@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using SelviZa.ApiFramework.Core;
-using SelviZa.PrivateUtilities.DataHandling;
 
 namespace SelviZa.ApiFramework.DataManagement
 {

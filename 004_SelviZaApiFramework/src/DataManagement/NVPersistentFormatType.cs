@@ -7,7 +7,6 @@ using System.Security.Permissions;
 #region Using SelviZa.ApiFramework
 
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Transactions.Parameters;
 using SelviZa.ApiFramework.DataManagement;
 
 #endregion

@@ -8,6 +8,7 @@ using System.Security.Permissions;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Services;
 using SelviZa.ApiFramework.Properties.MutableTypes;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.ApiFramework.DataManagement {
 

@@ -5,7 +5,6 @@ using System.Runtime.Serialization;
 #region Using SelviZa.ApiFramework
 
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Transactions.Parameters;
 
 #endregion
 

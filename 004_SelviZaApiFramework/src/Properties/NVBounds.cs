@@ -3,6 +3,7 @@ using System.Collections;
 using System.Reflection;
 
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.ApiFramework.Properties
 {

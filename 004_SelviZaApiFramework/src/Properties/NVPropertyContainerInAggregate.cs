@@ -9,7 +9,6 @@ using SelviZa.ApiFramework.Core;
 
 namespace SelviZa.ApiFramework.Properties
 {
-	using Field = Core.Field;
 	using TypeCategory = Core.TypeCategory;
 	using TypeInfo = Core.TypeInfo;
 	using TypeInfoAttribute = Core.TypeInfoAttribute;

@@ -12,6 +12,7 @@ namespace SelviZa.ApiFramework.Properties
 
 	using SelviZa.ApiFramework.Core;
 	using SelviZa.Exceptions;
+	using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 	
 	[TypeInfo("SelviZa.ApiFramework:com.SelviZa.ApiFramework.Properties.RenameEx", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]

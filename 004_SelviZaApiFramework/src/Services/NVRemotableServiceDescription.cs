@@ -12,6 +12,7 @@ namespace SelviZa.ApiFramework.Services
     
     #region API imports
     using SelviZa.ApiFramework.Core;
+    using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
     #endregion
     
     /// <name>RemotableServiceDescription</name>

@@ -7,6 +7,7 @@ using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
 using SelviZa.PrivateUtilities;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.ApiFramework.Tuples
 {

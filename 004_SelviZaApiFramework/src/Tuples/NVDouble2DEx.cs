@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.ApiFramework.Tuples
 {

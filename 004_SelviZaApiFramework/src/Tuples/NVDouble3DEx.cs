@@ -8,6 +8,7 @@ using System.Reflection;
 using SelviZa.ApiFramework.Core;
 using SelviZa.PrivateUtilities;
 using SelviZa.Licensing;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.ApiFramework.Tuples
 {

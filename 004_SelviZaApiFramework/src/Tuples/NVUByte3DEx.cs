@@ -8,6 +8,7 @@ using System.Reflection;
 
 using SelviZa.ApiFramework.Core;
 using SelviZa.Exceptions;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 
 namespace SelviZa.ApiFramework.Tuples

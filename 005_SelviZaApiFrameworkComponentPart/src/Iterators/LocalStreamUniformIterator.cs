@@ -16,6 +16,7 @@ namespace SelviZa.ApiFramework.ComponentParts.Iterators
   using SelviZa.ApiFramework;
   using SelviZa.ApiFramework.Core;
   using SelviZa.ApiFramework.Core.Utilities;
+  using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 
   /// <summary>

@@ -204,7 +204,7 @@ namespace ImportConverter.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Convert all.
+        ///   Looks up a localized string similar to Convert selected.
         /// </summary>
         internal static string RunSelected {
             get {

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Runtime.Serialization;
 
-using SelviZa.ApiFramework.UtilityInterfaces;
 using SelviZa.Exceptions;
 using SelviZa.Licensing;
 using SelviZa.PrivateUtilities;

@@ -1,6 +1,5 @@
 using System;
 using SelviZa.Exceptions;
-using SelviZa.Licensing.Diagnostics;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 

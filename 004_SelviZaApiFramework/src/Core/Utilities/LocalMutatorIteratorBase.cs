@@ -1,4 +1,3 @@
-using SelviZa.ApiFramework.Attributes;
 using SelviZa.Exceptions;
 
 namespace SelviZa.ApiFramework.Core.Utilities

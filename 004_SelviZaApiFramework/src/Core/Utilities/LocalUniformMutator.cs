@@ -4,7 +4,6 @@ using System.Linq;
 using System.Runtime.Serialization;
 using SelviZa.Exceptions;
 using SelviZa.PrivateUtilities;
-using SelviZa.PrivateUtilities.Diagnostics;
 
 namespace SelviZa.ApiFramework.Core.Utilities
 {

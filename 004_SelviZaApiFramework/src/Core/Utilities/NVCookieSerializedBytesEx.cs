@@ -7,6 +7,7 @@ namespace SelviZa.ApiFramework.Core.Utilities
 	using System.Runtime.Serialization;
 
 	using SelviZa.ApiFramework.Core;
+	using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 	/// <summary>
 	/// Same layout as the other extensible record: base fields first, then added fields from index

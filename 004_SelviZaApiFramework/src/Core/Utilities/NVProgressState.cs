@@ -4,7 +4,6 @@ using System.Reflection;
 using System.Security;
 using System.Security.Permissions;
 
-using SelviZa.ApiFramework.Attributes;
 using SelviZa.ApiFramework.Core;
 using SelviZa.Exceptions;
 

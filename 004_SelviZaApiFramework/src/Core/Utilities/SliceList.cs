@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
-using SelviZa.ApiFramework.Core.Generated;
 using SelviZa.Exceptions;
 
 #endregion

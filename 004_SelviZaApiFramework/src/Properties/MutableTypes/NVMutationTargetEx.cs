@@ -6,6 +6,7 @@ using System.Security.Permissions;
 using System.Runtime.Serialization;
 
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.ApiFramework.Properties.MutableTypes
 {

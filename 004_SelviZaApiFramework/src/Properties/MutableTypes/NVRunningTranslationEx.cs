@@ -5,6 +5,7 @@ using System.Security.Permissions;
 using System.Collections;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties.MutableTypes;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.ApiFramework.Properties.MutableTypes
 {

@@ -6,12 +6,6 @@ using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.DataManagement;
-using SelviZa.ApiFramework.Properties.Aliasing;
-using SelviZa.ApiFramework.Properties.ClientAware;
-using SelviZa.ApiFramework.Transactions;
-using SelviZa.ApiFramework.Transactions.Parameters;
-using SelviZa.ApiFramework.Transactions.Parameters.Runtime;
-using SelviZa.ApiFramework.Transactions.Parameters.Reflection;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Properties.Queries;
 

@@ -1,13 +1,13 @@
 namespace SelviZa.ApiFramework.Properties.Queries
 {
 	using SelviZa.ApiFramework.Core;
-	using SelviZa.ApiFramework.Core.Base;
 	using System;
 	using System.Collections;
 	using System.Collections.Generic;
 	using System.Reflection;
 	using System.Runtime.Serialization;
 	using System.Security.Permissions;
+	using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
     
 	/// <summary>
 	/// A multipart filter query that returns up to a specified number of child elements of and including a specified element of any kind.<para>&#160;Extension surface.</para>

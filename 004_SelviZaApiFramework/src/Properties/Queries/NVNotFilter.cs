@@ -35,7 +35,6 @@ using System.Security.Permissions;
 		
 		}
 		
-		[Obfuscation(Exclude=true,ApplyToMembers=true)]
 		protected NVNotFilter(global::SelviZa.ApiFramework.Core.TypeInfo typeInfo, bool fromSubclass):base(typeInfo,true)
 		{
 		

@@ -4,6 +4,7 @@ using System.Runtime.Serialization;
 using System.Reflection;
 using System.Collections;
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.ApiFramework.Properties.Queries
 {

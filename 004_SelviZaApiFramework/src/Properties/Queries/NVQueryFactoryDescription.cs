@@ -7,6 +7,7 @@ namespace SelviZa.ApiFramework.Properties.Queries
 {
     using System;
     using System.Reflection;
+    using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
     #region API imports
     using SelviZa.ApiFramework.Services;
     #endregion

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Security.Permissions;
 using System.Runtime.Serialization;
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.ApiFramework.Properties.Queries {
 	/// <include file="InlineDocs.xml" path="InlineDocs/Class[@name='RunningQueryEx']/summary/*"/>

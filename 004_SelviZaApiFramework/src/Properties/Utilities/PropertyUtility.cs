@@ -5,6 +5,7 @@ using SelviZa.ApiFramework.Properties.Queries;
 using SelviZa.ApiFramework.Properties.Queries.Utilities;
 using SelviZa.ApiFramework.Services.Utilities;
 using SelviZa.Licensing;
+using SelviZa.PrivateUtilities;
 
 namespace SelviZa.ApiFramework.Properties.Utilities
 {

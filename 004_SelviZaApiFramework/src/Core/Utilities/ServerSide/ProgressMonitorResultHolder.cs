@@ -1,5 +1,4 @@
 using System;
-using SelviZa.ApiFramework.Runtime.Exceptions;
 using SelviZa.Exceptions;
 
 namespace SelviZa.ApiFramework.Core.Utilities.ServerSide
