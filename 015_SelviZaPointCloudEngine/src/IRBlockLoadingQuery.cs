@@ -2,10 +2,8 @@ namespace SelviZa.PointCloudEngine
 {
     using System.Collections.Generic;
     using SelviZa.ApiFramework.Core;
-    using SelviZa.ApiFramework.Core.Remoting;
     using SelviZa.ApiFramework.Properties.Queries;
     using SelviZa.PointCloudEngine.Images;
-    using SelviZa.PointCloudEngine.PointClouds.Conversion;
 
     namespace PointClouds
     {

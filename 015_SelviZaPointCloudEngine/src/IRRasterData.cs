@@ -2,8 +2,6 @@ namespace SelviZa.PointCloudEngine
 {
     using System;
     using SelviZa.ApiFramework.Core;
-    using SelviZa.ApiFramework.Core.Remoting;
-    using SelviZa.PointCloudEngine.PointClouds.Conversion;
 
     namespace Images
     {

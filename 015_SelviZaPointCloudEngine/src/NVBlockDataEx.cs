@@ -4,10 +4,8 @@ namespace SelviZa.PointCloudEngine
     using System.Security.Permissions;
     using System.Runtime.Serialization;
     using SelviZa.ApiFramework.Core;
-    using SelviZa.PointCloudEngine.PointClouds.Conversion;
     using System.Collections;
 
-    using SelviZa.ApiFramework.Core.Remoting;
     namespace PointClouds
     {
 
@@ -18,7 +16,7 @@ namespace SelviZa.PointCloudEngine
         /// </summary>
         [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
         [Serializable()]
-        [SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.BlockDataEx", SelviZa.ApiFramework.Core.TypeCategory.Structure, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.NamedValuesEx")]
+        [SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.BlockDataEx", SelviZa.ApiFramework.Core.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.NamedValuesEx")]
         [ExtendedNamedValues]
         public sealed class NVBlockDataEx : NVBlockData, IDynamicNamedValues
         {

@@ -4,6 +4,8 @@ using SelviZa.ApiFramework.Core;
 
 namespace SelviZa.PointCloudEngine.Analyses.ColumnStream
 {
+  using WellKnownFields = SelviZa.PointCloudEngine.WellKnownFields;
+
   [SuppressMessage("Microsoft.Maintainability", "CA1506:AvoidExcessiveClassCoupling",
     Justification = "Not as complex as it looks.")]
   public class DecompressorFactory

@@ -15,7 +15,7 @@ namespace SelviZa.PointCloudEngine.Analyses.ColumnStream
       IItemCache answer;
       int start = streamInfo.GetStart(type);
       int stride = streamInfo.Stride;
-      if (type == StreamType.Point3D)
+      if (type == StreamType.Point)
       {
         // The cast assumes the factory returns the matching converter for each type.
         var converter = (ConverterPoint3D) DataConverterFactory.BuildDataConverter(type, rowCount);

@@ -3,6 +3,8 @@ using SelviZa.ApiFramework.Core;
 
 namespace SelviZa.PointCloudEngine.Analyses.ColumnStream
 {
+  using WellKnownFields = SelviZa.PointCloudEngine.WellKnownFields;
+
   internal class StreamInfoFactory
   {
     private static readonly Dictionary<FieldDescription, StreamType> _StreamTypeFromField =

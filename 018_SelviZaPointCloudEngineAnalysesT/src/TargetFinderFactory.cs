@@ -169,7 +169,7 @@ namespace SelviZa.PointCloudEngine.Analyses.TargetFinder
             }
 
             // Create a subsampler
-            Subsampler subsampler = new Subsampler(rowCount, typeInfo, subsample);
+            Subsampler subsampler = new Subsampler(rowCount, typeInfo.GetBytePackingSize(), subsample);
 
             // Compute the modified counts
             int subsampledRows = subsampler.GetSubsampledCount(rowCount);
@@ -267,15 +267,15 @@ namespace SelviZa.PointCloudEngine.Analyses.TargetFinder
             if (subsample == 1)
             {
                 // Build the target finder
-                ITargetFinderInner targetFinder = BuildSplitRowInner(rowCount, columnCount, splitRow, primaryWindow, typeInfo, scanHorizontalResolution, scanVerticalResolution);
+                ITargetFinderInner innerTargetFinder = BuildSplitRowInner(rowCount, columnCount, splitRow, primaryWindow, typeInfo, scanHorizontalResolution, scanVerticalResolution);
 
                 // Build a decompressor
-                Decompressor decompressor = new DecompressorFactory().Build(rowCount, columnCount, typeInfo);
+                Decompressor innerDecompressor = new DecompressorFactory().Build(rowCount, columnCount, typeInfo);
 
-                return new TargetFinderCompressed(targetFinder, decompressor);
+                return new TargetFinderCompressed(innerTargetFinder, innerDecompressor);
             }
             // Create a subsampler
-            Subsampler subsampler = new Subsampler(rowCount, typeInfo, subsample);
+            Subsampler subsampler = new Subsampler(rowCount, typeInfo.GetBytePackingSize(), subsample);
 
             // Compute the modified counts
             int subsampledRows = subsampler.GetSubsampledCount(rowCount);
@@ -371,15 +371,15 @@ namespace SelviZa.PointCloudEngine.Analyses.TargetFinder
         {
             if (subsample == 1)
             {
-                ITargetFinderInner targetFinder = BuildSplitColumnInner(rowCount, columnCount, splitColumn, typeInfo, scanHorizontalResolution, scanVerticalResolution);
+                ITargetFinderInner innerTargetFinder = BuildSplitColumnInner(rowCount, columnCount, splitColumn, typeInfo, scanHorizontalResolution, scanVerticalResolution);
 
-                Decompressor decompressor = new DecompressorFactory().Build(rowCount, columnCount, typeInfo);
+                Decompressor innerDecompressor = new DecompressorFactory().Build(rowCount, columnCount, typeInfo);
 
-                return new TargetFinderCompressed(targetFinder, decompressor);
+                return new TargetFinderCompressed(innerTargetFinder, innerDecompressor);
             }
 
             // Create a subsampler
-            Subsampler subsampler = new Subsampler(rowCount, typeInfo, subsample);
+            Subsampler subsampler = new Subsampler(rowCount, typeInfo.GetBytePackingSize(), subsample);
 
             // Compute the modified counts
             int subsampledRows = subsampler.GetSubsampledCount(rowCount);

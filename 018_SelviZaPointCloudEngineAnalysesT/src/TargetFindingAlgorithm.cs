@@ -7,17 +7,11 @@ using SelviZa.ApiFramework.Core;
 using SelviZa.PointCloudEngine.Analyses.ColumnStream;
 using SelviZa.PrivateUtilities.Collections;
 using SelviZa.PointCloudEngine;
-using SelviZa.PointCloudEngine.Connection;
-using SelviZa.PointCloudEngine.Connection.TPC;
-using SelviZa.PointCloudEngine.ScanData;
-using SelviZa.PointCloudEngine.ScanData.FileIO.InMemory;
-using SelviZa.PointCloudEngine.ScanData.FileIO.TPC;
-using SelviZa.PointCloudEngine.ScanData.FileIO.TPC.PointCloudProxies;
-using SelviZa.PointCloudEngine.Settings;
-using Settings = SelviZa.PointCloudEngine.Settings;
 
 namespace SelviZa.PointCloudEngine.Analyses.TargetFinder
 {
+    using WellKnownFields = SelviZa.PointCloudEngine.WellKnownFields;
+
     /// <summary>
     /// Column-window algorithm that streams scan columns and hands saddle point candidates found
     /// around each centre column to the target consumer.

@@ -1,13 +1,11 @@
 using System.Reflection;
 
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Core.Observables;
 using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.ApiFramework.Analyses;
 using System.Diagnostics.Contracts;
 using SelviZa.ApiFramework;
 using SelviZa.PrivateUtilities;
-using SelviZa.PrivateUtilities.Analyses;
 
 namespace SelviZa.PointCloudEngine.Analyses
 {

@@ -5,7 +5,6 @@ using System.Security.Permissions;
 using SelviZa.ApiFramework;
 using SelviZa.ApiFramework.Core;
 using SelviZa.Exceptions;
-using SelviZa.PrivateUtilities.Validations;
 
 namespace SelviZa.PointCloudEngine.Images
 {
@@ -16,7 +15,7 @@ namespace SelviZa.PointCloudEngine.Images
     /// Each component is stored as one byte. The subclass <see cref="NVRgba"/> adds an alpha component.
     /// </remarks>
     [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
-    [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.Images.Rgb", TypeCategory.Enhancement, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+    [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.Images.Rgb", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
     [Serializable]
     public class NVRgb : NVPrimitiveNamedValues
     {
@@ -757,7 +756,7 @@ namespace SelviZa.PointCloudEngine.Images
     /// Adds a one-byte alpha component to <see cref="NVRgb"/>.
     /// </remarks>
     [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
-    [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.Images.Rgba", TypeCategory.Enhancement, "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.Images.RgbEx")]
+    [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.Images.Rgba", TypeCategory.NamedValues, "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.Images.RgbEx")]
     [Serializable]
     public class NVRgba : NVRgb
     {

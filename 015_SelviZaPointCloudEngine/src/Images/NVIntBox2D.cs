@@ -6,7 +6,6 @@ using System.Runtime.CompilerServices;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Permissions;
-using SelviZa.ApiFramework.Attributes;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Tuples;
 using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
@@ -15,7 +14,7 @@ namespace SelviZa.PointCloudEngine.Images
 	[Serializable()]
 	
 	[Obfuscation(Exclude = true, ApplyToMembers = true)]
-	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.Images.IntBox2D", TypeCategory.Primitive, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.Images.IntBox2D", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	public class NVIntBox2D : NVPrimitiveNamedValues
 	{
 		private static readonly TypeInfo _DefaultTypeInfo;

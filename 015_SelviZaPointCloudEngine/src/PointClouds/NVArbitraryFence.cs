@@ -18,7 +18,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
 	[Serializable]
 	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.ArbitraryFence",
-		TypeCategory.Class, "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Extruded2DShapeEx")]
+		TypeCategory.NamedValues, "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Extruded2DShapeEx")]
 	public class NVArbitraryFence : NVExtruded2DShape
 	{
 #pragma warning disable 414

@@ -5,12 +5,13 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using Int16 = System.Int16;
 
 namespace SelviZa.PointCloudEngine.PointClouds
 {
     /// <summary>The extended structure representing the vertices of an open, thickened, polygonal fence</summary>
-    [ExtendedNamedValues, TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.ArbitraryFenceEx", TypeCategory.ReferenceType, "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Extruded2DShapeEx")]
+    [ExtendedNamedValues, TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.ArbitraryFenceEx", TypeCategory.NamedValues, "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Extruded2DShapeEx")]
     [Serializable]
     [Obfuscation(Exclude = true, ApplyToMembers = true)]
     public sealed class NVArbitraryFenceEx : NVArbitraryFence, IDynamicNamedValues

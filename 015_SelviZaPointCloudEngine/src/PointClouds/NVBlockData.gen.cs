@@ -14,7 +14,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	/// </summary>
 	[Serializable]
 	[System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
-	[TypeInfo("SelviZa.PointCloudEngine:" + "com.SelviZa.PointCloudEngine.PointClouds.BlockData", TypeCategory.Struct, "SelviZa.ApiFramework:" + "com.SelviZa.ApiFramework.Core.NamedValuesEx"), ]
+	[TypeInfo("SelviZa.PointCloudEngine:" + "com.SelviZa.PointCloudEngine.PointClouds.BlockData", TypeCategory.NamedValues, "SelviZa.ApiFramework:" + "com.SelviZa.ApiFramework.Core.NamedValuesEx"), ]
 	public class NVBlockData : NVNamedValues
 	{
 		

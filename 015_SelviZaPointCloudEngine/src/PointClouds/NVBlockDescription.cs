@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using NamedValues = SelviZa.ApiFramework.Core.NVNamedValues;
 
 
@@ -16,7 +17,7 @@ namespace SelviZa.PointCloudEngine.PointClouds {
   /// </summary>
   [Obfuscation( Exclude=true, ApplyToMembers=true )]
   [Serializable]
-  [TypeInfo( "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.BlockDescription", TypeCategory.NAMED_VALUES_OBJECT, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx" )]
+  [TypeInfo( "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.BlockDescription", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx" )]
   public class NVBlockDescription : NVPrimitiveNamedValues {
     private static readonly TypeInfo _DefaultTypeInfo;
     private static readonly System.Collections.Hashtable _Indexes;

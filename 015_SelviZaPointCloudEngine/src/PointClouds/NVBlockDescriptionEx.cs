@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using NamedValues = SelviZa.ApiFramework.Core.NVNamedValues;
 
 
@@ -16,7 +17,7 @@ namespace SelviZa.PointCloudEngine.PointClouds {
   /// </summary>
   [Obfuscation( Exclude=true, ApplyToMembers=true )]
   [Serializable]
-  [TypeInfo( "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.BlockDescriptionEx", TypeCategory.NAMED_VALUES_OBJECT, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx" )]
+  [TypeInfo( "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.BlockDescriptionEx", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx" )]
   [ExtendedNamedValues]
   public sealed class NVBlockDescriptionEx : NVBlockDescription {
     private static readonly TypeInfo mDefaultTypeInfo=TypeInfoFactory.GetTypeInfo( typeof( NVBlockDescriptionEx ) );

@@ -10,7 +10,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
   /// serializer below relies on that numbering.
   /// </summary>
   [Serializable()]
-  [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Box3D", TypeCategory.STRUCTURE, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+  [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Box3D", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
   [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
   public class NVBox3D : NVPrimitiveNamedValues
   {

@@ -5,6 +5,7 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Tuples;
 
 namespace SelviZa.PointCloudEngine.PointClouds
@@ -12,7 +13,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	/// <summary>
     /// Implements NVCircle.
     /// </summary>
-	[SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Circle", SelviZa.ApiFramework.Core.TypeCategory.Extra, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Circle", SelviZa.ApiFramework.Core.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	[Serializable]
 	[Obfuscation(Exclude=true, ApplyToMembers=true)]
 	public class NVCircle : NVPrimitiveNamedValues

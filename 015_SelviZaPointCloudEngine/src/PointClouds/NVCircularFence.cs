@@ -9,13 +9,11 @@ namespace SelviZa.PointCloudEngine.PointClouds
 
   using SelviZa.ApiFramework;
   using SelviZa.ApiFramework.Core;
-  using SelviZa.ApiFramework.ProxyGeneration;
-  using SelviZa.ApiFramework.UidlGeneration;
+  using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
-  using SelviZa.PointCloudEngine.Extensions;
 
   [System.Serializable]
-  [TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.CircularFence", TypeCategory.Struct, "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Extruded2DShapeEx")]
+  [TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.CircularFence", TypeCategory.NamedValues, "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Extruded2DShapeEx")]
   [System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
   public class NVCircularFence : SelviZa.PointCloudEngine.PointClouds.NVExtruded2DShape
   {

@@ -9,7 +9,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
     #region Structure Cone
 
     [Serializable]
-    [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Cone", TypeCategory.Struct, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+    [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Cone", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
     [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
     public class NVCone : NVPrimitiveNamedValues
     {

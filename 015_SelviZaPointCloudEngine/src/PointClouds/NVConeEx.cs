@@ -6,6 +6,7 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.PointCloudEngine.PointClouds
 {
@@ -18,7 +19,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	/// </summary>
 	[Serializable]
 	[SelviZa.ApiFramework.Core.ExtendedNamedValuesAttribute]
-	[SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.ConeEx", SelviZa.ApiFramework.Core.TypeCategory.Extra, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.ConeEx", SelviZa.ApiFramework.Core.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	[Obfuscation(Exclude=true, ApplyToMembers=true)]
 	public sealed class NVConeEx : NVCone
 	{

@@ -16,7 +16,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
     /// <summary>
     /// Represents a three dimensional solid set with a ring base and the axis running perpendicular to the base.
     /// </summary>
-    [SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Cylinder", SelviZa.ApiFramework.Core.TypeCategory.Value, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+    [SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Cylinder", SelviZa.ApiFramework.Core.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
     [Serializable()]
     [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
     public class NVCylinder : NVPrimitiveNamedValues

@@ -1,4 +1,5 @@
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Tuples;
 using System;
@@ -14,7 +15,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	/// class.
 	/// </summary>
 	[Serializable]
-	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Extruded2DShape", TypeCategory.CategoryBuiltin, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Extruded2DShape", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 	[Obfuscation(Exclude = true, ApplyToMembers = true)]
 	public class NVExtruded2DShape : NVElementaryNamedValues
 	{

@@ -24,7 +24,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	/// </summary>
 	[Serializable]
 	[System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
-	[TypeInfo( "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Extruded2DShapeEx", TypeCategory.Structure, 
+	[TypeInfo( "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Extruded2DShapeEx", TypeCategory.NamedValues, 
 	"SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 	[ExtendedNamedValues]
 	public sealed class NVExtruded2DShapeEx : NVExtruded2DShape, IDynamicNamedValues

@@ -5,21 +5,9 @@ namespace SelviZa.PointCloudEngine.PointClouds
   using System.Reflection;
   using System.Runtime.Serialization;
   using SelviZa.ApiFramework;
-  using SelviZa.ApiFramework.Base;
   using SelviZa.ApiFramework.Core;
   using SelviZa.ApiFramework.Tuples;
-  using SelviZa.ApiFramework.Properties.Numbers;
-  using SelviZa.ApiFramework.Properties.Colors;
-  using SelviZa.ApiFramework.Properties.Flags;
-  using SelviZa.ApiFramework.Units;
-  using SelviZa.ApiFramework.Interfaces;
   using SelviZa.ApiFramework.Properties.Queries;
-  using SelviZa.PointCloudEngine.Properties.Monitors;
-  using SelviZa.PointCloudEngine.Properties.Profiling;
-  using SelviZa.PointCloudEngine.Properties.Queries;
-  using SelviZa.PointCloudEngine.Properties.Aerial;
-  using SelviZa.PointCloudEngine.Properties.Blocks;
-  using SelviZa.PointCloudEngine.Properties.Points;
   using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
   /// <summary>
@@ -27,7 +15,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
   /// every primitive accessor rejects them because they have no scalar form.
   /// </summary>
   [Serializable]
-  [TypeInfo(@"SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.GridSubsampleFilter", TypeCategory.Final, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Properties.Queries.FilterEx")]
+  [TypeInfo(@"SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.GridSubsampleFilter", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Properties.Queries.FilterEx")]
   [Obfuscation(Exclude = true, ApplyToMembers = true)]
   public class NVGridSubsampleFilter : ApiFramework.Properties.Queries.NVFilter
   {
@@ -89,14 +77,12 @@ namespace SelviZa.PointCloudEngine.PointClouds
     /// <summary>
     /// Create a new NamedValues instance with full name @value type info.
     /// </summary>
-    [Obfuscation(Exclude = true)]
     public NVGridSubsampleFilter()
       : this((TypeInfo)_DefaultTypeInfo.Clone()) { }
 
     /// <summary>
     /// Create a new NamedValues instance with sub type specific @value type info.
     /// </summary>
-    [Obfuscation(Exclude = true)]
     public NVGridSubsampleFilter(TypeInfo typeInfo)
       : this(typeInfo, false) { }
 
@@ -104,7 +90,6 @@ namespace SelviZa.PointCloudEngine.PointClouds
     /// Create a new NamedValues instance with sub type specific @value type info.
     /// </summary>
     /// <exclude/>
-    [Obfuscation(Exclude = true)]
     protected NVGridSubsampleFilter(TypeInfo typeInfo, bool fromSubclass)
       : base(typeInfo, true) { }
 

@@ -1,4 +1,5 @@
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.Exceptions;
 using System;
 using System.Collections;
@@ -14,7 +15,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	/// index 4 reads mExtensionFields[1].
 	/// </summary>
 	[Serializable]
-	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.InfiniteConeEx", TypeCategory.CategoryBuiltin, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx"), ExtendedNamedValues]
+	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.InfiniteConeEx", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx"), ExtendedNamedValues]
 	[Obfuscation(Exclude = true, ApplyToMembers = true)]
 	public sealed class NVInfiniteConeEx : NVInfiniteCone
 	{

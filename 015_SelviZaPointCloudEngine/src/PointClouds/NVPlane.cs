@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework;
 using SelviZa.ApiFramework.Tuples;
 using System.Reflection;
@@ -10,7 +11,7 @@ using System.Security.Permissions;
 namespace SelviZa.PointCloudEngine.PointClouds 
 {
 	[Serializable]
-	[TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Plane", TypeCategory.Parameter, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Plane", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers = true)]
 	public class NVPlane : NVPrimitiveNamedValues
 	{

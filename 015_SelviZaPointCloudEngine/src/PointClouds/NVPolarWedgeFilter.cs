@@ -18,7 +18,7 @@ namespace SelviZa.PointCloudEngine.PointClouds {
 [Serializable]
 [ApiFramework.Core.TypeInfo(
 	"SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.PolarWedgeFilter",
-	TypeCategory.Valued,
+	TypeCategory.NamedValues,
 	"SelviZa.ApiFramework:com.SelviZa.ApiFramework.Properties.Queries.FilterEx"
 )]
 public class NVPolarWedgeFilter: NVFilter

@@ -5,11 +5,12 @@ using System.Runtime.Serialization;
 using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 namespace SelviZa.PointCloudEngine.PointClouds
 {
 [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Quaternion",
-	TypeCategory.StructInfo,
+	TypeCategory.NamedValues,
 	"SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 [Serializable]
 [Obfuscation(Exclude=true, ApplyToMembers=true)]

@@ -17,7 +17,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
     /// </summary>
     [Serializable()]
     [Obfuscation(Exclude=true, ApplyToMembers=true)]
-    [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.SlicePlane", TypeCategory.ValueType, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+    [TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.SlicePlane", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
     public class NVSlicePlane : NVPrimitiveNamedValues {
         
         private static readonly TypeInfo _DefaultTypeInfo;

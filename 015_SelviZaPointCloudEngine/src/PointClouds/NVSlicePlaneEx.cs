@@ -6,6 +6,7 @@ using System.Security.Permissions;
 using System.Runtime.Serialization;
 using SelviZa.ApiFramework;
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Tuples;
 
 namespace SelviZa.PointCloudEngine.PointClouds
@@ -14,7 +15,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
     // NVSlicePlaneEx
     //--------------------------------------------------------------------------------------------------------
     [TypeInfo( @"SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.SlicePlaneEx"
-			 , TypeCategory.SimpleStructure
+			 , TypeCategory.NamedValues
 			 , "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 
     [Serializable]

@@ -12,7 +12,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	/// </summary>
 	[Serializable]
 	[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
-	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Sphere", TypeCategory.Data, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Sphere", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	public class NVSphere : NVPrimitiveNamedValues
 	{
 		#region class members for static fields

@@ -7,6 +7,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	using System.Reflection;
 	using SelviZa.ApiFramework;
 	using SelviZa.ApiFramework.Core;
+	using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 	using SelviZa.ApiFramework.Tuples;
 	using SelviZa.PointCloudEngine.PointClouds;
 	
@@ -17,7 +18,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	[Serializable()]
     [System.Reflection.ObfuscationAttribute(Exclude = true, ApplyToMembers = true)]
 	[TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Torus"
-	                  ,TypeCategory.Exception
+	                  ,TypeCategory.NamedValues
 	                  ,"SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx"
 	                  )]
 	public class NVTorus : NVPrimitiveNamedValues

@@ -3,6 +3,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Tuples;
 using System.Collections;
 

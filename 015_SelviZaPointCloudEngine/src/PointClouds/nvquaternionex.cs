@@ -13,7 +13,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 	/// </summary>
 	[Serializable]
 	[System.Reflection.Obfuscation(ApplyToMembers = true, Exclude = true)]
-	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.QuaternionEx", TypeCategory.PrimitiveNamedValuesEx, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.QuaternionEx", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	[ExtendedNamedValues]
 	public sealed class NVQuaternionEx : NVQuaternion
 	{

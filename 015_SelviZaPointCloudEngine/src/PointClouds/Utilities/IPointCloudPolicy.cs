@@ -1,7 +1,6 @@
 using System;
 using SelviZa.ApiFramework.Core;
 using System.Collections.Generic;
-using SelviZa.ApiFramework.Core.Remoting;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Properties.MutableTypes;
 using SelviZa.ApiFramework.Properties.Queries;

@@ -91,6 +91,11 @@ namespace SelviZa.PointCloudEngine.PointClouds.Utilities
 
 		#region QUERY CREATION
 
+		public static IRQuery CreateQuery(IRProperties3D source)
+		{
+			return CreateQuery(source, (PointCloudQueryConstraint) null);
+		}
+
 		public static IRQuery CreateQuery(IRProperties3D source, PointCloudQueryConstraint pointCloudConstraints)
 		{
 			LicenseUtilities.ValidateCaller();

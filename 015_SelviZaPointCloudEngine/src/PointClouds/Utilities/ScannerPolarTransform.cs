@@ -28,6 +28,27 @@ namespace SelviZa.PointCloudEngine.PointClouds.Utilities
 
 		/// <summary>
 		/// Initializes a new instance of the
+        /// <see cref="ScannerPolarTransform"/> class with the standard axes: the polar axis is
+        /// +Z and the azimuth axis is +Y, so the X axis is +X.
+		/// </summary>
+		public
+            ScannerPolarTransform()
+			: this(0.0, 0.0, 1.0, 0.0, 1.0, 0.0)
+		{
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the
+        /// <see cref="ScannerPolarTransform"/> class from the components of its axes.
+		/// </summary>
+		public
+            ScannerPolarTransform(double polarX, double polarY, double polarZ, double azimuthX, double azimuthY, double azimuthZ)
+			: this(new NVDouble3D { X = polarX, Y = polarY, Z = polarZ }, new NVDouble3D { X = azimuthX, Y = azimuthY, Z = azimuthZ })
+		{
+		}
+
+		/// <summary>
+		/// Initializes a new instance of the
         /// <see cref="ScannerPolarTransform"/> class.
 		/// </summary>
 		/// <param name="polarAxis">The polar axis.</param>

@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using SelviZa.ApiFramework.Core;
 using SelviZa.Exceptions;
-using SelviZa.ApiFramework.Communication;
 
 // ReSharper disable CheckNamespace
 namespace SelviZa.PointCloudEngine.PointClouds.Visualization
@@ -16,7 +15,7 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
 	/// </summary>
 	[Serializable]
 	[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
-	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.PlaneWithBasis", TypeCategory.Struct, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.PlaneWithBasis", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	public class NVPlaneWithBasis : NVPrimitiveNamedValues {
 		#region Constructors
 		

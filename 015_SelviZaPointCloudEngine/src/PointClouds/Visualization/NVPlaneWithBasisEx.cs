@@ -8,6 +8,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.PointCloudEngine.PointClouds.Visualization;
 using SelviZa.ApiFramework;
 using System.Reflection;
@@ -18,7 +19,7 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
 {
 	///<summary>Supplementary class for parameter structure NamedValues<PointClouds.Visualization.PlaneWithBasis></summary>
 	[Serializable]
-	[SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.PlaneWithBasisEx", SelviZa.ApiFramework.Core.TypeCategory.Parameter, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.PlaneWithBasisEx", SelviZa.ApiFramework.Core.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	[SelviZa.ApiFramework.Core.ExtendedNamedValues]
 	[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers = true)]
 	public sealed class NVPlaneWithBasisEx : NVPlaneWithBasis

@@ -6,7 +6,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
-using SelviZa.PrivateUtilities.Collections;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.Exceptions;
 
 namespace SelviZa.PointCloudEngine.PointClouds.Visualization
@@ -19,7 +19,7 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
 	/// </summary>
 	[Serializable]
 	[Obfuscation(Exclude=true, ApplyToMembers=true)]
-	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.Viewport", TypeCategory.Struct, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.Viewport", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	public class NVViewport : NVPrimitiveNamedValues
 	{
 		 private static readonly TypeInfo _DefaultTypeInfo = TypeInfoFactory.GetTypeInfo(typeof (NVViewport));

@@ -15,7 +15,7 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
 	[Serializable]
 	[ExtendedNamedValues]
 	[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
-	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.ViewportEx", TypeCategory.Data, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[TypeInfo("SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.ViewportEx", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	public sealed class NVViewportEx : NVViewport {
 
 		/// <summary>

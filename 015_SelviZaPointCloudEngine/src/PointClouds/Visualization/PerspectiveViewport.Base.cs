@@ -5,6 +5,7 @@ using System.Security.Permissions;
 using System.Runtime.Serialization;
 using SelviZa.ApiFramework;
 using SelviZa.ApiFramework.Core;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Tuples;
 
 namespace SelviZa.PointCloudEngine.PointClouds.Visualization
@@ -16,7 +17,7 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
     /// Implements a perspective viewport
     /// </summary>
     [TypeInfo( "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.PerspectiveViewport"
-			 , TypeCategory.SimpleStructure
+			 , TypeCategory.NamedValues
 			 , "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.ViewportEx")]
     [Serializable]
     [Obfuscation(Exclude = true, ApplyToMembers = true)]

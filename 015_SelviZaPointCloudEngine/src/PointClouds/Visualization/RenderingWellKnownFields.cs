@@ -1,6 +1,5 @@
 using SelviZa.ApiFramework;
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Journaling;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Tuples;
 

@@ -1,7 +1,6 @@
 using System.Diagnostics.Contracts;
 
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.PointClouds;
 using SelviZa.ApiFramework.Properties.Queries;
 using SelviZa.ApiFramework.Properties.Queries.Utilities;
 using SelviZa.Exceptions;

@@ -62,6 +62,36 @@ namespace SelviZa.PointCloudEngine.PointClouds.Queries.Utilities
     }
 
     //
+    // Constructor from polar wedge with radius limits and the standard polar projection
+    //
+    public FilterPolarBounds(
+      double thetaMin,
+      double phiMin,
+      double rMin,
+      double thetaMax,
+      double phiMax,
+      double rMax)
+      : this(
+        new NVBox3D()
+        {
+          Min = new NVDouble3D()
+          {
+            X = thetaMin,
+            Y = phiMin,
+            Z = rMin
+          },
+          Max = new NVDouble3D()
+          {
+            X = thetaMax,
+            Y = phiMax,
+            Z = rMax
+          }
+        },
+        new ScannerPolarTransform())
+    {
+    }
+
+    //
     // Constructor from polar wedge and polar projection tansform
     //
     public FilterPolarBounds(

@@ -1,5 +1,4 @@
 using System;
-using SelviZa.PointCloudEngine.PointClouds.Data;
 using SelviZa.ApiFramework.Properties.Queries;
 using SelviZa.ApiFramework.Properties.Queries.Utilities;
 namespace SelviZa.PointCloudEngine.PointClouds.Queries.Utilities

@@ -3,10 +3,8 @@ using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Properties.Queries.Utilities;
 using SelviZa.ApiFramework.Properties.Queries;
-using SelviZa.ApiFramework.Sets;
 using SelviZa.Exceptions;
 using SelviZa.Licensing;
-using SelviZa.PrivateUtilities.Excelon.Json;
 
 namespace SelviZa.PointCloudEngine.PointClouds.Queries.Utilities
 {
