@@ -1,5 +1,6 @@
 using System;
 using SelviZa.ApiFramework.Core;
+using SelviZa.ApiFramework.Core.Utilities;
 using SelviZa.ApiFramework.Core.Utilities.ServerSide;
 using SelviZa.ApiFramework.Properties.MutableTypes;
 using SelviZa.ApiFramework.Properties.Utilities;
@@ -34,7 +35,7 @@ namespace SelviZa.PointCloudEngine.Codecs.Pci.Client
                 
                 // Zero stands for "no accuracy recorded", in which case the writer keeps its own
                 // default accuracy.
-                var encodingAccuracy = properties.IntrinsicMetadata.GetDoubleByName(WellKnownMetadata.PointEncodingAccuracyMetadata, 0);
+                var encodingAccuracy = properties.IntrinsicMetadata.GetDoubleByName(WellKnownFields.PointEncodingAccuracyMetadata.Name, 0);
                 if (encodingAccuracy != 0)
                 {
                     config.AddField(WellKnownFields.PointEncodingAccuracyOption, encodingAccuracy);

@@ -7,9 +7,7 @@ using SelviZa.Exceptions;
 
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Core.Utilities;
-using SelviZa.ApiFramework.Core.Utilities.Serialization;
 using SelviZa.ApiFramework.Properties;
-using SelviZa.ApiFramework.Serialization.Util;
 using SelviZa.ApiFramework.Tuples;
 using SelviZa.ApiFramework.Properties.MutableTypes;
 

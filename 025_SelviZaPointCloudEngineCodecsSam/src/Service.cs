@@ -30,13 +30,13 @@ using SelviZa.ApiFramework.Services;
 
 			static Service()
 			{
-                _WritableFormats = ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(ICollection<NVPersistentFormatType>)));
-                _ReadableFormats = ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(ICollection<NVPersistentFormatType>)));
+                _WritableFormats = (ICollection<NVPersistentFormatType>)ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(ICollection<NVPersistentFormatType>)));
+                _ReadableFormats = (ICollection<NVPersistentFormatType>)ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(ICollection<NVPersistentFormatType>)));
 
                 NVPersistentFormatType formatType = new NVPersistentFormatType();
                 formatType.FormatName = "scod";
                 formatType.FormatDescription = "SCOD file";
-                formatType.SupportedVersions = ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(ICollection<NVPersistentFormatVersion>)));
+                formatType.SupportedVersions = (ICollection<NVPersistentFormatVersion>)ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(ICollection<NVPersistentFormatVersion>)));
 
                 NVPersistentFormatVersion formatVersion = new NVPersistentFormatVersion();
                 formatVersion.VersionId = new Identifier("1.0.0.0");
@@ -45,17 +45,17 @@ using SelviZa.ApiFramework.Services;
                 // StoredType is taken from Constants and its field lists are then replaced, so
                 // whatever is stored there is modified too.
                 formatVersion.StoredType = Constants.StoredType;
-                formatVersion.StoredType.RequiredFields = ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(IList<FieldDescription>)));
+                formatVersion.StoredType.RequiredFields = (IList<FieldDescription>)ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(IList<FieldDescription>)));
                 formatVersion.StoredType.RequiredFields.Add(WellKnownFields.Location3DProperty);
                 formatVersion.StoredType.RequiredFields.Add(WellKnownFields.IntensityProperty);
-                formatVersion.StoredType.KnownOptionalFields = ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(IList<FieldDescription>)));
+                formatVersion.StoredType.KnownOptionalFields = (IList<FieldDescription>)ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(IList<FieldDescription>)));
 
-                formatVersion.LocationTemplates = ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(ICollection<Identifier>)));
+                formatVersion.LocationTemplates = (ICollection<Identifier>)ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(ICollection<Identifier>)));
                 // Any file location matches the template; the extension list limits matches to
                 // .scod files.
                 formatVersion.LocationTemplates.Add("file:///**/*.*");
 
-                formatVersion.Extensions = ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(ICollection<Identifier>)));
+                formatVersion.Extensions = (ICollection<Identifier>)ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(ICollection<Identifier>)));
                 formatVersion.Extensions.Add("scod");
 
                 formatType.SupportedVersions.Add(formatVersion);

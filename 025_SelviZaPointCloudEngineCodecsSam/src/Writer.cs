@@ -502,7 +502,7 @@ namespace SelviZa.PointCloudEngine.Codecs.Sample
 
                if (_IntensityInputOffset > -1)
                {
-                  _Serializer.Write(fields[_IntensityInputIndex].Buffer, intensityOffset, Constants.BytePackingSize);
+                  _Serializer.Write(fields[_IntensityInputIndex].Buffer, intensityOffset, Constants.IntensitySize);
                   intensityOffset += Constants.IntensitySize;
                }
                else
