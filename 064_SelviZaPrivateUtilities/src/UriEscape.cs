@@ -34,7 +34,7 @@ namespace SelviZa.PrivateUtilities
 		/// <summary>
 		/// Whether a character may stand unescaped in the escaped form.
 		/// </summary>
-		public static bool IsAllowed(char c)
+		private static bool IsAllowed(char c)
 		{
 			return (c >= 'a' && c <= 'z') || (c >= 'A' && c <= 'Z') || (c >= '0' && c <= '9')
 				|| "-_~.!$&'()+,;=*:@/".IndexOf(c) >= 0;

@@ -17,7 +17,7 @@ namespace SelviZa.PrivateUtilities
 	public static class WorkerFinder
 	{
 		/// <summary>The section that holds the framework's workers.</summary>
-		public const string DefaultSectionPath = "SelviZa.ApiFramework/settings";
+		private const string DefaultSectionPath = "SelviZa.ApiFramework/settings";
 
 		/// <summary>
 		/// Creates the worker named by <paramref name="configProperty"/> in the section

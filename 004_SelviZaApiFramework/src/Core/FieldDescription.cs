@@ -14,7 +14,7 @@ namespace SelviZa.ApiFramework.Core
 	/// </remarks>
 	[Serializable]
 	[TypeInfo("SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.FieldDescription", TypeCategory.FieldDescription, null)]
-	public sealed class FieldDescription : IVisitorCloneable, ICloneable, IEquatable<FieldDescription>
+	public sealed class FieldDescription : ICloneable, IEquatable<FieldDescription>
 	{
 		private Identifier mName;
 		private TypeInfo mType;
@@ -74,12 +74,6 @@ namespace SelviZa.ApiFramework.Core
 			get { return mIsNullable; }
 		}
 
-		/// <summary>The transform type of the field, or null.</summary>
-		public Identifier TransformType
-		{
-			get { return mTransformType; }
-		}
-
 		/// <summary>
 		/// A copy of this description under another name.
 		/// </summary>
@@ -134,21 +128,6 @@ namespace SelviZa.ApiFramework.Core
 		{
 			// Only the type name is hashed, so hashing a recursive type does not recurse.
 			return mName.GetHashCode() + mType.TypeName.GetHashCode() + (mIsNullable ? 1 : 0);
-		}
-
-		object IVisitorCloneable.Clone(CopyVisitor cloned)
-		{
-			return Clone(cloned);
-		}
-
-		bool IVisitorCloneable.Equals(object other, ComparisonVisitor compared)
-		{
-			return Equals(other, compared);
-		}
-
-		public override string ToString()
-		{
-			return mName + ":" + mType.TypeName;
 		}
 	}
 }

@@ -1,4 +1,3 @@
-using System.Collections;
 using System.Collections.Generic;
 
 namespace SelviZa.ApiFramework.Core
@@ -7,25 +6,13 @@ namespace SelviZa.ApiFramework.Core
 	/// The part of a uniform values list that does not depend on its member class: a list of
 	/// primitive named values that all have the same member type.
 	/// </summary>
-	public interface IUniformValuesListBase : IEnumerable
+	public interface IUniformValuesListBase
 	{
 		/// <summary>The number of members.</summary>
 		int Count { get; }
 
 		/// <summary>The type of every member.</summary>
 		TypeInfo MemberType { get; }
-
-		/// <summary>
-		/// A read-only view of one field of every member, as a list of that field's values.
-		/// </summary>
-		/// <param name="index">The field index in the member type.</param>
-		IEnumerable SliceByIndex(int index);
-
-		/// <summary>
-		/// A read-only view of one field of every member, as a list of that field's values.
-		/// </summary>
-		/// <param name="name">The field name in the member type.</param>
-		IEnumerable SliceByName(Identifier name);
 
 		/// <summary>Writes all members in list order.</summary>
 		void Serialize(PrimitiveNamedValuesSerializer serializer);

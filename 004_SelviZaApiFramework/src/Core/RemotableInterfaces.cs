@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace SelviZa.ApiFramework.Core
 {
@@ -70,14 +69,14 @@ namespace SelviZa.ApiFramework.Core
 	/// <summary>
 	/// A remotable collection of values.
 	/// </summary>
-	public interface IRCollection<T> : IRRemotableInterface, ICollection<T>
+	public interface IRCollection<T> : IRRemotableInterface
 	{
 	}
 
 	/// <summary>
 	/// A remotable list of values.
 	/// </summary>
-	public interface IRList<T> : IRCollection<T>, IList<T>
+	public interface IRList<T> : IRCollection<T>
 	{
 	}
 

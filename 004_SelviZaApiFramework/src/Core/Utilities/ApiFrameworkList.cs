@@ -82,15 +82,9 @@ namespace SelviZa.ApiFramework.Core.Utilities
 	[Serializable]
 	internal class ObjectList<T> : ApiFrameworkList<T>
 	{
-		public ObjectList() : base() { }
-
 		public ObjectList(TypeInfo type) : base(type) { }
 
-		public ObjectList(IEnumerable<T> collection) : base(collection) { }
-
 		public ObjectList(IEnumerable<T> collection, TypeInfo type) : base(collection, type) { }
-
-		public ObjectList(int capacity) : base(capacity) { }
 
 		public ObjectList(int capacity, TypeInfo type) : base(capacity, type) { }
 
@@ -107,15 +101,9 @@ namespace SelviZa.ApiFramework.Core.Utilities
 	[Serializable]
 	internal class CopyList<T> : ApiFrameworkList<T>
 	{
-		public CopyList() : base() { }
-
 		public CopyList(TypeInfo type) : base(type) { }
 
-		public CopyList(IEnumerable<T> collection) : base(collection) { }
-
 		public CopyList(IEnumerable<T> collection, TypeInfo type) : base(collection, type) { }
-
-		public CopyList(int capacity) : base(capacity) { }
 
 		public CopyList(int capacity, TypeInfo type) : base(capacity, type) { }
 

@@ -130,7 +130,9 @@ namespace SelviZa.ApiFramework.Core.Utilities
 					byte[] next;
 					try
 					{
-						next = _Owner.RemoteUniformIterator.GetNextBytes(records);
+						// Remote iterators refuse to read past their end, so the end is asked first.
+						next = _Owner.RemoteUniformIterator.HasNext
+							? _Owner.RemoteUniformIterator.GetNextBytes(records) : null;
 					}
 					catch
 					{

@@ -11,7 +11,6 @@ namespace SelviZa.ApiFramework.Core.Utilities
 	/// </summary>
 	public abstract class ValueStream : PropertyStream
 	{
-		private readonly LocalIteratorBase _Parent;
 		private readonly TypeInfo _StreamedType;
 		private bool _IsClosed;
 		private bool _IsAborted;
@@ -24,14 +23,7 @@ namespace SelviZa.ApiFramework.Core.Utilities
 		{
 			if (parent == null)
 				throw NullArgumentExceptionFactory.ConstructFromArgumentName("parent");
-			_Parent = parent;
 			_StreamedType = parent.IteratedType;
-		}
-
-		/// <summary>The iterator that issued this stream.</summary>
-		protected LocalIteratorBase Parent
-		{
-			get { return _Parent; }
 		}
 
 		/// <summary>Whether the end of the data has been reached.</summary>
@@ -116,33 +108,5 @@ namespace SelviZa.ApiFramework.Core.Utilities
 
 		/// <summary>The stream read from; null once released.</summary>
 		protected abstract PropertyStream DelegateStream { get; }
-
-		public override void Align()
-		{
-			CheckClosed();
-			PropertyStream stream = DelegateStream;
-			if (stream != null)
-				stream.Align();
-		}
-
-		protected override int InnerRead(byte[] buffer, int index, int length)
-		{
-			PropertyStream stream = DelegateStream;
-			if (stream == null)
-				return 0;
-			int read;
-			try
-			{
-				read = stream.Read(buffer, index, length);
-			}
-			catch
-			{
-				Abort();
-				throw;
-			}
-			if (read == 0)
-				SetDone();
-			return read;
-		}
 	}
 }

@@ -17,17 +17,5 @@ namespace SelviZa.ApiFramework.Properties.Utilities
 			_LocationTemplates = locationTemplates;
 			_Extensions = extensions;
 		}
-
-		/// <summary>The location templates.</summary>
-		public ICollection<Identifier> LocationTemplates
-		{
-			get { return _LocationTemplates; }
-		}
-
-		/// <summary>The file extensions, without the dot.</summary>
-		public ICollection<Identifier> Extensions
-		{
-			get { return _Extensions; }
-		}
 	}
 }
