@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Tuples;
@@ -12,7 +13,7 @@ using SelviZa.Exceptions;
 namespace SelviZa.Cyclone
 {
     [Serializable]
-    [TypeInfo("SelviZa.Cyclone:com.SelviZa.Cyclone.ImageSensor", TypeCategory.Class, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+    [TypeInfo("SelviZa.Cyclone:com.SelviZa.Cyclone.ImageSensor", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 	[Obfuscation(Exclude=true, ApplyToMembers=true)]
     public class NVImageSensor :
         NVElementaryNamedValues
@@ -67,7 +68,7 @@ namespace SelviZa.Cyclone
         /// class. Adding or renumbering a field means updating all of them. Indexes beyond 6 fall
         /// through to the base class.
         /// </summary>
-        [Field("FocalRatio", 0, ":double")]
+        [Field("FocalRatio", 0, ":double", false)]
         public double FocalRatio
         {
             get { return _FocalRatio; }
@@ -79,7 +80,7 @@ namespace SelviZa.Cyclone
         /// </summary>
         private double _FocalRatio;
 
-        [Field("Height", 1, ":int")]
+        [Field("Height", 1, ":int", false)]
         public int Height
         {
             get { return _Height; }
@@ -87,7 +88,7 @@ namespace SelviZa.Cyclone
         }
         private int _Height;
 
-        [Field("Width", 2, ":int")]
+        [Field("Width", 2, ":int", false)]
         public int Width
         {
             get { return _Width; }
@@ -95,7 +96,7 @@ namespace SelviZa.Cyclone
         }
         private int _Width;
 
-        [Field("HorizontalScale", 3, ":double")]
+        [Field("HorizontalScale", 3, ":double", false)]
         public double HorizontalScale
         {
             get { return _HorizontalScale; }
@@ -103,7 +104,7 @@ namespace SelviZa.Cyclone
         }
         private double _HorizontalScale;
 
-        [Field("ImageCenter", 4, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Tuples.Double2D")]
+        [Field("ImageCenter", 4, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Tuples.Double2D", false)]
         public NVDouble2D ImageCenter
         {
             get { return _ImageCenter; }
@@ -111,7 +112,7 @@ namespace SelviZa.Cyclone
         }
         private NVDouble2D _ImageCenter;
 
-        [Field("RadialDistortion", 5, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ValuesList< :double >")]
+        [Field("RadialDistortion", 5, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ValuesList< :double >", false)]
         public IList<double> RadialDistortion
         {
             get { return _RadialDistortion; }
@@ -119,7 +120,7 @@ namespace SelviZa.Cyclone
         }
         private IList<double> _RadialDistortion;
 
-        [Field("TangentialDistortion", 6, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ValuesList< :double >")]
+        [Field("TangentialDistortion", 6, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ValuesList< :double >", false)]
         public IList<double> TangentialDistortion
         {
             get { return _TangentialDistortion; }

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Runtime.Serialization;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
@@ -14,7 +15,7 @@ namespace SelviZa.Cyclone
 	/// this camera and pose.
 	/// </summary>
 	[Serializable] // ApiNet
-	[TypeInfoAttribute("SelviZa.Cyclone:com.SelviZa.Cyclone.PosedImageSensor", TypeCategory.Structure, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")] // ApiNet
+	[TypeInfoAttribute("SelviZa.Cyclone:com.SelviZa.Cyclone.PosedImageSensor", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")] // ApiNet
 	[Obfuscation(Exclude=true, ApplyToMembers=true)] // ApiNet
 	public class NVPosedImageSensor : NVElementaryNamedValues // ApiNet
 	{

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
@@ -14,7 +15,7 @@ namespace SelviZa.Cyclone
 	/// the same NVPosedImageSensor.
 	/// </summary>
 	[Serializable] // ApiNet
-	[TypeInfoAttribute("SelviZa.Cyclone:com.SelviZa.Cyclone.PosedImages", TypeCategory.Structure, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")] // ApiNet
+	[TypeInfoAttribute("SelviZa.Cyclone:com.SelviZa.Cyclone.PosedImages", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")] // ApiNet
 	[Obfuscation(Exclude=true, ApplyToMembers=true)] // ApiNet
 	public class NVPosedImages : NVElementaryNamedValues // ApiNet
 	{

@@ -1,5 +1,6 @@
 using System;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Collections;
@@ -14,7 +15,7 @@ namespace SelviZa.Cyclone {
 	/// position.
 	/// </summary>
 	[Serializable]
-	[TypeInfo("SelviZa.Cyclone:com.SelviZa.Cyclone.TransformedScanworld", TypeCategory.NamedValuesEx, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.NamedValuesEx")]
+	[TypeInfo("SelviZa.Cyclone:com.SelviZa.Cyclone.TransformedScanworld", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.NamedValuesEx")]
 	[Obfuscation(Exclude=true, ApplyToMembers=true)]
 	public class NVTransformedScanworld : NVNamedValues {
 		static readonly TypeInfo _DefaultTypeInfo;

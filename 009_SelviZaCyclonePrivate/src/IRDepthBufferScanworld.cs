@@ -8,7 +8,7 @@ namespace SelviZa.CyclonePrivate
     /// The type name string and the remotable base named here identify this interface across
     /// process boundaries.
     /// </summary>
-    [TypeInfo("SelviZa.CyclonePrivate:com.SelviZa.CyclonePrivate.DepthBufferScanworld", TypeCategory.Interface, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.RemotableInterface")]
+    [TypeInfo("SelviZa.CyclonePrivate:com.SelviZa.CyclonePrivate.DepthBufferScanworld", TypeCategory.RemotableInterface, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.RemotableInterface")]
     public interface IRDepthBufferScanworld : IRScanworld, IRRemotableInterface
     {
         /// <summary>

@@ -6,6 +6,7 @@ namespace SelviZa.TruViewPublish {
     using SelviZa.Cyclone;
     using SelviZa.Exceptions;
     using System.Reflection;
+    using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
     [TypeInfo ("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.Publisher", 
             (TypeCategory)13, 

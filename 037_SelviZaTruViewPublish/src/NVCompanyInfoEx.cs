@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using SelviZa.ApiFramework.Core;
-using SelviZa.Cyclone.Core;
 using SelviZa.Exceptions;
 using SelviZa.TruViewPublish;
 
@@ -18,7 +17,7 @@ namespace SelviZa.TruViewPublish
   /// <summary>
   /// Extension of named values type CompanyInfo.
   /// </summary>
-  [TypeInfoAttribute("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.CompanyInfoEx", TypeCategory.ExtendedNamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+  [TypeInfoAttribute("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.CompanyInfoEx", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
   [ExtendedNamedValuesAttribute]
   [System.Serializable, System.Reflection.Obfuscation(ApplyToMembers = true, Exclude = true)]
   public sealed class NVCompanyInfoEx : NVCompanyInfo, IDynamicNamedValues, ICloneable, ISerializable

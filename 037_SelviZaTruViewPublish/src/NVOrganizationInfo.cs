@@ -11,7 +11,7 @@ namespace SelviZa.TruViewPublish
 	/// </summary>
 	[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
 	[System.Serializable]
-	[TypeInfo("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.OrganizationInfo", TypeCategory.Concrete, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+	[TypeInfo("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.OrganizationInfo", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 	public class NVOrganizationInfo : NVElementaryNamedValues
 	{
 		//

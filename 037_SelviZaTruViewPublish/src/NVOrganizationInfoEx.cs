@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
@@ -17,7 +18,7 @@ namespace SelviZa.TruViewPublish
 	/// </remarks>
 	[Serializable, Obfuscation(Exclude=true, ApplyToMembers=true),
 	 TypeInfoAttribute("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.OrganizationInfoEx",
-	                   TypeCategory.NamedValue, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx"),
+	                   TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx"),
 	 ExtendedNamedValues]
 	public sealed class NVOrganizationInfoEx : NVOrganizationInfo, IDynamicNamedValues
 	{

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Core;
 
 namespace SelviZa.TruViewPublish
@@ -12,7 +13,7 @@ namespace SelviZa.TruViewPublish
    /// </summary>
    [ Obfuscation( Exclude = true, ApplyToMembers = true )]
    [ Serializable ]
-   [ TypeInfo( "SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptions", TypeCategory.ElementaryNamed, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+   [ TypeInfo( "SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptions", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
    public class NVPublishOptions : NVElementaryNamedValues
    {
       static NVPublishOptions()

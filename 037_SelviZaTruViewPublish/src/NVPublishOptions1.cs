@@ -12,7 +12,7 @@ namespace SelviZa.TruViewPublish
 {
 	[Serializable]
 	[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
-	[TypeInfoAttribute("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptions1", TypeCategory.Class, "SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptionsEx")]
+	[TypeInfoAttribute("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptions1", TypeCategory.NamedValues, "SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptionsEx")]
 	public class NVPublishOptions1: NVPublishOptions
 	{
 		

@@ -12,7 +12,7 @@ namespace SelviZa.TruViewPublish
     /// <summary>
     /// Type: SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptions1Ex
     /// </summary>
-    [System.Serializable, System.Reflection.Obfuscation(Exclude=true,ApplyToMembers=true), ExtendedNamedValues, TypeInfoAttribute(@"SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptions1Ex",TypeCategory.Structure,@"SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptionsEx")]
+    [System.Serializable, System.Reflection.Obfuscation(Exclude=true,ApplyToMembers=true), ExtendedNamedValues, TypeInfoAttribute(@"SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptions1Ex",TypeCategory.NamedValues,@"SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptionsEx")]
     public sealed class NVPublishOptions1Ex : NVPublishOptions1, IDynamicNamedValues
     {
         // Fields

@@ -10,7 +10,7 @@ namespace SelviZa.TruViewPublish {
   [System.Serializable]
   [System.Reflection.Obfuscation(ApplyToMembers=true, Exclude=true)]
   [global::SelviZa.ApiFramework.Core.ExtendedNamedValues()]
-  [global::SelviZa.ApiFramework.Core.TypeInfo("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptionsEx", global::SelviZa.ApiFramework.Core.TypeCategory.USR, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+  [global::SelviZa.ApiFramework.Core.TypeInfo("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishOptionsEx", global::SelviZa.ApiFramework.Core.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
   public sealed class NVPublishOptionsEx : NVPublishOptions, global::SelviZa.ApiFramework.Core.IDynamicNamedValues {
 
 #pragma warning restore 1591

@@ -3,6 +3,7 @@ namespace SelviZa.TruViewPublish {
     using System.Collections.Generic;
     using System.Runtime.Serialization;
     using System.Reflection;
+    using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
     using System.Security.Permissions;
     using SelviZa.ApiFramework.Core;
 

@@ -22,7 +22,7 @@ namespace SelviZa.TruViewPublish
 	/// </summary> 
     [System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
     [ExtendedNamedValues]
-    [TypeInfo("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishResultEx", TypeCategory.Structure, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+    [TypeInfo("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishResultEx", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 	[Serializable]
     public sealed class NVPublishResultEx : NVPublishResult, IDynamicNamedValues
     {

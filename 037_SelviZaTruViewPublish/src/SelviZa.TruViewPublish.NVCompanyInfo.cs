@@ -7,7 +7,7 @@ namespace SelviZa.TruViewPublish {
     /// <summary>
     /// Class NVCompanyInfo.
     /// </summary>
-    [global::SelviZa.ApiFramework.Core.TypeInfo("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.CompanyInfo", global::SelviZa.ApiFramework.Core.TypeCategory.tcValueObject, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+    [global::SelviZa.ApiFramework.Core.TypeInfo("SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.CompanyInfo", global::SelviZa.ApiFramework.Core.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
     [global::System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
     [global::System.Serializable()]
     public class NVCompanyInfo : global::SelviZa.ApiFramework.Core.NVElementaryNamedValues {

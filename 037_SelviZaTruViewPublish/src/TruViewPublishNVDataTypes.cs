@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Core;
 using SelviZa.Cyclone;
 using SelviZa.Exceptions;
@@ -13,7 +14,7 @@ namespace SelviZa.TruViewPublish
       ApplyToMembers = true,
       Exclude = true)]
   [Serializable]
-  [TypeInfoAttribute( "SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublisherInfo", TypeCategory.TYPECATEGORY_STRUCT, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx" )]
+  [TypeInfoAttribute( "SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublisherInfo", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx" )]
   public class NVPublisherInfo : NVElementaryNamedValues
   {
     // C# Constructors
@@ -441,7 +442,7 @@ namespace SelviZa.TruViewPublish
       ApplyToMembers = true,
       Exclude = true)]
   [Serializable]
-  [TypeInfoAttribute( "SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishResult", TypeCategory.TYPECATEGORY_STRUCT, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx" )]
+  [TypeInfoAttribute( "SelviZa.TruViewPublish:com.SelviZa.TruViewPublish.PublishResult", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx" )]
   public class NVPublishResult : NVElementaryNamedValues
   {
     // C# Constructors

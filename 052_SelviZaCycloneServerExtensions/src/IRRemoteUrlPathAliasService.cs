@@ -10,8 +10,8 @@ namespace SelviZa.CycloneServerExtensions
     /// Type name registered for remoting, distinct from the implementation type name.
     /// </summary>
     [TypeInfo("com.SelviZa.CycloneServerExtensions.RemoteUrlPathAliasService",
-        TypeCategory.RObject,
-        typeof(DataManagementService))
+        TypeCategory.RemotableInterface,
+        "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.RemotableInterface")
     ]
     public interface IRRemoteUrlPathAliasService : IRDataManagementService
     {

@@ -32,7 +32,7 @@ namespace SelviZa.ScanningModel
         static RgbImage()
         {
             _ExpectedType = TypeInfoFactory.GetTypeInfo(typeof(NVPrimitiveNamedValuesEx));
-            _ExpectedType.AddField(WellKnownFields.ColorProperty);
+            _ExpectedType.AddField(SelviZa.PointCloudEngine.WellKnownFields.ColorProperty);
         }
 
         /// <summary>

@@ -5,13 +5,14 @@ using System.Reflection;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.Cyclone;
+using SelviZa.CyclonePrivate;
 using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.ScanningModel;
 
 namespace SelviZa.SDK.TruViewPublish.Cyclone
 {
   [Obfuscation(Exclude=true, ApplyToMembers=true)]
-  public class TruViewPublishScanworld : Scanworld, IDisposable, ICloneable
+  public class TruViewPublishScanworld : Scanworld, IRDepthBufferScanworld, IDisposable, ICloneable
   {
     #region Public Constructors and Initializers
     /// <summary>
@@ -30,6 +31,8 @@ namespace SelviZa.SDK.TruViewPublish.Cyclone
       DepthBuffer = screenDepthBuffer;
     }
     #endregion
+
+    private IRPropertyContainer _ScreenDepthBuffer;
 
     #region Public Properties
 

@@ -5,7 +5,7 @@ namespace SelviZa.ApiFramework.Core
     /// <summary>
     /// Tags an interface as a Primitive Named Values value type.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Class, Inherited=false)]
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method, Inherited=false)]
     public sealed class ValueTypeInterfaceTypeInfoAttribute : Attribute
     {
         /// <summary>
@@ -14,6 +14,7 @@ namespace SelviZa.ApiFramework.Core
         /// </summary>
         private string mClassPrefix = "";
         private string mAlias = "";
+        private string mReturnTypeFieldName = "";
 
         /// <summary>
         /// Constructs a <see cref="SelviZa.ApiFramework.Core.ValueTypeInterfaceTypeInfoAttribute"/>
@@ -33,6 +34,13 @@ namespace SelviZa.ApiFramework.Core
         {
             get { return mAlias; }
             set { mAlias = value; }
+        }
+
+        /// <summary>Name of the field that holds a method's return value.</summary>
+        public string ReturnTypeFieldName
+        {
+            get { return mReturnTypeFieldName; }
+            set { mReturnTypeFieldName = value; }
         }
     }
 }

@@ -10,8 +10,6 @@ using System.Collections;
 using System.Runtime.Serialization;
 
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Exceptions;
-using SelviZa.ApiFramework.Storage;
 
 using PC = SelviZa.PointCloudEngine;
 using LeFra = SelviZa.ApiFramework.Core;  
@@ -32,7 +30,7 @@ namespace SelviZa.Surveys
 
 #line 52 "Components/FeatureCode.mc"
 [Serializable]
-[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.FeatureCode", LeFra.TypeCategory.Structure, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.FeatureCode", LeFra.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
 public class NVFeatureCode : NVElementaryNamedValues
 {
@@ -362,6 +360,14 @@ public class NVFeatureCode : NVElementaryNamedValues
 		_Description = info.GetString("Description");
 	}
 }
+/// <summary>
+/// Field indexes of FeatureCode, in the order of its Field attributes.
+/// </summary>
+public enum FeatureCodeMembers
+{
+	FeatureTypeId = 0,
+	Description = 1
+}
 #line 4 "Components/RoundingMode.mc"
 
 #line 1 "HardcodedSurveys/SurveySegment.mc"
@@ -375,7 +381,7 @@ public class NVFeatureCode : NVElementaryNamedValues
 #line 23 "HardcodedSurveys/SurveySegment.mc"
 [Serializable]
 [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
-[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveySegment", LeFra.TypeCategory.Structure, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveySegment", LeFra.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 public class NVSurveySegment : NVElementaryNamedValues
 {
 	static readonly TypeInfo _DefaultTypeInfo;	// type info for this type
@@ -429,7 +435,7 @@ public class NVSurveySegment : NVElementaryNamedValues
 #line 25 "HardcodedSurveys/ArcSegment.mc"
 [Serializable]
 [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
-[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.ArcSegment", LeFra.TypeCategory.Structure, "SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveySegmentEx")]
+[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.ArcSegment", LeFra.TypeCategory.NamedValues, "SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveySegmentEx")]
 public class NVArcSegment : NVSurveySegment
 {
 	static readonly TypeInfo _DefaultTypeInfo;	// type info for this type
@@ -842,6 +848,16 @@ public class NVArcSegment : NVSurveySegment
 		// serialized data.
 		_IsClockwise = info.GetBoolean("IsClockwise");
 	}
+}
+/// <summary>
+/// Field indexes of ArcSegment, in the order of its Field attributes.
+/// </summary>
+public enum ArcSegmentMembers
+{
+	Start = 0,
+	End = 1,
+	Center = 2,
+	IsClockwise = 3
 }
 }
 

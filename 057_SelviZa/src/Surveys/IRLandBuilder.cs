@@ -7,7 +7,7 @@ namespace SelviZa.Surveys {
     /// <summary>
     /// Builder for creating a new Land file from an existing model.
     /// </summary>
-    [TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.LandBuilder", TypeCategory.Interface, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.RemotableInterface")]
+    [TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.LandBuilder", TypeCategory.RemotableInterface, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.RemotableInterface")]
     public interface IRLandBuilder : IRMetadataContainer, IRLocated, IRRemotableInterface
     {
         /// <summary>

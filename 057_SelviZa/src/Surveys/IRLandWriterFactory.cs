@@ -6,7 +6,7 @@ namespace SelviZa.Surveys {
     /// <summary>
     /// Service that provides land writers for Land files.
     /// </summary>
-    [TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.LandWriterFactory", TypeCategory.Interface, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.RemotableInterface")]
+    [TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.LandWriterFactory", TypeCategory.RemotableInterface, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.RemotableInterface")]
     public interface IRLandWriterFactory : IRDataManagementService, IRRemotableService, IRRemotableInterface
     {
         /// <summary>

@@ -6,7 +6,6 @@ using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Tuples;
-using SelviZa.ApiFramework.Surveys;
 
 using SelviZa.PointCloudEngine;
 using SelviZa.PointCloudEngine.Mesh;
@@ -18,7 +17,7 @@ namespace SelviZa.Surveys
 	/// Field names are resolved to positions through a table built once from this type's type info,
 	/// so field order in the type info fixes every index used below.
 	/// </summary>
-	[TypeInfo(@"SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.LinearSegment", TypeCategory.Value, @"SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveySegmentEx")]
+	[TypeInfo(@"SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.LinearSegment", TypeCategory.NamedValues, @"SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveySegmentEx")]
 	[System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
 	[Serializable]
 	public class NVLinearSegment : NVSurveySegment

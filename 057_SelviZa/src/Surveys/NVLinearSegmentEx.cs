@@ -6,7 +6,6 @@ using System.Security.Permissions;
 
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Tuples;
-using SelviZa.ApiFramework.Surveys;
 
 using SelviZa.PointCloudEngine;
 using SelviZa.PointCloudEngine.Mesh;
@@ -20,7 +19,7 @@ namespace SelviZa.Surveys
 	/// </summary>
 	[ExtendedNamedValuesAttribute]
 	[System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
-	[TypeInfo(@"SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.LinearSegmentEx", TypeCategory.Value, @"SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveySegmentEx")]
+	[TypeInfo(@"SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.LinearSegmentEx", TypeCategory.NamedValues, @"SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveySegmentEx")]
 	[Serializable]
 	public sealed class NVLinearSegmentEx : NVLinearSegment, IDynamicNamedValues, ICloneable, ISerializable
 	{

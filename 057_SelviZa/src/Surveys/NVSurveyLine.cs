@@ -5,6 +5,7 @@ using System.Security.Permissions;
 using System.ComponentModel;
 using System.Collections.Generic;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.Exceptions;
 using SelviZa.ApiFramework.Core;
 
@@ -21,7 +22,7 @@ namespace SelviZa.Surveys
 
     [Serializable]
 	[System.Reflection.Obfuscation(Exclude=true, ApplyToMembers = true)]
-    [ApiFramework.Core.TypeInfoAttribute( "SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveyLine", ApiFramework.Core.TypeCategory.API ,
+    [ApiFramework.Core.TypeInfoAttribute( "SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveyLine", ApiFramework.Core.TypeCategory.NamedValues ,
 "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 	
 	public class NVSurveyLine: NVElementaryNamedValues

@@ -1,17 +1,13 @@
 using System;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Collections;
 using System.Collections.Generic;
 
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.DifferentialUpdate;
-using SelviZa.ApiFramework.Exceptions;
 using SelviZa.ApiFramework.Tuples;
-using SelviZa.ExceptionHandling;
-using SelviZa.RunTimeServices;
-using SelviZa.SelfConsistencyChecking;
 
 namespace SelviZa.Surveys
 {
@@ -19,7 +15,7 @@ namespace SelviZa.Surveys
   /// Defines the values contained in one survey line of a survey.
   /// </summary>
   [Serializable]
-  [TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveyLineEx", TypeCategory.Elementary, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+  [TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveyLineEx", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
   [ExtendedNamedValues]
   [Obfuscation(Exclude = true, ApplyToMembers = true)]
   public sealed class NVSurveyLineEx : NVSurveyLine, IDynamicNamedValues

@@ -14,7 +14,7 @@ namespace SelviZa.Surveys
     ///  NVNamedValuesEx class immplementation for struct SurveyPoint
     /// </summary>
     [Serializable]
-    [TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveyPoint", TypeCategory.TypeCategoryStructure, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+    [TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.Surveys.SurveyPoint", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
     [System.Reflection.Obfuscation(Exclude = true, ApplyToMembers = true)]
     public class NVSurveyPoint : NVElementaryNamedValues
     {

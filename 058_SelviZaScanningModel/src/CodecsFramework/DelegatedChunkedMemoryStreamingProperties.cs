@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ScanningModel.CodecsFramework;
 

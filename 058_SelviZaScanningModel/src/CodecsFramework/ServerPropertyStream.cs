@@ -2,7 +2,6 @@ using System;
 using SelviZa.ApiFramework.Core;
 using SelviZa.Exceptions;
 using System.Collections.Generic;
-using SelviZa.PointCloudEngine.Underlying;
 
 namespace SelviZa.ScanningModel.CodecsFramework
 {

@@ -2,7 +2,6 @@ using System;
 
 using SelviZa.ApiFramework.Core;
 using SelviZa.Exceptions;
-using SelviZa.PointCloudEngine.PolygonalMeshes;
 using System.IO;
 
 namespace SelviZa.ScanningModel.CodecsFramework

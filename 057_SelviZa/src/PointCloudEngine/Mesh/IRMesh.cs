@@ -1,4 +1,5 @@
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.PointCloudEngine.PointClouds;
@@ -8,7 +9,7 @@ namespace SelviZa.PointCloudEngine.Mesh
 	/// <summary>
 	/// Remote meshfile object representing a mesh or set of meshes
 	/// </summary>
-	[TypeInfo("com.SelviZa.PointCloudEngine.Mesh.Mesh", TypeCategory.RemotableInterface)]
+	[TypeInfo("com.SelviZa.PointCloudEngine.Mesh.Mesh", TypeCategory.RemotableInterface, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.RemotableInterface")]
 	public interface IRMesh : IRPropertyContainer
 	{		
 		/// <summary>

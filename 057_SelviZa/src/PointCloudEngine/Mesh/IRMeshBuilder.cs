@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Analyses;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.DataManagement;
@@ -8,14 +9,13 @@ using SelviZa.ApiFramework.Properties.MutableTypes;
 using SelviZa.ApiFramework.Properties.Queries;
 using SelviZa.ApiFramework.Tuples;
 using SelviZa.PointCloudEngine.PointClouds;
-using SelviZa.ApiFramework.Configuration;
 
 namespace SelviZa.PointCloudEngine.Mesh
 {
     /// <summary>
     /// Create a Mesh from a point cloud
     /// </summary>
-    [TypeInfo("com.SelviZa.PointCloudEngine.Mesh.MeshBuilder", TypeCategory.RemotableInterface)]
+    [TypeInfo("com.SelviZa.PointCloudEngine.Mesh.MeshBuilder", TypeCategory.RemotableInterface, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.RemotableInterface")]
     public interface IRMeshBuilder: IRAlgorithm
 	{
         /// <summary>

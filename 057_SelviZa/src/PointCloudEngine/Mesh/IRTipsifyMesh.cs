@@ -1,6 +1,6 @@
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using System;
-using SelviZa.ApiFramework.Configuration;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Analyses; 
 
@@ -12,7 +12,7 @@ namespace SelviZa.PointCloudEngine.Mesh
     /// Hoppe, Hugues (1999). "Optimization of Mesh Locality for Transparent Vertex Caching"
     /// Siggraph99.
     /// </summary>
-    [TypeInfo("com.SelviZa.PointCloudEngine.Mesh.TipsifyMesh", TypeCategory.RemotableInterface)]
+    [TypeInfo("com.SelviZa.PointCloudEngine.Mesh.TipsifyMesh", TypeCategory.RemotableInterface, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.RemotableInterface")]
     public interface IRTipsifyMesh: IRAlgorithm
     {
         /// <summary>

@@ -1,6 +1,6 @@
+using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Core.Utilities;
 using System.Collections.Generic;
-using SelviZa.ApiFramework.Configuration;
 
 namespace SelviZa.PointCloudEngine.Mesh
 {

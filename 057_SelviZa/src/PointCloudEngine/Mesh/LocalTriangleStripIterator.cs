@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Core.Configuration;
 using SelviZa.ApiFramework.Core.Utilities;
 using SelviZa.Exceptions;
 

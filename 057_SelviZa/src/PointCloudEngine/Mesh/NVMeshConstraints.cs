@@ -4,6 +4,7 @@ using System.Collections;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.PointCloudEngine;
 using SelviZa.ApiFramework.Core;
 using SelviZa.PointCloudEngine.TopoExt;
@@ -15,7 +16,7 @@ namespace SelviZa.PointCloudEngine.Mesh;
 /// boundaries and points the surface must include. Each field is reachable by position 0 to 3 as
 /// well as by property.
 /// </summary>
-[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.MeshConstraints", TypeCategory.Structure, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.MeshConstraints", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 [Obfuscation(Exclude = true, ApplyToMembers = true)]
 [Serializable]
 public class NVMeshConstraints : NVElementaryNamedValues
@@ -117,11 +118,10 @@ public class NVMeshConstraints : NVElementaryNamedValues
 	}
 
 	/// <summary>
-	/// The base is told to throw if the given type info names a different type, so a type info from
-	/// another record cannot be used here.
+	/// The base is always called as from a subclass, like the other generated records.
 	/// </summary>
 	protected NVMeshConstraints(TypeInfo typeInfo, bool fromSubclass)
-		: base(typeInfo, throwIfTypeNameDiffers: true)
+		: base(typeInfo, fromSubclass: true)
 	{
 	}
 

@@ -13,7 +13,7 @@ namespace SelviZa.PointCloudEngine.Mesh {
 [Serializable]
 [System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
 #pragma warning disable 0436
-[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.MeshTriangle", TypeCategory.Primitive, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.MeshTriangle", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 public class NVMeshTriangle : NVPrimitiveNamedValues {
 #pragma warning restore 0436
   private static readonly TypeInfo _DefaultTypeInfo    = TypeInfoFactory.GetTypeInfo(typeof(NVMeshTriangle));

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Core;
 
 namespace SelviZa.PointCloudEngine.Mesh {
@@ -13,7 +14,7 @@ namespace SelviZa.PointCloudEngine.Mesh {
   [Serializable]
   [Obfuscation(Exclude=true, ApplyToMembers=true)]
   [ExtendedNamedValues]
-  [TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.MeshTriangleEx", TypeCategory.Value, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+  [TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.MeshTriangleEx", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
   public sealed class NVMeshTriangleEx : NVMeshTriangle {
     #region ctor
     /// <summary>

@@ -4,6 +4,7 @@ using System.Collections;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.Core;
 
 namespace SelviZa.PointCloudEngine.Mesh;
@@ -13,7 +14,7 @@ namespace SelviZa.PointCloudEngine.Mesh;
 /// primitive length of 3.
 /// </summary>
 [Obfuscation(Exclude = true, ApplyToMembers = true)]
-[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.TriangleIndexes", TypeCategory.Structure, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+[TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.TriangleIndexes", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 [Serializable]
 public class NVTriangleIndexes : NVPrimitiveNamedValues
 {
@@ -62,7 +63,7 @@ public class NVTriangleIndexes : NVPrimitiveNamedValues
 	}
 
 	protected NVTriangleIndexes(TypeInfo typeInfo, bool fromSubclass)
-		: base(typeInfo, throwIfTypeNameDiffers: true)
+		: base(typeInfo, fromSubclass: true)
 	{
 	}
 

@@ -11,7 +11,7 @@ namespace SelviZa.PointCloudEngine.Mesh
 	/// parent's fields. Indexes below mParentSize go to the base class; indexes from mParentSize up
 	/// to mSize - 1 map into mExtensionFields at index - mParentSize.
 	/// </summary>
-	[TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.TriangleIndexesEx", TypeCategory.Elementary, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
+	[TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.TriangleIndexesEx", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.PrimitiveNamedValuesEx")]
 	[Serializable()]
 	[System.Reflection.ObfuscationAttribute(Exclude = true, ApplyToMembers = true)]
 	[ExtendedNamedValues()]

@@ -4,7 +4,7 @@ using System.Collections;
 namespace SelviZa.PointCloudEngine.Mesh {
 [Serializable]
 [System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
-[SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.TriangleStrip", SelviZa.ApiFramework.Core.TypeCategory.Elementary, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+[SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.TriangleStrip", SelviZa.ApiFramework.Core.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 public class NVTriangleStrip : SelviZa.ApiFramework.Core.NVElementaryNamedValues {
   private static readonly SelviZa.ApiFramework.Core.TypeInfo _DefaultTypeInfo = SelviZa.ApiFramework.Core.TypeInfoFactory.GetTypeInfo(typeof(NVTriangleStrip));
   /// <summary>
@@ -253,7 +253,7 @@ public class NVTriangleStrip : SelviZa.ApiFramework.Core.NVElementaryNamedValues
 [Serializable]
 [System.Reflection.Obfuscation(Exclude=true, ApplyToMembers=true)]
 [SelviZa.ApiFramework.Core.ExtendedNamedValues]
-[SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.TriangleStripEx", SelviZa.ApiFramework.Core.TypeCategory.Elementary, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+[SelviZa.ApiFramework.Core.TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.Mesh.TriangleStripEx", SelviZa.ApiFramework.Core.TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 public sealed class NVTriangleStripEx : NVTriangleStrip, SelviZa.ApiFramework.Core.IDynamicNamedValues {
   private static readonly SelviZa.ApiFramework.Core.TypeInfo mDefaultTypeInfo = SelviZa.ApiFramework.Core.TypeInfoFactory.GetTypeInfo(typeof(NVTriangleStripEx));
   private static readonly SelviZa.ApiFramework.Core.TypeInfo mParentTypeInfo = SelviZa.ApiFramework.Core.TypeInfoFactory.GetTypeInfo(typeof(NVTriangleStrip));

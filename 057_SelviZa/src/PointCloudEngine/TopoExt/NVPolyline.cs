@@ -1,15 +1,13 @@
 using System;
 using System.Collections;
 using System.Reflection;
+using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
 using SelviZa.ApiFramework;
 using SelviZa.ApiFramework.Tuples;
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Exceptions;
-using SelviZa.ApiFramework.DataOctetFormatter;
-using SelviZa.RunTimeServices;
 
 namespace SelviZa.PointCloudEngine.TopoExt
 {
@@ -17,7 +15,7 @@ namespace SelviZa.PointCloudEngine.TopoExt
 	/// Represents a polyline in the plane. A polyline is a sequence of line segments not self-intersecting.
 	/// </summary>
   [Serializable]
-  [TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.TopoExt.Polyline", TypeCategory.Elementary, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+  [TypeInfo("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.TopoExt.Polyline", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
   [Obfuscation(Exclude = true, ApplyToMembers = true)]
   public class NVPolyline : NVElementaryNamedValues
   {

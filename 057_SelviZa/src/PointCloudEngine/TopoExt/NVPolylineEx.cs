@@ -3,7 +3,6 @@ using System.Reflection;
 using System.Collections.Generic;
 using System.Security.Permissions;
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Core.Exceptions;
 using System.Runtime.Serialization;
 using System.Collections;
 using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;

@@ -10,7 +10,7 @@ namespace SelviZa.PointCloudEngine.TopoExt {
 	/// Record holding a line of vertexes and whether it is closed. Field 0 is Vertexes and field 1
 	/// is IsClosed; indexes above 1 go to the base class.
 	/// </summary>
-	[TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.TopoExt.VertexLine", TypeCategory.Elementary, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
+	[TypeInfoAttribute("SelviZa.PointCloudEngine.Mesh:com.SelviZa.PointCloudEngine.TopoExt.VertexLine", TypeCategory.NamedValues, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Core.ElementaryNamedValuesEx")]
 	[Serializable()]
 	[System.Reflection.ObfuscationAttribute(Exclude = true, ApplyToMembers = true)]
 	public class NVVertexLine : NVElementaryNamedValues {
