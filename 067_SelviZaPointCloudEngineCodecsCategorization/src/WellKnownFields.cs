@@ -1,6 +1,3 @@
-// Stand-in for the client part of the point-cloud engine's categorization codec: the option field
-// with which a writer is told which point cloud a property file (an augmentation) belongs to. The
-// PCI stand-in (stubs/SelviZa.PointCloudEngine.Services) notes it in the .pcit files it writes.
 using SelviZa.ApiFramework.Core;
 
 namespace SelviZa.PointCloudEngine.Codecs.Categorization.Client

@@ -91,6 +91,34 @@ namespace EngineServices.Tests
 		}
 
 		[Fact]
+		public void SlicePlanesAndNegatedFiltersSelectTheCommonSlabAndTheComplement()
+		{
+			// As the plane fit and the category hiding build them: the slabs |x - 1| < 0.6 and
+			// |y - 2| < 0.6 together keep the column x = 1, y = 2; the negated box keeps the rest.
+			FilterSlicePlanes slabs = new FilterSlicePlanes();
+			foreach (NVDouble3D normal in new[] { Tuple(1.0, 0.0, 0.0), Tuple(0.0, 1.0, 0.0) })
+			{
+				NVPlane plane = new NVPlane();
+				plane.Normal = normal;
+				plane.Offset = -(normal.X * 1.0 + normal.Y * 2.0);
+				NVSlicePlane slice = new NVSlicePlane();
+				slice.Plane = plane;
+				slice.Thickness = 0.6;
+				slabs.Add(slice);
+			}
+			PointCloudQueryConstraint slabConstraint = new PointCloudQueryConstraint();
+			slabConstraint.AddFilter(slabs);
+			Assert.Equal(Expected(p => p[0] == 1 && p[1] == 2), Points(CreateQuery(slabConstraint)));
+
+			NVBox3D box = new NVBox3D();
+			box.Min = Tuple(0.5, 0.5, 0.5);
+			box.Max = Tuple(3.5, 3.5, 3.5);
+			PointCloudQueryConstraint outside = new PointCloudQueryConstraint();
+			outside.AddFilter(new FilterBooleanNegation(new FilterBox(box)));
+			Assert.Equal(Expected(p => p[0] == 0 || p[1] == 0 || p[2] == 0), Points(CreateQuery(outside)));
+		}
+
+		[Fact]
 		public void IntersectedFiltersAndRecordLimitKeepTheFirstMatchingRecords()
 		{
 			// Intensities run in record order; the range 10..40 with a limit of 5 keeps 10..14,
