@@ -32,7 +32,7 @@ namespace SelviZa.RenderingSample
         /// </summary>
         public enum RenderableElement
         {
-            Vertex, Triangle, Line, Quad, Text
+            Vertex, Triangle, Line, Quad, Text, Points
         }
 
         public int ObjectCount

@@ -4,7 +4,6 @@ using SelviZa.Exceptions;
 using SelviZa.Geometry;
 using SelviZa.LinearAlgebra;
 using SelviZa.Toolkits.Rendering;
-using SelviZa.Toolkits.OpenGL.Views;
 using OpenTK.Graphics;
 using OpenTK.Platform;
 
@@ -512,10 +511,11 @@ namespace SelviZa.RenderingSample.OpenGL
             }
             else
             {
-                Glu.Perspective(camera.FieldOfView, 
-                                camera.AspectRatio,
-                                clip[0],                    // NearClip
-                                clip[1]);                   // FarClip
+                // The frustum gluPerspective makes: FieldOfView is the vertical angle in degrees.
+                double top = clip[0] * Math.Tan(camera.FieldOfView * Math.PI / 360.0);
+                OpenTK.Graphics.OpenGL.GL.Frustum(-top * camera.AspectRatio, top * camera.AspectRatio, -top, top,
+                                                  clip[0],                    // NearClip
+                                                  clip[1]);                   // FarClip
             }
 
             OpenTK.Graphics.OpenGL.GL.MatrixMode(OpenTK.Graphics.OpenGL.MatrixMode.Modelview);

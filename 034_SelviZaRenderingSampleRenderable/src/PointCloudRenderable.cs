@@ -5,7 +5,7 @@ using SelviZa.Geometry;
 using SelviZa.Exceptions;
 using SelviZa.PointCloudEngine;
 using SelviZa.PointCloudEngine.PointClouds;
-using OpenTK.Graphics;
+using OpenTK.Graphics.OpenGL;
 
 namespace SelviZa.RenderingSample.Renderables.PointCloud
 {
@@ -65,7 +65,7 @@ namespace SelviZa.RenderingSample.Renderables.PointCloud
         {
             // Hardware rendering is honoured only when the vertex buffer object extension is
             // present; otherwise immediate mode is always used, whatever the options ask for.
-            if (GL.SupportsExtension(vertexBufferExtensionName))
+            if (GL.GetString(StringName.Extensions).Contains(vertexBufferExtensionName))
             {
                 _IsUsingVbos = Toolkits.Rendering.PointCloudRendererOptions.IsUseHardwareRendering(options);
 
@@ -191,7 +191,7 @@ namespace SelviZa.RenderingSample.Renderables.PointCloud
 
             // The hardware flag is reported only where the extension exists, matching the cases in
             // which GetShaderFactory reads it.
-            if (GL.SupportsExtension(vertexBufferExtensionName))
+            if (GL.GetString(StringName.Extensions).Contains(vertexBufferExtensionName))
             {
                 options.AddField(Toolkits.Rendering.PointCloudRendererOptions.UseHardwareAccelerationOptionName
                     , _IsUsingVbos);

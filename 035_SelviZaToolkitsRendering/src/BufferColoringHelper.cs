@@ -77,7 +77,7 @@ namespace SelviZa.Toolkits.Rendering
             {
                 // Each Load hands out the location buffer as Points, so a fresh one is made when
                 // the previous one was released.
-                _IncomingBuffer[0] = new FieldBuffer(new byte[blockTypes.GetBytePackingSizeOfFields(0, 0) * _PointCapacity]);
+                _IncomingBuffer[0] = new FieldBuffer(new byte[blockTypes.GetBytePackingSizeOfFields(0, 0) * _PointCapacity], 0);
             }
             var incomingBuffer = _IncomingBuffer;
 

@@ -7,9 +7,7 @@ using SelviZa.Exceptions;
 using SelviZa.Geometry;
 using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.PointCloudEngine.PointClouds.Visualization;
-using SelviZa.PointCloudEngine.PointClouds.Visualization.Overloads;
 using SelviZa.Toolkits.Rendering.Buffers;
-using SelviZa.Toolkits.Rendering.GLLegacy;
 using SelviZa.Toolkits.Rendering.ReferenceRenderer;
 using SelviZa.ThreadingUtilities;
 

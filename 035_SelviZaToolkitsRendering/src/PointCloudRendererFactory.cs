@@ -1,13 +1,11 @@
 using System;
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Core.Rendering;
 using SelviZa.ApiFramework.Properties.Queries.Utilities;
 using SelviZa.Exceptions;
 using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.PointCloudEngine.PointClouds.Visualization;
 using SelviZa.PrivateUtilities;
 using SelviZa.Toolkits.Rendering.Buffers;
-using SelviZa.Toolkits.Rendering.GLLegacy;
 using SelviZa.Toolkits.Rendering.ReferenceRenderer;
 using SelviZa.ThreadingUtilities;
 using SelviZa.Geometry;

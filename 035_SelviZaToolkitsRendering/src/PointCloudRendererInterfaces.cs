@@ -35,7 +35,12 @@ namespace SelviZa.Toolkits.Rendering
         /// <summary>
         /// Points could be dropped (sampled) to guarantee a certain minimum DesriedFrameRate
         /// </summary>
-        Interactive
+        Interactive,
+
+        /// <summary>
+        /// The name the renderables use for Interactive
+        /// </summary>
+        Dynamic = Interactive
     }
 
     public interface IPointCloudRenderer : IDisposable

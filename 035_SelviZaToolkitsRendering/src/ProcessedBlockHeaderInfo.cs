@@ -19,7 +19,11 @@ namespace SelviZa.Toolkits.Rendering
             Short,
             Float,
             Double,
-            Int
+            Int,
+            /// <summary>Locations of doubles, which the vertex buffer shader turns into floats.</summary>
+            AdvancedEncoding = Double,
+            /// <summary>The encoding AdvancedEncoding locations are drawn in.</summary>
+            NotAdvanced = Float
         }
 
         /// <summary>

@@ -24,6 +24,8 @@ namespace SelviZa.Toolkits.Rendering
             _QueueSignal = new Semaphore(0, Int32.MaxValue);
             _CallbackThread = new Thread(DoRedraws);
             _CallbackThread.Name = "RedrawCallbackThread";
+            // A background thread, so a renderer that is never disposed cannot keep the process alive.
+            _CallbackThread.IsBackground = true;
             _CallbackThread.Start();
         }
 
@@ -36,11 +38,11 @@ namespace SelviZa.Toolkits.Rendering
                     if (!_Disposing)
                     {
                         _RedrawQueue.Enqueue(new RedrawRequest(_RedrawCallback, sender, args));
+                        // The semaphore count must equal the queue length, so a skipped enqueue
+                        // releases nothing.
+                        _QueueSignal.Release();
                     }
                 }
-                // The semaphore count must equal the queue length. Releasing here after a skipped
-                // enqueue would make the worker dequeue from an empty queue.
-                _QueueSignal.Release();
             }
         }
 

@@ -6,6 +6,7 @@ using SelviZa.Exceptions;
 
 using OpenTK.Graphics.OpenGL;
 using SelviZa.LinearAlgebra;
+using Boolean = System.Boolean;
 
 namespace SelviZa.RenderingSample.Renderables
 {

@@ -7,7 +7,6 @@ using SelviZa.Exceptions;
 using SelviZa.PointCloudEngine;
 using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.PointCloudEngine.PointClouds.Visualization;
-using SelviZa.PointCloudEngine.PointClouds.Visualization.Overloads;
 using SelviZa.Toolkits.Rendering.Buffers;
 using SelviZa.ThreadingUtilities;
 
