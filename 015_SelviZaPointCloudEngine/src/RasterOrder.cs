@@ -10,6 +10,10 @@ namespace SelviZa.PointCloudEngine
         ColumnMajor = 2,
         RowMajor = 3,
         SplitColumn = 4,
-        SplitRow = 5
+        SplitRow = 5,
+        // The other version's names.
+        ColL2R = ColumnMajor,
+        RowBottomUp = RowMajor,
+        RowSplit = SplitRow
     }
 }

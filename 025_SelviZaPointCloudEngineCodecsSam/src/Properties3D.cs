@@ -549,7 +549,11 @@ namespace SelviZa.PointCloudEngine.Codecs.Sample
 				lock (_Lock)
 				{
 					CheckDisposed();
-					return new NVElementaryNamedValues();
+					// The implementation type is what the policies choose query, extension and
+					// group factories by.
+					NVElementaryNamedValuesEx metadata = new NVElementaryNamedValuesEx();
+					metadata.AddField(WellKnownFields.ImplementationTypeMetadata, Service.Implementation);
+					return metadata;
 				}
 			}
 		}
@@ -651,7 +655,7 @@ namespace SelviZa.PointCloudEngine.Codecs.Sample
 		}
 
 		/// <summary>
-		/// ComputeIntrinsicMetadata. Throw an exception because no intrinsic metadata is supported by this class.
+		/// ComputeIntrinsicMetadata. Throw an exception because no intrinsic metadata can be computed by this class.
 		/// </summary>
 		/// <param name="field">Description.</param>
 		/// <returns>Nothing.</returns>

@@ -68,14 +68,26 @@ using SelviZa.ApiFramework.Services;
                 _Description = new NVDataManagementServiceDescription();
                 _Description.UniqueId = uniqueId;
                 _Description.Description = "A simple codec example.";
-                NVImplementationIdentifier impl = new NVImplementationIdentifier();
-                impl.ImplementationTypeName = new Identifier("SimpleCodec");
-                impl.ImplementationVersion = new Identifier("1.0.0.0");
-                _Description.Implementation = impl;
+                _Description.Implementation = Implementation;
 
                 // All instances share the same static format collections rather than copies.
                 _Description.WritableFormats = _WritableFormats;
                 _Description.ReadableFormats = _ReadableFormats;
+            }
+
+            /// <summary>
+            /// The implementation this codec describes itself with, and that its containers name in
+            /// their intrinsic metadata.
+            /// </summary>
+            internal static NVImplementationIdentifier Implementation
+            {
+                get
+                {
+                    NVImplementationIdentifier impl = new NVImplementationIdentifier();
+                    impl.ImplementationTypeName = new Identifier("SimpleCodec");
+                    impl.ImplementationVersion = new Identifier("1.0.0.0");
+                    return impl;
+                }
             }
 
             /// <summary>

@@ -2,9 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using SelviZa.ApiFramework.Core;
+using SelviZa.ApiFramework.Core.Utilities;
+using SelviZa.ApiFramework.Core.Utilities.ServerSide;
 using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 using SelviZa.ApiFramework.DataManagement;
 using SelviZa.ApiFramework.Properties.MutableTypes;
+using SelviZa.ApiFramework.Properties.Utilities;
 using SelviZa.ApiFramework.Tuples;
 using SelviZa.PointCloudEngine;
 using SelviZa.PointCloudEngine.Codecs.Sample;
@@ -157,6 +160,28 @@ namespace Engine.Tests
             {
                 NVRunningTranslation translation = _Service.CopyProperties(cloud, Url(target));
                 using (IVProgressMonitor monitor = translation.Monitor)
+                using ((IDisposable)monitor.GetResult())
+                {
+                }
+            }
+
+            AssertHoldsThePoints(target, _Intensities);
+        }
+
+        [Fact]
+        public void SaveQueryAsStreamsEachRecordOfTheResultOnce()
+        {
+            string source = WriteByFields("result.scod");
+            string target = PathOf("saved.scod");
+
+            // PropertyPolicy.SaveQueryAs hands the query's iterator and monitor to WriteIterator.
+            using (IRProperties3D cloud = (IRProperties3D)_Service.Read(Url(source), null))
+            using (IRPropertyWriter writer = _Service.CreatePropertyWriter(Url(target)))
+            {
+                writer.SetTypes(cloud.PropertyType, cloud.PropertyType.Fields, new FieldDescription[0], null);
+                BasicRemoteProgressMonitor queryMonitor = new BasicRemoteProgressMonitor();
+                queryMonitor.SetDone(new NVElementaryNamedValues());
+                using (IVProgressMonitor monitor = PropertyWriterUtilities.WriteIterator(cloud.GetProperties(), new LocalProgressMonitor(queryMonitor), writer).Monitor)
                 using ((IDisposable)monitor.GetResult())
                 {
                 }

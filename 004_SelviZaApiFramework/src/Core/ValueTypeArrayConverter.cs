@@ -118,11 +118,9 @@ namespace SelviZa.ApiFramework.Core
             CheckArguments(fromStructArray, requestedCount);
             InitByteBuffer(requestedCount);
 
-            // The buffer may be larger from an earlier call, so only this many bytes are streamed.
-            int sizeToWrite = _BytesPerRecord * requestedCount;
-
             ToBytes(fromStructArray, _ByteBuffer, requestedCount);
-            builder.StreamItems(_ByteBuffer, 0, sizeToWrite);
+            // The buffer may be larger from an earlier call, so only requestedCount items are streamed.
+            builder.StreamItems(_ByteBuffer, 0, requestedCount);
         }
 
         private void InitByteBuffer(int requestedCount)

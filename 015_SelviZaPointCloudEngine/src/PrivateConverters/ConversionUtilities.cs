@@ -33,7 +33,7 @@ namespace SelviZa.PointCloudEngine.PrivateConverters
 		}
 
 		/// <summary>Converts a Vector3D to a NamedValues triple.</summary>
-		public static NVDouble3D Vector3DToNVDouble3D(Vector3D vector)
+		public static NVDouble3D Vector3DToNVDouble3D(this Vector3D vector)
 		{
 			NVDouble3D result = new NVDouble3D();
 			result.X = vector.X;
@@ -98,12 +98,12 @@ namespace SelviZa.PointCloudEngine.PrivateConverters
 			return viewport;
 		}
 
-		private static Point3D NVDouble3DToPoint3D(NVDouble3D point)
+		public static Point3D NVDouble3DToPoint3D(this NVDouble3D point)
 		{
 			return new Point3D(point.X, point.Y, point.Z);
 		}
 
-		private static Vector3D NVDouble3DToVector3D(NVDouble3D vector)
+		public static Vector3D NVDouble3DToVector3D(this NVDouble3D vector)
 		{
 			return new Vector3D(vector.X, vector.Y, vector.Z);
 		}

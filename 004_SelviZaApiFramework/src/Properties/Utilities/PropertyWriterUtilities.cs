@@ -33,7 +33,7 @@ namespace SelviZa.ApiFramework.Properties.Utilities
             // read.
             for (int read;
                 (read = streamOfType.Read(buffer, 0, count)) > 0;
-                writer.StreamItems(buffer, 0, read))
+                writer.StreamItems(buffer, 0, read / itemSize))
             { }
             // End is reached only after the stream is drained; an exception from Read or
             // StreamItems leaves the writer begun and not ended.
@@ -321,7 +321,7 @@ namespace SelviZa.ApiFramework.Properties.Utilities
                         _Writer.Begin();
                         for (int read; (read = stream.Read(buffer, 0, buffer.Length)) > 0; )
                         {
-                            _Writer.StreamItems(buffer, 0, read);
+                            _Writer.StreamItems(buffer, 0, read / itemSize);
                             totalRead += read;
                             if (_StreamLength > 0)
                             {
