@@ -1,13 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using SelviZa.PointCloudEngine.Codecs.C10;
-using SelviZa.PointCloudEngine.Codecs.C10.Native;
 using SelviZa.LinearAlgebra;
 using SelviZa.TruViewPublish.API.Interface;
 using SelviZa.TruViewPublish.API.CoClass;
 using SelviZa.PointCloudEngine.Codecs.C10Image.StringTable;
-using SelviZa.TruViewPublish.API;
 using SelviZa.Exceptions;
 
 namespace CsImageColorer

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing; 
 using System.Drawing.Imaging;
-using CsUtility.ColorMappingProcessor;
-using CsImageUtility;
+using static CsUtility.ColorMappingProcessor;
 using SelviZa.TruViewPublish.API.CoClass;
-using SelviZa.TruViewPublish.API.Enum;
 using SelviZa.TruViewPublish.API.Interface;
 using log4net;
 using SelviZa.PointCloudEngine.Codecs.C10Image.StringTable;
@@ -126,7 +124,7 @@ namespace CsImageColorer
                 _mCameraMatrix.Add(transform);
                 LinearAlgebra.Point3D center = new LinearAlgebra.Point3D();
                 LinearAlgebra.Vector3D[] axes = new LinearAlgebra.Vector3D[3];
-                model.GetCameraCenterAndAxes(ref center, axes);
+                model.GetCameraCenterAndAxes(out center, axes);
                 _mCameraCenters.Add(center);
                 _mCameraViewVecs.Add(axes[2]);
                 // Cosine of half the field of view, compared against the dot product of the view

@@ -1,5 +1,6 @@
 using System;
 using System.Runtime.InteropServices;
+using static SelviZa.Cyclone.Utils.HxiCom;
 
 namespace CsImageColorer
 {

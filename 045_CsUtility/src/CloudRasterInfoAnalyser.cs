@@ -10,6 +10,7 @@ using SelviZa.Grids;
 using SelviZa.LinearAlgebra;
 using SelviZa.Exceptions;
 using SelviZa.PrivateUtilities;
+using WellKnownFields = SelviZa.PointCloudEngine.WellKnownFields;
 
 namespace CsUtility
 {
@@ -76,20 +77,20 @@ namespace CsUtility
             // The grid range is cast without a check; CheckInput has already made sure the field
             // exists.
             RasterResult rResult = AscertainOtherRasterMetadata(
-                stream, (NVIntBox2D)cloudMetadata.GetValueByName(WellKnownFields.GridRangeMetadata));
+                stream, (NVIntBox2D)cloudMetadata.GetValueByName(WellKnownFields.GridRangeMetadata.Name));
             // Only a column-major split result carries the split column field, so only that case
             // needs the polar wrapper.
-            if (rResult.Meta.HasNamedField(WellKnownFields.SplitColumnIndexMetadata))
+            if (rResult.Meta.HasNamedField(WellKnownFields.SplitColumnIndexMetadata.Name))
             {
-                NVIntBox2D scannedMaxRange = (NVIntBox2D)rResult.Meta.GetValueByName(WellKnownFields.GridRangeMetadata);
+                NVIntBox2D scannedMaxRange = (NVIntBox2D)rResult.Meta.GetValueByName(WellKnownFields.GridRangeMetadata.Name);
 
-                NVIntBox2D originalMaxRange = (NVIntBox2D)cloudMetadata.GetValueByName(WellKnownFields.GridRangeMetadata);
+                NVIntBox2D originalMaxRange = (NVIntBox2D)cloudMetadata.GetValueByName(WellKnownFields.GridRangeMetadata.Name);
 
                 // The arguments are the split column index (original Max.Y + 1), the split row,
                 // the original last column, and the row count of the rebuilt range. For example, a
                 // rebuilt range with rows 0..499 gives 500.
                 _PropertyStreamWrapper = new PolarRasterStreamFactory(
-                    rResult.Meta.GetIntByName(WellKnownFields.SplitColumnIndexMetadata),
+                    rResult.Meta.GetIntByName(WellKnownFields.SplitColumnIndexMetadata.Name),
                      rResult.SplitIndex.Value, originalMaxRange.Max.X, scannedMaxRange.Max.X - scannedMaxRange.Min.X + 1);
             }
             else
@@ -113,21 +114,21 @@ namespace CsUtility
             // split index. With a raster order but no split, it returns false and the stream is
             // still analysed.
             bool isBigDoughnut = false;
-            if (cloudMetadata.HasNamedField(WellKnownFields.RasterOrderMetadata))
+            if (cloudMetadata.HasNamedField(WellKnownFields.RasterOrderMetadata.Name))
             {
                 NVElementaryNamedValuesEx ret = new NVElementaryNamedValuesEx();
-                ret.AddField(WellKnownFields.GridRangeMetadata, cloudMetadata.GetValueByName(WellKnownFields.GridRangeMetadata));
-                ret.AddField(WellKnownFields.RasterOrderMetadata, cloudMetadata.GetValueByName(WellKnownFields.RasterOrderMetadata));
-                if (cloudMetadata.HasNamedField(WellKnownFields.SplitColumnIndexMetadata))
+                ret.AddField(WellKnownFields.GridRangeMetadata, cloudMetadata.GetValueByName(WellKnownFields.GridRangeMetadata.Name));
+                ret.AddField(WellKnownFields.RasterOrderMetadata, cloudMetadata.GetValueByName(WellKnownFields.RasterOrderMetadata.Name));
+                if (cloudMetadata.HasNamedField(WellKnownFields.SplitColumnIndexMetadata.Name))
                 {
-                    ret.AddField(WellKnownFields.SplitColumnIndexMetadata, cloudMetadata.GetValueByName(WellKnownFields.SplitColumnIndexMetadata));
+                    ret.AddField(WellKnownFields.SplitColumnIndexMetadata, cloudMetadata.GetValueByName(WellKnownFields.SplitColumnIndexMetadata.Name));
                     isBigDoughnut = true;
                 }
-                else if (cloudMetadata.HasNamedField(WellKnownFields.SplitRowIndexMetadata))
+                else if (cloudMetadata.HasNamedField(WellKnownFields.SplitRowIndexMetadata.Name))
                 {
                     // A split row index is stored under the split column key, so later readers
                     // only ever look for one field name.
-                    ret.AddField(WellKnownFields.SplitColumnIndexMetadata, cloudMetadata.GetValueByName(WellKnownFields.SplitRowIndexMetadata));
+                    ret.AddField(WellKnownFields.SplitColumnIndexMetadata, cloudMetadata.GetValueByName(WellKnownFields.SplitRowIndexMetadata.Name));
                     isBigDoughnut = true;
                 }
                 if (isBigDoughnut)
@@ -162,7 +163,7 @@ namespace CsUtility
             {
                 throw SyroNo<IllegalArgumentException>.ConstructFromResource(StringTable.GridIndexFieldUnavailable);
             }
-            if (!metadata.HasNamedField(WellKnownFields.GridRangeMetadata))
+            if (!metadata.HasNamedField(WellKnownFields.GridRangeMetadata.Name))
             {
                 throw SyroNo<IllegalArgumentException>.ConstructFromResource(StringTable.GridRangeUnavailable);
             }
@@ -308,15 +309,15 @@ namespace CsUtility
         {
             if (lastRow != gridIndex.Row && lastColumn == gridIndex.Column)
             {
-                _RasterMetadata.SetValueByName(WellKnownFields.RasterOrderMetadata, WellKnownRasterOrderEnums.ColumnMajor);
+                _RasterMetadata.SetValueByName(WellKnownFields.RasterOrderMetadata.Name, WellKnownRasterOrderEnums.ColumnMajor);
             }
             else if (lastRow == gridIndex.Row && lastColumn != gridIndex.Column)
             {
-                _RasterMetadata.SetValueByName(WellKnownFields.RasterOrderMetadata, WellKnownRasterOrderEnums.RowMajor);
+                _RasterMetadata.SetValueByName(WellKnownFields.RasterOrderMetadata.Name, WellKnownRasterOrderEnums.RowMajor);
             }
             else
             {
-                _RasterMetadata.SetValueByName(WellKnownFields.RasterOrderMetadata, WellKnownRasterOrderEnums.NotApplicable);
+                _RasterMetadata.SetValueByName(WellKnownFields.RasterOrderMetadata.Name, WellKnownRasterOrderEnums.NotApplicable);
             }
         }
 
@@ -328,8 +329,8 @@ namespace CsUtility
         {
             TypeInfo type = stream.StreamedType;
             int recordSize = type.GetBytePackingSize();
-            int gridOffset = type.GetBytePackingOffsetByName(WellKnownFields.GridIndex2DProperty);
-            int locationOffset = type.GetBytePackingOffsetByName(WellKnownFields.Location3DProperty);
+            int gridOffset = type.GetBytePackingOffsetByName(WellKnownFields.GridIndex2DProperty.Name);
+            int locationOffset = type.GetBytePackingOffsetByName(WellKnownFields.Location3DProperty.Name);
 
             //  find out how many complete records the byte buffer can fit. we need this in order
             //  to read off the bytes into the buffer

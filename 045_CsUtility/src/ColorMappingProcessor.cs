@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-using SelviZa.Cyclone.Properties;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Properties.MutableTypes;
@@ -11,13 +10,11 @@ using SelviZa.ApiFramework.Properties.Queries.Utilities;
 using SelviZa.ApiFramework.Core.Utilities;
 using SelviZa.ApiFramework.Tuples;
 using SelviZa.PointCloudEngine;
-using SelviZa.PointCloudEngine.Utilities;
 using SelviZa.PointCloudEngine.PrivateConverters;
 using SelviZa.PointCloudEngine.PointClouds;
-using SelviZa.PointCloudEngine.PointClouds.Attributes;
-using SelviZa.PointCloudEngine.PointClouds.Queries;
 using SelviZa.PointCloudEngine.PointClouds.Utilities;
 using SelviZa.LinearAlgebra;
+using WellKnownFields = SelviZa.PointCloudEngine.WellKnownFields;
 
 namespace CsUtility
 {

@@ -1,25 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using SelviZa.ApiFramework.Core.Exceptions;
 using SelviZa.ApiFramework.Properties.Queries;
 using SelviZa.Geometry;
 using SelviZa.LinearAlgebra;
 using SelviZa.PointCloudEngine;
 using SelviZa.PointCloudEngine.Images;
 using SelviZa.PointCloudEngine.PointClouds;
-using SelviZa.PointCloudEngine.PointClouds.Queries.Filters;
 using SelviZa.PointCloudEngine.PointClouds.Utilities;
 using SelviZa.Toolkits.Rendering;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Tuples;
-using SelviZa.ApiFramework.Entities.Spatial;
-using SelviZa.ApiFramework.Properties.AnalyticsStatistics.TEMP_EaSQL;
 using SelviZa.ApiFramework.Core.Utilities;
 using SelviZa.PrivateUtilities;
-using SelviZa.ApiFramework.Tuples.Specialized;
-using SelviZa.ApiFramework.Properties.AnalyticsStatistics;
 
 namespace CsUtility
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SelviZa.Geometry;
+using SelviZa.LinearAlgebra;
 using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.PointCloudEngine.PointClouds.Visualization;
 using SelviZa.ApiFramework.Tuples;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SelviZa.CycloneServerExtensions.Properties;
-using SelviZa.Cyclone.Channels;
 using SelviZa.PointCloudEngine.Codecs.Pcs.Client;
 using SelviZa.PointCloudEngine.Codecs.Categorization.Client;
 using SelviZa.ApiFramework.Servers;
@@ -19,12 +17,7 @@ using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Properties.Queries;
 using SelviZa.ApiFramework.Properties.Utilities;
 using SelviZa.PointCloudEngine.PointClouds.Utilities;
-using SelviZa.PointCloudEngine.PointClouds.Channels;
-using SelviZa.Grids.Generation;
-using SelviZa.ApiFramework.IO;
 using SelviZa.ApiFramework.DataManagement;
-using SelviZa.PointCloudEngine.PointClouds.Formats.Packed;
-using SelviZa.PointCloudEngine.Formats;
 using SelviZa.ApiFramework.Services;
 using SelviZa.ApiFramework.ComponentParts;
 using SelviZa.ApiFramework.ComponentParts.Iterators;
@@ -35,7 +28,6 @@ using SelviZa.PointCloudEngine.PointClouds.Visualization;
 using IO = System.IO;
 using SelviZa.PrivateUtilities;
 using System.Reflection;
-using SelviZa.PointCloudEngine.Analyses.TargetFinder.Client;
 using SelviZa.PointCloudEngine.PrivateConverters;
 
 namespace CsUtility {

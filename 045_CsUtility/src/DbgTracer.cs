@@ -4,6 +4,7 @@ using System.Diagnostics;
 using SelviZa.LinearAlgebra;
 using SelviZa.ApiFramework.Core;
 using SelviZa.PointCloudEngine;
+using WellKnownFields = SelviZa.PointCloudEngine.WellKnownFields;
 
 namespace CsUtility
 {

@@ -7,16 +7,15 @@ using SelviZa.ApiFramework;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Properties.Queries;
-using SelviZa.ApiFramework.Properties.Queries.Clauses;
 using SelviZa.ApiFramework.Properties.Queries.Utilities;
 
 using SelviZa.PointCloudEngine.PointClouds;
-using SelviZa.PointCloudEngine.PointClouds.Queries;
 using SelviZa.PointCloudEngine.PointClouds.Queries.Utilities;
 using SelviZa.PointCloudEngine.PointClouds.Visualization;
 using SelviZa.Toolkits.Rendering;
 
 using OpenTK.Graphics;
+using GL = OpenTK.Graphics.OpenGL.GL;
 
 using SelviZa.Exceptions;
 #pragma warning restore 1591
@@ -192,8 +191,8 @@ namespace CsUtility
             {
                 if (!_IsTested)
                 {
-                    _SupportsVertexBuffers = GL.SupportsExtension(vertexBufferExtensionName);
-                    if (!GL.SupportsFunction("GenBuffers"))
+                    _SupportsVertexBuffers = GL.GetString(OpenTK.Graphics.OpenGL.StringName.Extensions).Contains(vertexBufferExtensionName);
+                    if (((IGraphicsContextInternal)GraphicsContext.CurrentContext).GetAddress("glGenBuffers") == IntPtr.Zero)
                     {
                         _SupportsVertexBuffers = false;
                     }

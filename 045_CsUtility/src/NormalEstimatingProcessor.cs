@@ -2,27 +2,20 @@ using System;
 using System.Collections.Generic;
 
 using SelviZa.ApiFramework;
-using SelviZa.ApiFramework.Streams;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Servers;
 
-using SelviZa.Cyclone.Channels;
 
-using SelviZa.CycloneServerExtensions;
 
 using SelviZa.Exceptions;
-using SelviZa.ApiFramework.ObjectDatabase;
-using SelviZa.ApiFramework.Component_Parts;
 using SelviZa.ApiFramework.Analyses;
 using SelviZa.ApiFramework.Services;
-using SelviZa.ApiFramework.Analyses.Service_Delivery;
 
 using SelviZa.Exceptions;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Properties.Queries;
 using SelviZa.ApiFramework.Properties.MutableTypes;
 
-using SelviZa.GeometryExtensions;
 #pragma warning restore 1591
 using SelviZa.PointCloudEngine.Codecs.Pcs.Client;
 using SelviZa.PointCloudEngine.Analyses.NormalGenerator.Client;

@@ -5,6 +5,7 @@ using SelviZa.ApiFramework.Properties;
 using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.Exceptions;
 using SelviZa.PointCloudEngine.PointClouds.Utilities;
+using WellKnownFields = SelviZa.ApiFramework.Properties.WellKnownFields;
 
 namespace CsUtility
 {

@@ -8,7 +8,6 @@ using SelviZa.PointCloudEngine.Images;
 using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.PointCloudEngine.PointClouds.Queries.Utilities;
 using SelviZa.PointCloudEngine.PointClouds.Utilities;
-using SelviZa.PointCloudEngine.PointClouds.Utilities.Pcs;
 using SelviZa.PointCloudEngine.Analyses.TargetFinder;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties;
@@ -16,16 +15,13 @@ using SelviZa.ApiFramework.Tuples;
 using SelviZa.ApiFramework.Properties.Utilities;
 using SelviZa.PointCloudEngine.Codecs.Pcs.Client;
 using SelviZa.Grids;
-using SelviZa.PointCloudEngine.RemoteServices.IO.Pcs;
 using SelviZa.PrivateUtilities;
-using SelviZa.ObjectDatabase.Remote;
 using SelviZa.ApiFramework.Properties.Queries;
 using SelviZa.ApiFramework.Properties.Queries.Utilities;
 using SelviZa.ApiFramework.Properties.MutableTypes;
 
 
 using SelviZa.PointCloudEngine.Codecs.Categorization.Client;
-using SelviZa.PointCloudEngine.Codecs.Categorization;
 using SelviZa.Exceptions;
 using System.IO;
 using System.Diagnostics;
@@ -270,7 +266,7 @@ namespace CsUtility
                 }
                 else if (HasPolarFence && field.Equals(WellKnownFields.PolarBoundsMetadata))
                 {
-                    NVBox3D pbox1 = (NVBox3D)src_meta.GetValueByName(ScanMetadata.PolarBoundsMetadata);
+                    NVBox3D pbox1 = (NVBox3D)src_meta.GetValueByName(WellKnownFields.PolarBoundsMetadataName);
                     NVBox3D pbox2 = (NVBox3D)pbox1.Clone();
                     pbox2.Min.X = _FenceMin.X;
                     pbox2.Min.Y = _FenceMin.Y;
@@ -281,7 +277,7 @@ namespace CsUtility
                 else if (field.Equals(WellKnownFields.RasterOrderMetadata))
                 {
                     // * We need to determine what will be the raster order in case RowBottomUp or RowSplit after applying all (or not any applicable) filters.
-                    ApiEnum rasterOrd = (ApiEnum)src_meta.GetValueByName(ScanMetadata.RasterOrderMetadata);
+                    ApiEnum rasterOrd = (ApiEnum)src_meta.GetValueByName(WellKnownFields.RasterOrderMetadataName);
                     RasterOrder rasterOrder = (RasterOrder)rasterOrd.Value;
                     // The output is written column by column, so a bottom-up row order is stated
                     // as ColL2R. RowSplit stays RowSplit only if a split row survives filtering.
@@ -590,7 +586,7 @@ namespace CsUtility
                                           out NVInt2D dims, out NVDouble3D minPolar, out NVDouble3D maxPolar,
                                           out int colCount, out int splitCol, out int splitRow, out int primaryWindow)
         {
-            NVIntBox2D gridRang = (NVIntBox2D) src_meta.GetValueByName(ScanMetadata.GridRangeMetadata);
+            NVIntBox2D gridRang = (NVIntBox2D) src_meta.GetValueByName(WellKnownFields.GridRangeMetadataName);
             dims           = new NVInt2D();
             // dims.X is the column count, taken from grid Y, and dims.Y is the row count, taken
             // from grid X. Example: grid range (0,0)..(99,499) gives 500 x 100.
@@ -601,9 +597,9 @@ namespace CsUtility
 
             // Bounds stored in the file take precedence over the caller's known bounds. Without
             // either, both bounds stay zero.
-            if (src_meta.HasNamedField(ScanMetadata.PolarBoundsMetadata))
+            if (src_meta.HasNamedField(WellKnownFields.PolarBoundsMetadataName))
             {
-                NVBox3D polarBox = (NVBox3D)src_meta.GetValueByName(ScanMetadata.PolarBoundsMetadata);
+                NVBox3D polarBox = (NVBox3D)src_meta.GetValueByName(WellKnownFields.PolarBoundsMetadataName);
                 minPolar    = (NVDouble3D) polarBox.GetValueByIndex(0);
                 maxPolar    = (NVDouble3D) polarBox.GetValueByIndex(1);
             }
@@ -618,26 +614,26 @@ namespace CsUtility
             }
 
             splitCol        = 0;
-            if (src_meta.HasNamedField(ScanMetadata.SplitColumnIndexMetadata))
+            if (src_meta.HasNamedField(WellKnownFields.SplitColumnIndexMetadataName))
             {
-                splitCol    = src_meta.GetIntByName(ScanMetadata.SplitColumnIndexMetadata);
+                splitCol    = src_meta.GetIntByName(WellKnownFields.SplitColumnIndexMetadataName);
             }
 
             splitRow        = 0;
-            if (src_meta.HasNamedField(ScanMetadata.SplitRowIndexMetadata))
+            if (src_meta.HasNamedField(WellKnownFields.SplitRowIndexMetadataName))
             {
-                splitRow    = src_meta.GetIntByName(ScanMetadata.SplitRowIndexMetadata);
+                splitRow    = src_meta.GetIntByName(WellKnownFields.SplitRowIndexMetadataName);
             }
 
             primaryWindow   = 0;
-            if (src_meta.HasNamedField(ScanMetadata.PrimaryWindowMetadata))
+            if (src_meta.HasNamedField(WellKnownFields.PrimaryWindowMetadataName))
             {
-                primaryWindow    = src_meta.GetIntByName(ScanMetadata.PrimaryWindowMetadata);
+                primaryWindow    = src_meta.GetIntByName(WellKnownFields.PrimaryWindowMetadataName);
             }
 
             // colCount is the largest column index plus one, so it counts from index 0 even when
             // Min.Y is above 0.
-            colCount             = ((NVIntBox2D) src_meta.GetValueByName(ScanMetadata.GridRangeMetadata)).Max.Y + 1;
+            colCount             = ((NVIntBox2D) src_meta.GetValueByName(WellKnownFields.GridRangeMetadataName)).Max.Y + 1;
         }
 
 
@@ -1546,7 +1542,7 @@ namespace CsUtility
                     iop.AddField(PcsOptions.NormalEstimatorWindowWidthOption, _NormalEstWindow);
                 }
 
-                NVIntBox2D gridRange    = (NVIntBox2D) iMetadata.GetValueByName(ScanMetadata.GridRangeMetadata);
+                NVIntBox2D gridRange    = (NVIntBox2D) iMetadata.GetValueByName(WellKnownFields.GridRangeMetadataName);
 
 
                 IVProgressMonitor monitor       = null;
@@ -1578,7 +1574,7 @@ namespace CsUtility
                                 throw new CanceledOperationException();
                         }
 
-                        batcher.StreamItems(buffer, 0, nRecsRead);
+                        batcher.StreamItems(buffer, 0, nRecsRead / recSize);
 
                         // nRecsRead is a byte count, so this reads the second grid-index int, the
                         // column, of the last record in the block.
@@ -1646,7 +1642,7 @@ namespace CsUtility
             NVElementaryNamedValues iMetadata = source.IntrinsicMetadata;
             // Sources with a raster order are read directly. Others are first wrapped by the
             // raster analyser. Without a filter or target finding, the unfiltered writer is used.
-            if (iMetadata.HasNamedField(ScanMetadata.RasterOrderMetadata))
+            if (iMetadata.HasNamedField(WellKnownFields.RasterOrderMetadataName))
             {
                 if (HasFilter || _FindTargets)
                     return Convert(source, iMetadata, new PassThroughStreamFactory(), urlOutput, progressAdapter);
@@ -1788,7 +1784,7 @@ namespace CsUtility
                         if (bytesRead > 0)
                         {
                             if (writer != null)
-                                writer.StreamItems(buffer, 0, bytesRead);
+                                writer.StreamItems(buffer, 0, bytesRead / recSize);
                             // colIdx advances only for columns that are kept, so output columns
                             // are numbered without gaps.
                             colIdx++;
