@@ -156,14 +156,14 @@ namespace SelviZa.Applications.SampleTools
             GL.LineWidth(1);
             Rgba rgba = _RenderableProperties.DiffuseColor;
             GL.Color3(rgba.Red, rgba.Green, rgba.Blue);
-            Point3DFloat eyePoint = _EyePoint;
+            Point3DFloat eyePoint = (Point3DFloat)_EyePoint;
             // The spokes are drawn relative to the clipped camera eye point, which keeps
             // coordinates small for float precision; the outline below uses absolute coordinates.
             Point3D cameraPos = ((IRenderer)renderer).ClippedCamera.EyePoint;
 
             foreach (Point3D fencePoint in _FencePoints)
             {
-                Point3DFloat fenceP = fencePoint;
+                Point3DFloat fenceP = (Point3DFloat)fencePoint;
                 // Each pair of vertices forms one line segment in Lines mode: eye point to fence
                 // point.
                 GL.Vertex3(eyePoint.X - cameraPos.X, eyePoint.Y - cameraPos.Y, eyePoint.Z - cameraPos.Z);
@@ -174,11 +174,11 @@ namespace SelviZa.Applications.SampleTools
             GL.Color3(rgba.Red, rgba.Green, rgba.Blue);
             // Starting from the last point closes the outline: with points A, B, C the segments
             // are C-A, A-B, B-C. An empty fence throws here because the index is -1.
-            Point3DFloat p1 = _FencePoints[_FencePoints.Length - 1];
+            Point3DFloat p1 = (Point3DFloat)_FencePoints[_FencePoints.Length - 1];
 
             foreach (Point3D fencePoint in _FencePoints)
             {
-                Point3DFloat p2 = fencePoint;
+                Point3DFloat p2 = (Point3DFloat)fencePoint;
                 // The outline vertices are not shifted by the camera position, unlike the spokes
                 // above.
                 GL.Vertex3(p1.X, p1.Y, p1.Z);

@@ -374,7 +374,7 @@ namespace SelviZa.Applications.SampleTools
                     viewModel.Camera.SetStandardRotation(Geometry.Camera.StandardViews.Top);
                     break;
                 case NavigationFunctionalitySubset.ViewOblique:
-                    viewModel.Camera.SetStandardRotation(Geometry.Camera.StandardViews.Oblique);
+                    viewModel.Camera.SetStandardRotation(Geometry.Camera.StandardViews.Isometric);
                     break;
                 default:
                     break;

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using SelviZa.UISample.PceControls.Interfaces;
 using SelviZa.LinearAlgebra;
 
 namespace SelviZa.Applications.SampleTools

@@ -8,6 +8,7 @@ using SelviZa.ApiFramework.Properties;
 
 using SelviZa.Exceptions;
 using SelviZa.PointCloudEngine;
+using WellKnownFields = SelviZa.PointCloudEngine.WellKnownFields;
 using SelviZa.PointCloudEngine.PointClouds.Queries.Utilities;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties.Queries.Utilities;

@@ -257,7 +257,7 @@ namespace SelviZa.UISample.Framework
 		{
 			// Exception count
 			if (item.DropDownItems.Count > 0)
-				throw IllegalArgumentException.ConstructFromResource(
+				throw SyroNo<IllegalArgumentException>.ConstructFromResource(
 					 StringTable.InvalidController);
 
 			BaseUICommand uiCommand;
@@ -453,7 +453,7 @@ namespace SelviZa.UISample.Framework
 		{
 			if (configDoc == null)
 			{
-				throw IllegalArgumentException.ConstructFromResource(
+				throw SyroNo<IllegalArgumentException>.ConstructFromResource(
 					StringTable.MissingControllerConfiguration);
 			}
 
@@ -814,7 +814,7 @@ namespace SelviZa.UISample.Framework
 				}
 					if (toolsAssembly == null) // Error load the assembly!!
 					{
-						throw IllegalArgumentException.ConstructFromResource(
+						throw SyroNo<IllegalArgumentException>.ConstructFromResource(
 						StringTable.AssemblyLoadFailed);
 					}
 			}
@@ -842,7 +842,7 @@ namespace SelviZa.UISample.Framework
 				}
 					if (tool == null) // Error creating the instance!!
 					{
-						throw IllegalArgumentException.ConstructFromResource(
+						throw SyroNo<IllegalArgumentException>.ConstructFromResource(
 						   StringTable.ToolCreationFailed, commandName);
 					}
 			}
@@ -874,7 +874,7 @@ namespace SelviZa.UISample.Framework
 						MessageBoxButtons.OK, MessageBoxIcon.Error,
 						MessageBoxDefaultButton.Button1,
 						MessageBoxOptions.DefaultDesktopOnly);
-					throw IllegalArgumentException.ConstructFromResource(e, StringTable.CreationFailed, uiCommandType);
+					throw SyroNo<IllegalArgumentException>.ConstructFromResource(e, StringTable.CreationFailed, uiCommandType);
 
 				}
 			}

@@ -18,6 +18,16 @@ namespace SelviZa.UISample.Framework
 		FrontView,
 		TopView,
 		RightView,
-        IsoView
+        IsoView,
+		// Names the sample tools use for the same subsets.
+		Neutral = All,
+		RotateViewpoint = RotateAroundTarget,
+		RotateEye = RotateAroundEye,
+		ZoomTarget = Zoom,
+		PanTarget = Pan,
+		ViewFront = FrontView,
+		ViewTop = TopView,
+		ViewSide = RightView,
+		ViewOblique = IsoView
 	}
 }

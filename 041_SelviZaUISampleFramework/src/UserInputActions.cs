@@ -24,6 +24,14 @@ namespace SelviZa.UISample.Framework
         /// <summary>
         /// Zero, so a HasFlag test for None always returns true.
         /// </summary>
-        None = 0x0
+        None = 0x0,
+        /// <summary>
+        /// Names the editing tools use for the same mouse inputs; the controller hooks them as
+        /// the mouse events they stand for.
+        /// </summary>
+        ModifyDown = MouseDown,
+        ModifyUp = MouseUp,
+        ModifyWheel = MouseWheel,
+        ModifyDoubleClick = MouseDoubleClick
     }
 }

@@ -1,8 +1,6 @@
-using SelviZa.ApiFramework.IO;
 using SelviZa.PrivateUtilities;
 using SelviZa.RenderingSample.Renderables.PointCloud;
 using SelviZa.UISample.Controls.Progress;
-using SelviZa.UISample.Controls.Viewer;
 using SelviZa.UISample.Framework;
 using SelviZa.UISample.PceControls.Interfaces;
 using SelviZa.PointCloudEngine.PointClouds;

@@ -16,6 +16,7 @@ using SelviZa.UISample.Framework;
 using SelviZa.UISample.PceControls.Interfaces;
 using SelviZa.ApiFramework.Properties;
 using SelviZa.PointCloudEngine;
+using WellKnownFields = SelviZa.PointCloudEngine.WellKnownFields;
 
 namespace SelviZa.UISample.PceControls.Viewer
 {

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties;
+using SelviZa.ApiFramework.Tuples;
 using SelviZa.Exceptions;
 using SelviZa.LinearAlgebra;
 using SelviZa.PointCloudEngine;

@@ -39,6 +39,15 @@ namespace PceSampleApp
         }
 
         /// <summary>
+        ///   Initializes a new instance of the <see cref="FitPlaneAlgorithm"/> class for in-process use,
+        ///   without a configuration element.
+        /// </summary>
+        /// <param name="uniqueId">The algorithm's unique id.</param>
+        public FitPlaneAlgorithm(Identifier uniqueId) : this(uniqueId, null)
+        {
+        }
+
+        /// <summary>
         ///   Executes the algorithm on behalf of the server.
         /// </summary>
         /// <param name="options">The options.</param>

@@ -1,10 +1,8 @@
 using System.Windows.Forms;
-using SelviZa.ApiFramework.AuxiliaryClasses;
 using SelviZa.ApiFramework.Core.Utilities;
 using SelviZa.ApiFramework.Analyses;
 using SelviZa.ApiFramework.Properties.Queries;
 using SelviZa.ApiFramework.Core;
-using SelviZa.ApiFramework.Queries;
 using SelviZa.ApiFramework.Tuples;
 using SelviZa.ApiFramework.Properties.Queries.Utilities;
 using SelviZa.Exceptions;

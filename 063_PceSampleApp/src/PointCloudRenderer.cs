@@ -8,8 +8,7 @@ using SelviZa.Geometry;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Core.Utilities;
 using SelviZa.ApiFramework.Properties.Queries;
-using SelviZa.ApiFramework.AuxiliaryClasses;
-using SelviZa.ApiFramework.Queries;
+using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.PointCloudEngine.PointClouds.Queries;
 using SelviZa.PointCloudEngine.PointClouds.Visualization;
 using SelviZa.PointCloudEngine.PointClouds.Utilities;
@@ -135,8 +134,8 @@ namespace PceSampleApp
 			byte[] pointByteBuffer = new byte[pointsToRead * sizeof(Double) * pointsPerCoordinate]; ;
 			byte[] rgbByteBuffer = new byte[pointsToRead * sizeof(byte) * 3];
 
-			FieldBuffer pointFieldBuffer = new FieldBuffer(pointByteBuffer);
-			FieldBuffer rgbFieldBuffer = new FieldBuffer(rgbByteBuffer);
+			FieldBuffer pointFieldBuffer = new FieldBuffer(pointByteBuffer, 0);
+			FieldBuffer rgbFieldBuffer = new FieldBuffer(rgbByteBuffer, 0);
 			// The renderer below reads the first buffer as points and the second as RGB, so the
 			// order these buffers are added in matters.
 			List<FieldBuffer> fieldBuffers = new List<FieldBuffer>(2);

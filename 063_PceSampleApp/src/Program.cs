@@ -42,6 +42,12 @@ namespace PceSampleApp
                 return;
             }
             
+            // A missing or unusable main view section has already been reported to the user.
+            if (applicationMainView == null)
+            {
+                return;
+            }
+
             // The thread is named only after startup succeeds, just before the message loop starts
             // on it.
             Thread.CurrentThread.Name = StringConstants.UIThreadName;

@@ -5,7 +5,6 @@ namespace PceSampleApp
     using System.Windows.Forms;
 
     using SelviZa.ApiFramework.Core;
-    using SelviZa.ApiFramework.Core.Types;
     using SelviZa.ApiFramework.Core.Utilities;
     using SelviZa.ApiFramework.Properties;
     using SelviZa.ApiFramework.Properties.MutableTypes;

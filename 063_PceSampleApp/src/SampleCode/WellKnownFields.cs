@@ -77,7 +77,7 @@ namespace PceSampleApp.SampleCode
         /// The filter parameter is described as a templated type, not a plain type.
         /// </summary>
         private static readonly FieldDescription _FilterParameter = new FieldDescription(
-            new Identifier(FilterParameterName), TypeInfoFactory.GetTemplatedTypeInfo(TemplateType.TNVFilter, 
+            new Identifier(FilterParameterName), TypeInfoFactory.GetTemplatedTypeInfo(TemplateType.BoxedTypedNamedValues, 
             TypeInfoFactory.GetTypeInfo(typeof (NVFilter))), false);
     }
 }
