@@ -157,8 +157,9 @@ namespace SelviZa.Applications.SampleTools
             Rgba rgba = _RenderableProperties.DiffuseColor;
             GL.Color3(rgba.Red, rgba.Green, rgba.Blue);
             Point3DFloat eyePoint = (Point3DFloat)_EyePoint;
-            // The spokes are drawn relative to the clipped camera eye point, which keeps
-            // coordinates small for float precision; the outline below uses absolute coordinates.
+            // The vertices are drawn relative to the clipped camera eye point, as the renderer's
+            // modelview holds only the camera's rotation; this also keeps coordinates small for
+            // float precision.
             Point3D cameraPos = ((IRenderer)renderer).ClippedCamera.EyePoint;
 
             foreach (Point3D fencePoint in _FencePoints)
@@ -174,13 +175,11 @@ namespace SelviZa.Applications.SampleTools
             GL.Color3(rgba.Red, rgba.Green, rgba.Blue);
             // Starting from the last point closes the outline: with points A, B, C the segments
             // are C-A, A-B, B-C. An empty fence throws here because the index is -1.
-            Point3DFloat p1 = (Point3DFloat)_FencePoints[_FencePoints.Length - 1];
+            Point3DFloat p1 = (Point3DFloat)(Point3D)(_FencePoints[_FencePoints.Length - 1] - cameraPos);
 
             foreach (Point3D fencePoint in _FencePoints)
             {
-                Point3DFloat p2 = (Point3DFloat)fencePoint;
-                // The outline vertices are not shifted by the camera position, unlike the spokes
-                // above.
+                Point3DFloat p2 = (Point3DFloat)(Point3D)(fencePoint - cameraPos);
                 GL.Vertex3(p1.X, p1.Y, p1.Z);
                 GL.Vertex3(p2.X, p2.Y, p2.Z);
                 p1 = p2;

@@ -14,6 +14,14 @@ namespace SelviZa.Applications.SampleTools
         private readonly List<Point2D> _FencePoints = new List<Point2D>();
 
         /// <summary>
+        /// The corners of the fence, in screen coordinates.
+        /// </summary>
+        public IList<Point2D> FencePoints
+        {
+            get { return _FencePoints; }
+        }
+
+        /// <summary>
         /// A fence needs at least three corners.
         /// </summary>
         public bool HasFilter

@@ -98,7 +98,7 @@ namespace PceSampleApp
             metadataNamedValues.AddField(SelviZa.ApiFramework.Properties.WellKnownFields.TransformGeneral, trans);
             // The new units factor is stored next to the scale so that the metadata matches the
             // scaled coordinates.
-            metadataNamedValues.AddField(WellKnownFields.UnitsToMetersMetadata, unitsToMeters);
+            metadataNamedValues.AddField(WellKnownFields.UnitsToMetersOption, unitsToMeters);
             var transformedPointCloud = PointCloudUtility.CreatePropertyContainerWrapper(tempLocationName, pointCloud, metadataNamedValues);
 
             return transformedPointCloud;
@@ -146,7 +146,7 @@ namespace PceSampleApp
             }
 
             NVElementaryNamedValuesEx metadataNamedValues = new NVElementaryNamedValuesEx();
-            metadataNamedValues.AddField(WellKnownFields.UnitsToMetersMetadata, userSpecifiedUnitsToMeters);
+            metadataNamedValues.AddField(WellKnownFields.UnitsToMetersOption, userSpecifiedUnitsToMeters);
             return PointCloudUtility.CreatePropertyContainerWrapper(tempFileName, pointCloud, metadataNamedValues);
         }
 

@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using SelviZa.Geometry;
+using SelviZa.LinearAlgebra;
 
 namespace SelviZa.UISample.PceControls.Interfaces
 {
@@ -11,6 +13,11 @@ namespace SelviZa.UISample.PceControls.Interfaces
     /// Gets whether a fence is set.
     /// </summary>
     bool HasFilter { get; }
+
+    /// <summary>
+    /// Gets the corners of the fence, in screen coordinates of the view; the fence tool adds them.
+    /// </summary>
+    IList<Point2D> FencePoints { get; }
 
     /// <summary>
     /// Gets the planes that bound the fence as seen through a camera; null when no fence is set.
