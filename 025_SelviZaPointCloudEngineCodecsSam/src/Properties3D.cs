@@ -11,7 +11,9 @@ using SelviZa.ApiFramework.Properties;
 using SelviZa.ApiFramework.Tuples;
 using SelviZa.ApiFramework.Properties.MutableTypes;
 
+using SelviZa.Geometry;
 using SelviZa.PointCloudEngine.PointClouds;
+using SelviZa.PointCloudEngine.PrivateConverters;
 
 namespace SelviZa.PointCloudEngine.Codecs.Sample
 {
@@ -23,6 +25,7 @@ namespace SelviZa.PointCloudEngine.Codecs.Sample
 		private Identifier _Location;
 		private string _FileName;
 		private bool _IsDisposed;
+		private NVElementaryNamedValuesEx _IntrinsicMetadata;
 
 		#region Inner Structures
 
@@ -379,7 +382,7 @@ namespace SelviZa.PointCloudEngine.Codecs.Sample
 
 		#region Private Methods
 		/// <summary>
-		/// Guards _IsDisposed and is taken by the iterators through CheckStatus.
+		/// Guards _IsDisposed and _IntrinsicMetadata and is taken by the iterators through CheckStatus.
 		/// </summary>
 		private object _Lock = new object();
 
@@ -549,11 +552,31 @@ namespace SelviZa.PointCloudEngine.Codecs.Sample
 				lock (_Lock)
 				{
 					CheckDisposed();
-					// The implementation type is what the policies choose query, extension and
-					// group factories by.
-					NVElementaryNamedValuesEx metadata = new NVElementaryNamedValuesEx();
-					metadata.AddField(WellKnownFields.ImplementationTypeMetadata, Service.Implementation);
-					return metadata;
+					if (_IntrinsicMetadata == null)
+					{
+						// The implementation type is what the policies choose query, extension and
+						// group factories by. The file has no header, so the record count and the
+						// bounding box come from one pass over its locations, the first time they
+						// are asked for.
+						long count = 0;
+						Box3D box = new Box3D();
+						InnerIterator locations = new Location3DIterator(this);
+						try
+						{
+							for (; locations.HasNext; count++) box.Add(((NVDouble3D)locations.GetNext()).NVDouble3DToPoint3D());
+						}
+						finally
+						{
+							locations.Close();
+						}
+						_IntrinsicMetadata = new NVElementaryNamedValuesEx();
+						_IntrinsicMetadata.AddField(WellKnownFields.ImplementationTypeMetadata, Service.Implementation);
+						_IntrinsicMetadata.AddField((Identifier)"Standard.Metadata.RecordCount", count);
+						// An empty file has no bounding box.
+						if (!box.IsEmpty) _IntrinsicMetadata.AddField(WellKnownFields.BoundingBoxMetadata, ConversionUtilities.Box3DToNVBox3D(box));
+					}
+					// A clone is returned so that callers cannot change the cached metadata.
+					return (NVElementaryNamedValues)_IntrinsicMetadata.Clone();
 				}
 			}
 		}

@@ -134,6 +134,21 @@ namespace Engine.Tests
         }
 
         [Fact]
+        public void AReadCloudCarriesTheBoundingBoxAndRecordCountOfItsPoints()
+        {
+            string path = WriteByFields("metadata.scod");
+
+            // What the viewer and ReadWritePointCloud read from the intrinsic metadata.
+            using (IRProperties3D cloud = (IRProperties3D)_Service.Read(Url(path), null))
+            {
+                NVElementaryNamedValues metadata = cloud.IntrinsicMetadata;
+                Assert.Equal(3L, metadata.GetLongByName((Identifier)"Standard.Metadata.RecordCount"));
+                NVBox3D box = (NVBox3D)metadata.GetValueByName((Identifier)"PointCloudEngine.Metadata.BoundingBox");
+                Assert.Equal(new[] { -0.5, -2.25, -7.125, 1e6, 4.0, 8.75 }, new[] { box.Min.X, box.Min.Y, box.Min.Z, box.Max.X, box.Max.Y, box.Max.Z });
+            }
+        }
+
+        [Fact]
         public void PackedItemsWithoutIntensityTakeTheDefaultIntensity()
         {
             string path = PathOf("items.scod");

@@ -1,12 +1,11 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Properties.MutableTypes;
 using SelviZa.ApiFramework.Tuples;
 using SelviZa.PointCloudEngine;
+using SelviZa.PointCloudEngine.Codecs.Sample;
 using SelviZa.PointCloudEngine.PointClouds;
-using SelviZa.PointCloudEngine.Services;
 using SelviZa.PrivateUtilities;
 using TypeInfo = SelviZa.ApiFramework.Core.TypeInfo;
 
@@ -14,25 +13,27 @@ namespace PceSampleApp.Tests
 {
 	/// <summary>
 	/// A small point cloud: a 21 x 21 grid on the plane z = 0.2 x + 0.1 y + 3 (x, y = 0..20) with
-	/// intensities 0..440, written as a .pci file in a fresh folder through the PCI codec and
-	/// opened by it, as PropertyPolicy joins a reader once the licence check has passed. (A .scod
-	/// file carries no bounding box metadata, so the viewer could not fit its camera to it.)
+	/// intensities 0..440, written as a .scod file in a fresh folder through the sample codec and
+	/// opened by it, as PropertyPolicy joins a reader once the licence check has passed.
 	/// </summary>
 	public sealed class TestCloud : IDisposable
 	{
 		public const int Side = 21;
 		public readonly string Folder = Path.Combine(Path.GetTempPath(), "pcesampleapp-" + Guid.NewGuid().ToString("N"));
-		public readonly PciCodec Codec = new PciCodec((Identifier)"SelviZa.PointCloudEngine.Codecs.Pci", null);
+		public readonly Service Codec = new Service((Identifier)"SelviZa.PointCloudEngine.Codecs.Sample", null);
 		public readonly string Location;
 
 		public TestCloud()
 		{
 			Directory.CreateDirectory(Folder);
-			Location = UrlFileName.FileNameToAbsoluteUrl(Path.Combine(Folder, "plane.pci"));
+			Location = UrlFileName.FileNameToAbsoluteUrl(Path.Combine(Folder, "plane.scod"));
 			TypeInfo type = TypeInfoFactory.GetTypeInfo(typeof(NVPrimitiveNamedValuesEx));
 			type.AddField(WellKnownFields.Location3DProperty);
 			type.AddField(WellKnownFields.IntensityProperty);
-			List<NVPrimitiveNamedValuesEx> records = new List<NVPrimitiveNamedValuesEx>();
+			// The codec takes a uniform list of records of the type it is given.
+			TypeInfo listType = TypeInfoFactory.GetTypeInfo(typeof(IUniformValuesList<NVPrimitiveNamedValuesEx>));
+			listType.Parameter = type;
+			IUniformValuesList<NVPrimitiveNamedValuesEx> records = (IUniformValuesList<NVPrimitiveNamedValuesEx>)ValueTypeCollectionBuilder.CreateCollection(listType, Side * Side);
 			for (int x = 0; x < Side; x++)
 			{
 				for (int y = 0; y < Side; y++)
