@@ -6,6 +6,7 @@ using Xunit;
 
 namespace ImportConverter.Tests
 {
+    [Collection("Screen")]
     public class FormConverterTests
     {
         [Fact]
