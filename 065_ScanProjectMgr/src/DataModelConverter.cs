@@ -145,6 +145,7 @@ namespace ScanProjectMgr
         /// </summary>
         private void ConvertJob(ICyImportJob job, string workFolder, HashSet<string> outputs)
         {
+            job.OutputFileName = null;
             if (IsCanceled())
             {
                 return;

@@ -80,6 +80,25 @@ namespace ImportConverter.Tests
         }
 
         [Fact]
+        public void SecondRunLeavesOutAJobWhoseInputWasRemoved()
+        {
+            using (TestFolder folder = new TestFolder())
+            {
+                ICyDataModel model = CyDataModelFactory.CreateDataModel();
+                ICyImportTask task = AddTask(model, folder.File("t", "t.cbc"), folder.DataFile("x.zfs", 10), folder.DataFile("y.zfs", 20), folder.DataFile("z.e57", 30));
+                RunConverter(model, false);
+                File.Delete(folder.File("y.zfs"));
+
+                IModelConvertTool converter = RunConverter(model, false);
+
+                Assert.StartsWith(folder.File("y.zfs") + ": ", converter.ErrorMessage);
+                ICyImportTask written = CyTaskFactory.CreateTask(task.CbcFileName);
+                written.ReadCbcFile();
+                Assert.Equal(new[] { folder.File("x.zfs"), folder.File("z.e57") }, written.Jobs.Select(j => j.FullFileName));
+            }
+        }
+
+        [Fact]
         public void CancelledConversionWritesNoCbc()
         {
             using (TestFolder folder = new TestFolder())

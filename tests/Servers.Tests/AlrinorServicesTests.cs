@@ -16,6 +16,7 @@ namespace Servers.Tests
     /// OpenExeConfiguration(None) opens in the test host). The registrations are read from
     /// ServiceTracker (internal) as Initialize leaves them; the managers stop at the licence check.
     /// </summary>
+    [Collection(AlrinorServicesCollection.Name)]
     public class AlrinorServicesTests
     {
         private static readonly Type _Tracker =
