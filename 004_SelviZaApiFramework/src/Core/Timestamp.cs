@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Runtime.Serialization;
 
 using SelviZa.Exceptions;
@@ -51,13 +52,13 @@ namespace SelviZa.ApiFramework.Core
 			{
 				date = date.Replace("0001-01-01", "0001-01-02");
 
-				DateTime temp = DateTime.Parse(date);
+				DateTime temp = DateTime.Parse(date, CultureInfo.InvariantCulture);
 				temp = temp.ToUniversalTime();
 				_Stamp = temp.AddDays(-1);
 			}
 			else
 			{
-				_Stamp = DateTime.Parse(date).ToUniversalTime();
+				_Stamp = DateTime.Parse(date, CultureInfo.InvariantCulture).ToUniversalTime();
 			}
 		}
 		/// <summary>
@@ -129,7 +130,7 @@ namespace SelviZa.ApiFramework.Core
         /// <param name="context">The context.</param>
         public void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
-			string date = _Stamp.ToString(_FormatString);
+			string date = _Stamp.ToString(_FormatString, CultureInfo.InvariantCulture);
 			info.AddValue("stamp", date);
 		}
 
