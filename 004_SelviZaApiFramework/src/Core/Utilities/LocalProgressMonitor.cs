@@ -365,8 +365,18 @@ namespace SelviZa.ApiFramework.Core.Utilities
                     {
                         // The interrupt breaks the monitoring thread out of its loop, and Join
                         // waits for it to exit before state is torn down.
-                        _MonitorThread.Interrupt();
-                        _MonitorThread.Join();
+                        var monitorThread = _MonitorThread;
+                        monitorThread.Interrupt();
+                        Monitor.Exit(_Monitor);
+                        try
+                        {
+                            monitorThread.Join();
+                        }
+                        finally
+                        {
+                            Monitor.Enter(_Monitor);
+                        }
+
                         _MonitorThread = null;
                     }
 
