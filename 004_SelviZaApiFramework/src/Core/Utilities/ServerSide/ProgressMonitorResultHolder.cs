@@ -123,6 +123,10 @@ namespace SelviZa.ApiFramework.Core.Utilities.ServerSide
             {
                 throw ObjectClosedExceptionFactory.ConstructFromClassName(GetType().Name);
             }
+            if (_State == ResultState.NotSet)
+            {
+                return null;
+            }
 
             // A stored exception means the operation failed; it is rethrown wrapped on every call.
             var exception = _Result as Exception;
