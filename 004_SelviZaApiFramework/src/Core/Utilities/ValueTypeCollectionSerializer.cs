@@ -144,7 +144,7 @@ public sealed class ValueTypeCollectionSerializer : IObjectReference, ISerializa
 
         public void Load(object source, IEnumerable destination, TypeInfo type)
         {
-            Type loaderType = typeof(TypedLoader<,>).MakeGenericType(new Type[] { typeof(NVNamedValues), type.Parameter.DotNetType });
+            Type loaderType = typeof(TypedLoader<,>).MakeGenericType(new Type[] { typeof(object), type.Parameter.DotNetType });
 
             ITypedLoader loader = (ITypedLoader)loaderType.GetConstructor(mEmptyParam).Invoke(mEmptyArg);
             loader.Load(source, destination);
