@@ -496,7 +496,7 @@ namespace SelviZa.ApiFramework.DataManagement {
       // ObjectUtilities.Clone.
       clone._LocationTemplates = _LocationTemplates != null ? (ICollection<Identifier>)ObjectUtilities.Clone(_LocationTemplates) : null;
       clone._Extensions = _Extensions != null ? (ICollection<Identifier>)ObjectUtilities.Clone(_Extensions) : null;
-      clone._StoredType = (NVStoredType)_StoredType.Clone();
+      clone._StoredType = (NVStoredType)(_StoredType != null ? _StoredType.Clone() : null);
       clone._Extends = _Extends != null ? (ICollection<NVImplementationType>)ObjectUtilities.Clone(_Extends) : null;
       clone._Aggregates = _Aggregates != null ? (ICollection<NVImplementationType>)ObjectUtilities.Clone(_Aggregates) : null;
       return clone;
