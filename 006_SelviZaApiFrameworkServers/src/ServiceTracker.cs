@@ -55,8 +55,11 @@ namespace SelviZa.ApiFramework.Servers
             get
             {
                 // Builds a new collection from the keys on each call, so callers cannot change the
-                // map; unlike the getters below, it reads the map without taking the lock.
-                return (System.Collections.Generic.ICollection<TypeInfo>)ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(System.Collections.Generic.ICollection<TypeInfo>)), _TypeInfoToUniqueIdMap.Keys);
+                // map; like the getters below, it reads the map under the lock.
+                lock (_Lock)
+                {
+                    return (System.Collections.Generic.ICollection<TypeInfo>)ValueTypeCollectionBuilder.CreateCollection(TypeInfoFactory.GetTypeInfo(typeof(System.Collections.Generic.ICollection<TypeInfo>)), _TypeInfoToUniqueIdMap.Keys);
+                }
             }
         }
 
@@ -69,7 +72,10 @@ namespace SelviZa.ApiFramework.Servers
             {
                 // Returns a copy of the keys; later registrations do not show up in a list already
                 // handed out.
-                return new List<Type>(_TypeToUniqueIdMap.Keys);
+                lock (_Lock)
+                {
+                    return new List<Type>(_TypeToUniqueIdMap.Keys);
+                }
             }
         }
 
