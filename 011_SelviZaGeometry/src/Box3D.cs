@@ -333,10 +333,13 @@ namespace SelviZa.Geometry
             if (box == null)
                 throw SyroNo<NullArgumentException>.ConstructFromResource(StringTable.NullArgument);
 
-            // Union adds both corners directly, so the argument is expected to be non-empty. An
-            // empty argument would feed the sentinel corners into Add.
-            this.Add(box._Min);
-            this.Add(box._Max);
+            // An empty argument is skipped, because adding its sentinel corners would stretch
+            // this box to about plus or minus Double.MaxValue.
+            if (!box.IsEmpty)
+            {
+                this.Add(box._Min);
+                this.Add(box._Max);
+            }
             return this;
         }
 
