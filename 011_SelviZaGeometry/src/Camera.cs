@@ -819,6 +819,10 @@ namespace SelviZa.Geometry
 
                 // The rotation axis is perpendicular to both trackball points. If from and to
                 // coincide, the axis is zero and its unit vector is not defined.
+                if (pTo.IsParallel(pFrom))
+                {
+                    return;
+                }
                 Vector3D rotationAxis = (pTo.Cross(pFrom));
                 Vector3D rotationAxisUnit = rotationAxis.UnitVector();
 
@@ -890,10 +894,16 @@ namespace SelviZa.Geometry
             }
             else
             {
-                Vector3D pFrom = UnifiedMapping(from);
-                Vector3D pTo = UnifiedMapping(to);
+                Vector3D pFrom = TrackballMapping(from);
+                Vector3D pTo = TrackballMapping(to);
 
-                Vector3D rotationAxis = (pTo.Cross(pFrom));
+                if (pTo.IsParallel(pFrom))
+                {
+                    return;
+                }
+                // The axis is reversed from RotateAroundTarget, as the signs are in the keepUpright
+                // branch, so the scene follows the mouse.
+                Vector3D rotationAxis = (pFrom.Cross(pTo));
                 Vector3D rotationAxisUnit = rotationAxis.UnitVector();
 
                 double rotationAngle = Math.Acos((pTo.UnitVector()).Dot(pFrom.UnitVector()));
