@@ -503,8 +503,8 @@ namespace SelviZa.Geometry
                 // UnitVector does with zero decides the result.
                 Vector3D tempVectorX = new Vector3D(-_Axis[1], _Axis[0], 0).UnitVector();
 
-                // Only points in three perpendicular directions around each cap circle are added,
-                // so the box need not enclose the whole circle when the axis is tilted.
+                // Points in three perpendicular directions around each cap circle are added, and
+                // the per-axis extents of each circle are added below so the whole circle is enclosed.
                 box.Add(_Origin + tempVectorX * _RadiusOrigin);
                 box.Add(_Origin - tempVectorX * _RadiusOrigin);
                 box.Add(endCapCenter + tempVectorX * _RadiusEnd);
@@ -522,6 +522,14 @@ namespace SelviZa.Geometry
                 box.Add(_Origin - tempVectorZ * _RadiusOrigin);
                 box.Add(endCapCenter + tempVectorZ * _RadiusEnd);
                 box.Add(endCapCenter - tempVectorZ * _RadiusEnd);
+
+                Vector3D capExtent = new Vector3D(Math.Sqrt(Math.Max(0.0, 1.0 - _Axis[0] * _Axis[0])),
+                    Math.Sqrt(Math.Max(0.0, 1.0 - _Axis[1] * _Axis[1])),
+                    Math.Sqrt(Math.Max(0.0, 1.0 - _Axis[2] * _Axis[2])));
+                box.Add(_Origin + capExtent * _RadiusOrigin);
+                box.Add(_Origin - capExtent * _RadiusOrigin);
+                box.Add(endCapCenter + capExtent * _RadiusEnd);
+                box.Add(endCapCenter - capExtent * _RadiusEnd);
 
                 return box;
             }
@@ -557,6 +565,7 @@ namespace SelviZa.Geometry
             // MemberwiseClone would share the plane array, and ComputeBoundingPlanes writes into
             // the existing array, so the cache is copied deeply.
             Cone newCone = (Cone)MemberwiseClone();
+            newCone._BoundingPlanes = null;
 
             // We need to deeply copy the bounding planes since
             // modifying either a transformed or original instance
