@@ -200,9 +200,9 @@ namespace SelviZa.Geometry
             IntersectionType bigSphere, smallSphere;
             SpheresSatisfy(center, radiusMax, radiusMin, out bigSphere, out smallSphere);
 
-            // If even the inscribed sphere straddles the region, some of the box is inside and
-            // some outside.
-            if (smallSphere == IntersectionType.Overlaps)
+            // If the inscribed sphere is outside the region while the circumscribed sphere still
+            // meets it, the box cannot be wholly inside.
+            if (smallSphere == IntersectionType.Outside && bigSphere == IntersectionType.Overlaps)
             {
                 return IntersectionType.Overlaps;
             }
