@@ -172,8 +172,10 @@ namespace SelviZa.Geometry
             // division by 2.0 below accounts for it.
             boundingSphereRadius = box3D.Diagonal.Length;
 
-            // Returns an angle-based measure in radians, not a pixel count as in the base class.
-            return Math.Atan(boundingSphereRadius / (2.0 * distanceToBoundingSphere)) / 2.0;
+            // Scales the sphere radius onto the image plane by similar triangles and returns the
+            // covered area in pixels, as in the base class.
+            double pixelRadius = (boundingSphereRadius / 2.0) * EyeToImagePlaneDistance / (distanceToBoundingSphere * RadiusOfPixel);
+            return Math.PI * pixelRadius * pixelRadius;
         }
 
         #region Implementation of IEquatable<PerspectiveViewport>
