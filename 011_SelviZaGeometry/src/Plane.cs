@@ -272,7 +272,7 @@ namespace SelviZa.Geometry
 				throw SyroNo<NullArgumentException>.ConstructFromResource(StringTable.NullArgument);
 
 			//Parallel test
-			if (!Intersects(plane, distanceTolerance, angleTolerance))
+			if (!Intersects(plane, distanceTolerance, angleTolerance) || _Normal.IsParallel(plane._Normal, angleTolerance))
 			{
 				intersectionLine = new Line3D();
 				return false;
