@@ -174,8 +174,8 @@ namespace SelviZa.Geometry
                 return IntersectionType.Outside;
             }
             
-            // Containment is judged only on the two corner points, Min and Max, of the argument
-            // wedge.
+            // Containment is judged on the two corner points, Min and Max, of the argument
+            // wedge and on its theta extent.
             if (ContainsInternal(wedge))
             {
                 return IntersectionType.Inside;
@@ -250,24 +250,44 @@ namespace SelviZa.Geometry
                 return false;
             }
 
-            // A full argument wedge also returns true here, unlike in Intersect, which reports
-            // Overlaps for the same input.
-            if (IsFull || wedge.IsFull)
+            // A full argument wedge cannot lie inside a wedge that is not full, as in Intersect.
+            if (IsFull)
             {
                 return true;
+            }
+
+            if (wedge.IsFull)
+            {
+                return false;
             }
 
             return ContainsInternal(wedge);
         }
 
         /// <summary>
-        /// Only the two corner points of the argument wedge are checked. Because theta wraps, each
-        /// corner is tested independently modulo 2PI.
+        /// The two corner points of the argument wedge are checked, and its theta extent must fit
+        /// within this wedge's theta range.
         /// </summary>
         private bool ContainsInternal(PolarWedge wedge)
         {
-            // The wedge is contained if both of its extreme points are contained.
-            return ContainsInternal(wedge.Min) && ContainsInternal(wedge.Max);
+            // The wedge is contained if both of its extreme points and its theta extent are contained.
+            return ContainsInternal(wedge.Min) && ContainsInternal(wedge.Max) && ContainsThetaExtentInternal(wedge);
+        }
+
+        private bool ContainsThetaExtentInternal(PolarWedge wedge)
+        {
+            if ((Max.Theta - Min.Theta) >= TwoPi)
+            {
+                return true;
+            }
+
+            double lowTheta;
+            if (!ThetaInRange(wedge.Min.Theta, Min.Theta, Max.Theta, out lowTheta))
+            {
+                return false;
+            }
+
+            return ThetaCompare(lowTheta + (wedge.Max.Theta - wedge.Min.Theta), Max.Theta) <= 0;
         }
         
         /// <summary>
@@ -551,6 +571,7 @@ namespace SelviZa.Geometry
                 if (ThetaCompare(testTheta, maxTheta) == 0)
                 {
                     // can hardly get more contained than that
+                    normalizedTheta = testTheta;
                     return true;
                 }
                 else if (ThetaCompare(testTheta, maxTheta) < 0)
@@ -559,8 +580,7 @@ namespace SelviZa.Geometry
                     // set it, with the side affect of wrapping it to the
                     // first representation of a contained angle.
                     normalizedTheta = testTheta;
-                    // normalizedTheta is updated only on this branch. On the exact-match branch
-                    // just above, it keeps the original theta.
+                    // normalizedTheta is also updated on the exact-match branch just above.
                     return true;
                 }
                 
@@ -604,6 +624,7 @@ namespace SelviZa.Geometry
                 if (ThetaCompare(minTheta, testTheta) == 0)
                 {
                     // can hardly get more contained than that
+                    normalizedTheta = testTheta;
                     return true;
                 }
                 else if (ThetaCompare(minTheta, testTheta) < 0)
