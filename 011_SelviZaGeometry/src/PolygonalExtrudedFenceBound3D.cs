@@ -63,7 +63,10 @@ namespace SelviZa.Geometry
             // Edges are added in bit-reversal-like order (0, then 4, 2, 6, 1, 3...) so that early
             // edges are spread around the polygon. This lets overlap tests hit a crossing edge
             // sooner.
-            AddEdge(0);
+            if (npoints > 0)
+            {
+                AddEdge(0);
+            }
             var increment = b;
 
             for
@@ -150,7 +153,7 @@ namespace SelviZa.Geometry
 
             var edge = new Edge();
             edge._Point = point2;
-            edge._Direction = point2 - point;
+            edge._Direction = point - point2;
             edge._Length = edge._Direction.Length;
             // Two coincident consecutive fence points give zero length here and a non-finite
             // direction.
