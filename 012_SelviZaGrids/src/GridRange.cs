@@ -170,11 +170,11 @@ namespace SelviZa.Grids
 		/// </returns>
 		public bool Intersects(GridRange other)
 		{
-			// Every bound is compared with <= or >=, so ranges whose edges only touch also count
+			// Every bound is compared with < or >, so ranges whose edges only touch do not count
 			// as intersecting.
 			return
-				other.Min.Row <= Max.Row && other.Min.Column <= Max.Column &&
-				other.Max.Row >= Min.Row && other.Max.Column >= Min.Column;
+				other.Min.Row < Max.Row && other.Min.Column < Max.Column &&
+				other.Max.Row > Min.Row && other.Max.Column > Min.Column;
 		}
 	}
 }
