@@ -77,15 +77,26 @@ namespace SelviZa.Grids
 				return (other.Offset - Offset) % Subsample == 0;
 			}
 
-			// Of the two steps, the larger one is taken modulo the smaller one.
+			// The patterns meet when the offset difference is a multiple of the greatest common divisor of the steps.
 			if (other.Subsample > Subsample)
 			{
-				var mod = other.Subsample%Subsample;
-				return mod != 0 || (other.Offset - Offset)%Subsample == 0;
+				var mod = Gcd(other.Subsample, Subsample);
+				return (other.Offset - Offset)%mod == 0;
 			}
 
-			var mod2 = Subsample % other.Subsample;
-			return mod2 != 0 || (Offset - other.Offset) % other.Subsample == 0;
+			var mod2 = Gcd(Subsample, other.Subsample);
+			return (Offset - other.Offset) % mod2 == 0;
+		}
+
+		private static int Gcd(int a, int b)
+		{
+			while (b != 0)
+			{
+				var t = a % b;
+				a = b;
+				b = t;
+			}
+			return a;
 		}
 
 		/// <summary>
