@@ -144,7 +144,7 @@ namespace SelviZa.IO {
     public void CreateDirectoryForFile(string fileName) {
       string dir = Path.GetDirectoryName(fileName);
       // The existence check happens once, outside the retry. Only the creation itself is retried.
-      if (!Directory.Exists(dir)) {
+      if (!string.IsNullOrEmpty(dir) && !Directory.Exists(dir)) {
         Run(() => Directory.CreateDirectory(dir));
       }
     }
