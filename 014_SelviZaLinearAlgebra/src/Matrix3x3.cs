@@ -1791,7 +1791,7 @@ namespace SelviZa.LinearAlgebra
                 {
                     result[i1] = 0.0;
                     result[j1[0]] = 1.0;
-                    result[j1[1]] = -1.0;
+                    result[j1[1]] = (ev[i0, j1[0]] == ev[i0, j1[1]]) ? -1.0 : 1.0;
                 }
             }
             else
