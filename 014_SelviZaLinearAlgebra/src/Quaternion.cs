@@ -393,7 +393,7 @@ namespace SelviZa.LinearAlgebra
 			// -other is the conjugate, so the product is the rotation between the two. Its angle
 			// lies in [0, 2π].
 			Quaternion quaternion = this * -other;
-			Double angle = Math.Abs ( quaternion.Angle );
+			Double angle = Math.Abs ( Math.Acos ( MathUtilities.BoundValue ( quaternion.Scalar, -1.0, 1.0 ) ) * 2 );
 			if ( angle <= angleTolerance )
 			{
 				return true;
@@ -531,7 +531,8 @@ namespace SelviZa.LinearAlgebra
 		public override int GetHashCode ( )
 		{
 			
-			int result = _UvwVector.GetHashCode ( ) ^ _MemberScalar.GetHashCode ( );
+			int result = Math.Abs ( _UvwVector.X ).GetHashCode ( ) ^ Math.Abs ( _UvwVector.Y ).GetHashCode ( ) ^
+				Math.Abs ( _UvwVector.Z ).GetHashCode ( ) ^ Math.Abs ( _MemberScalar ).GetHashCode ( );
 			return result;
 		}
 
