@@ -823,7 +823,7 @@ namespace SelviZa.LinearAlgebra
 			// XAxis stays the answer when every cross product is zero, as happens for the zero
 			// vector.
 			Vector3D result = Vector3D.XAxis;
-			double maxVal = 0;
+			double maxVal = -1.0;
 			for (int i = 0; i < 3; ++i)
 			{
 				Vector3D unit = Vector3D.ZeroVector;
@@ -831,16 +831,17 @@ namespace SelviZa.LinearAlgebra
 				// tie keeps the earlier axis.
 				unit[2 - i] = 1.0;
 				Vector3D cross = this.Cross(unit).UnitVector();
-				double val = cross.LargestAbsoluteComponent;
-				if (val > maxVal)
+				double val = Math.Abs(cross.X);
+				if (!cross.IsZeroLength && val > maxVal)
 				{
 					maxVal = val;
 					result = cross;
 				}
 			}
-			// Makes the dominant component positive. Example: (0, 0, 1) crossed with Y gives (−1,
-			// 0, 0), which ties with the X result and is returned flipped as (1, 0, 0).
-			if (result[result.LargestMagnitudeIndex] < 0)
+			// Makes the X component positive, or the dominant one when X is zero. Example: (0, 0,
+			// 1) crossed with Y gives (−1, 0, 0), which has the largest X magnitude and is
+			// returned flipped as (1, 0, 0).
+			if (result.X < 0 || (result.X == 0 && result[result.LargestMagnitudeIndex] < 0))
 				result = -result;
 			return result;
 		}
