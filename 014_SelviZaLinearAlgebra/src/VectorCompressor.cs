@@ -58,6 +58,17 @@ namespace SelviZa.LinearAlgebra
             // Z is kept only for its parity. It is not stored, and the decoder rebuilds it from
             // the scale minus x and y.
             int parityAdjustedZ = (int)vector.Z;
+            // When every scaled component is whole, the three sum to the scale itself. One step
+            // is taken from a component so the sum is r - 1, which the decoder expects.
+            if (quantizedX + quantizedY + parityAdjustedZ == resolution)
+            {
+                if (parityAdjustedZ > 0)
+                    --parityAdjustedZ;
+                else if (quantizedX >= quantizedY)
+                    --quantizedX;
+                else
+                    --quantizedY;
+            }
 
             // encode xy as 2^(depth+1) bits
             int encodedXY = ( quantizedX << compressDepth ) + quantizedY;
