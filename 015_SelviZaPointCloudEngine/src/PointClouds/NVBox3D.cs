@@ -74,6 +74,8 @@ namespace SelviZa.PointCloudEngine.PointClouds
     protected NVBox3D(TypeInfo typeInfo, bool fromSubclass)
       : base(typeInfo, true)
     {
+      _Min = new NVDouble3D();
+      _Max = new NVDouble3D();
     }
 
     /// <summary>
