@@ -70,6 +70,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
 
 		protected NVCircle(TypeInfo typeInfo, bool fromSubclass) : base(typeInfo, true)
 		{
+			_Center = new SelviZa.ApiFramework.Tuples.NVDouble2D();
 		}
 
 
