@@ -292,9 +292,9 @@ namespace SelviZa.PointCloudEngine.PointClouds
     {
       NVCircularFence result = (NVCircularFence)base.Clone();
       // Deep-copies the border so the clone does not keep the reference the base copy holds. The
-      // result of Clone is an object and is cast back to NVCircle. A null border makes this line
-      // throw NullReferenceException.
-      result._FenceBorder = (SelviZa.PointCloudEngine.PointClouds.NVCircle)((SelviZa.ApiFramework.Core.NVNamedValues)_FenceBorder).Clone();
+      // result of Clone is an object and is cast back to NVCircle. A null border stays null in
+      // the clone.
+      result._FenceBorder = _FenceBorder == null ? null : (SelviZa.PointCloudEngine.PointClouds.NVCircle)((SelviZa.ApiFramework.Core.NVNamedValues)_FenceBorder).Clone();
       return result;
     }
 
