@@ -68,6 +68,8 @@ namespace SelviZa.PointCloudEngine.PointClouds
         protected NVCone(TypeInfo typeInfo, bool fromSubclass)
             : base(typeInfo, true)
         {
+            _Axis = new NVDouble3D();
+            _Origin = new NVDouble3D();
         }
 
         #region Properties Axis, Origin, RadiusOrigin, RadiusEnd, Height
