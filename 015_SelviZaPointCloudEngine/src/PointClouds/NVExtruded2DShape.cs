@@ -441,14 +441,14 @@ namespace SelviZa.PointCloudEngine.PointClouds
 		}
 
 		/// <summary>
-		/// Both the transform and the range must be non-null here, or Clone throws. The copies keep
+		/// A transform or range that is not set stays null in the clone. The copies keep
 		/// the clone from sharing them with the original.
 		/// </summary>
 		public override object Clone()
 		{
 			NVExtruded2DShape nVExtruded2DShape = (NVExtruded2DShape)base.Clone();
-			nVExtruded2DShape._ToWorldTransform = (NVTransform)((NVNamedValues)this._ToWorldTransform).Clone();
-			nVExtruded2DShape._ZRange = (NVDouble2D)((NVNamedValues)this._ZRange).Clone();
+			nVExtruded2DShape._ToWorldTransform = this._ToWorldTransform == null ? null : (NVTransform)((NVNamedValues)this._ToWorldTransform).Clone();
+			nVExtruded2DShape._ZRange = this._ZRange == null ? null : (NVDouble2D)((NVNamedValues)this._ZRange).Clone();
 			return nVExtruded2DShape;
 		}
 
