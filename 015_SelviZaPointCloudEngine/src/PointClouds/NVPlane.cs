@@ -37,7 +37,10 @@ namespace SelviZa.PointCloudEngine.PointClouds
 
 		public NVPlane(TypeInfo typeInfo) : this(typeInfo, false) { }
 		
-		protected NVPlane(TypeInfo typeInfo, bool fromSubclass) : base(typeInfo, true) {}
+		protected NVPlane(TypeInfo typeInfo, bool fromSubclass) : base(typeInfo, true)
+		{
+			_Normal = new SelviZa.ApiFramework.Tuples.NVDouble3D();
+		}
 		
 		/// <summary>
 		/// Normal is index 0 and Offset is index 1. Negative indexes belong to the base class.
