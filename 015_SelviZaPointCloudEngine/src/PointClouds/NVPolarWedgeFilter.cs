@@ -429,15 +429,15 @@ public class NVPolarWedgeFilter: NVFilter
 
 	/// <summary>
 	/// Copies the four fields as well, so the clone shares no tuple or box with the original. Every
-	/// field must be non-null here, because a null one throws NullReferenceException.
+	/// field that is null stays null in the clone.
 	/// </summary>
 	public override Object Clone()
 	{
     NVPolarWedgeFilter nv = (NVPolarWedgeFilter) base.Clone();
-		nv._WedgeLimits = (NVBox3D) ((NVNamedValues) _WedgeLimits).Clone();
-		nv._PolarAxis = (NVDouble3D) ((NVNamedValues) _PolarAxis).Clone();
-		nv._AzimuthAxis = (NVDouble3D) ((NVNamedValues) _AzimuthAxis).Clone();
-		nv._Origin = (NVDouble3D) ((NVNamedValues) _Origin).Clone();
+		nv._WedgeLimits = _WedgeLimits == null ? null : (NVBox3D) ((NVNamedValues) _WedgeLimits).Clone();
+		nv._PolarAxis = _PolarAxis == null ? null : (NVDouble3D) ((NVNamedValues) _PolarAxis).Clone();
+		nv._AzimuthAxis = _AzimuthAxis == null ? null : (NVDouble3D) ((NVNamedValues) _AzimuthAxis).Clone();
+		nv._Origin = _Origin == null ? null : (NVDouble3D) ((NVNamedValues) _Origin).Clone();
 		return nv;
 	}
 
