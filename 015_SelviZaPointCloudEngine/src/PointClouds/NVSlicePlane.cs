@@ -60,6 +60,7 @@ namespace SelviZa.PointCloudEngine.PointClouds
         
         protected NVSlicePlane(TypeInfo typeInfo, bool fromSubclass) : 
                 base(typeInfo, true) {
+            _Plane = new NVPlane();
         }
         
         [FieldAttribute("Thickness", 0, ":double", false)]
@@ -334,13 +335,12 @@ namespace SelviZa.PointCloudEngine.PointClouds
         
         /// <summary>
         /// Plane is cloned on its own, so the copy gets a separate NVPlane from the clone call. A
-        /// null Plane makes this line throw a NullReferenceException, so Plane must be set before
-        /// cloning.
+        /// null Plane stays null in the copy.
         /// </summary>
         public override object Clone()
         {
         	NVSlicePlane res = (NVSlicePlane)base.Clone();
-        	res._Plane = (NVPlane)_Plane.Clone();
+        	res._Plane = (_Plane == null) ? null : (NVPlane)_Plane.Clone();
         	return res;
         }
         
