@@ -57,11 +57,12 @@ namespace SelviZa.PointCloudEngine.PointClouds
 		/// </summary>
 		public NVSphere(TypeInfo typeInfo) : this(typeInfo, false) {}
 		/// <summary>
-		/// _Center stays null until Center is set or DeserializeFields assigns it. Clone, Serialize
-		/// and the binary read all dereference it.
+		/// _Center starts as a new NVDouble3D until Center is set or DeserializeFields assigns it.
+		/// Clone, Serialize and the binary read all dereference it.
 		/// </summary>
 		protected NVSphere(TypeInfo typeInfo, bool fromSubclass) : base(typeInfo, true)
 		{
+			_Center = new NVDouble3D();
 		}
     
 		#endregion constructors
