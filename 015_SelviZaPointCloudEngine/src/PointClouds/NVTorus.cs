@@ -64,6 +64,8 @@ namespace SelviZa.PointCloudEngine.PointClouds
 
         protected NVTorus(TypeInfo typeInfo, bool fromSubclass) : base(typeInfo, true)
         {
+            _Center = new NVDouble3D();
+            _Axis = new NVDouble3D();
         }
 
         // fields:
