@@ -53,5 +53,10 @@ namespace SelviZa.PointCloudEngine.PointClouds.Queries.Utilities
 
             return _Sphere.Equals(pointToCheckAgainst._Sphere);
         }
+
+        public override int GetHashCode()
+        {
+            return _Sphere.GetHashCode();
+        }
     }
 }
