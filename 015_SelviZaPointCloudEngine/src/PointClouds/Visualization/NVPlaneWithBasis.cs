@@ -43,6 +43,9 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
 		public NVPlaneWithBasis() : this((TypeInfo) _DefaultTypeInfo.Clone(), false) { }
 		public NVPlaneWithBasis(TypeInfo typeInfo) : this(typeInfo, false) { }
 		protected NVPlaneWithBasis(TypeInfo typeInfo, bool fromSubclass) : base(typeInfo, true) { 
+			_Viewplane = new NVPlane();
+			_Origin = new SelviZa.ApiFramework.Tuples.NVDouble3D();
+			_Ordinal = new SelviZa.ApiFramework.Tuples.NVDouble3D();
 		}
 		#endregion
 		
