@@ -60,7 +60,7 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
 			
 	
 
-		private NVPlaneWithBasis _ImagePlane;
+		private NVPlaneWithBasis _ImagePlane = new NVPlaneWithBasis();
 		[Field("ImagePlane", 0, "SelviZa.PointCloudEngine:com.SelviZa.PointCloudEngine.PointClouds.Visualization.PlaneWithBasis", false)]
 		public NVPlaneWithBasis ImagePlane
 		{
@@ -791,7 +791,7 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
 			NVViewport clone = (NVViewport) base.Clone();
 			// Gives the copy its own image plane, so changing one viewport's plane does not alter
 			// the other.
-			clone._ImagePlane = (NVPlaneWithBasis) ((NVNamedValues) _ImagePlane).Clone();
+			clone._ImagePlane = _ImagePlane == null ? null : (NVPlaneWithBasis) ((NVNamedValues) _ImagePlane).Clone();
 			return clone;
 		}
 		
