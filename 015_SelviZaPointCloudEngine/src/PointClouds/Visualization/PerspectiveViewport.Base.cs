@@ -60,14 +60,14 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
 		/// <param name="typeInfo"></param>
 		/// <param name="fromSubclass"></param>
 		protected NVPerspectiveViewport( TypeInfo typeInfo, bool fromSubclass)
-			: base( typeInfo, true) {}
+			: base( typeInfo, true) { _EyePoint = new NVDouble3D(); }
 
         #endregion Construction
 
         #region Fields
 
         /// <summary>
-        /// Not assigned by any constructor here, so it stays null until it is set or deserialized.
+        /// Created by the constructors here; it is null only if set or deserialized as null.
         /// </summary>
         private NVDouble3D _EyePoint;
 
