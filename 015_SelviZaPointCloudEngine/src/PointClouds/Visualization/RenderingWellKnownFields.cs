@@ -172,9 +172,10 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
         {
             // Ordinal prefix match: true for every name starting with
             // "SelviZa.Visualization.Location3DGraphics", which covers the Double, Float, Int and
-            // Short location fields and also Location3DGraphicsEncodingName, since it shares the
-            // prefix.
-            return 0 == string.Compare(field.Name.Id, 0, "SelviZa.Visualization.Location3DGraphics", 0, ("SelviZa.Visualization.Location3DGraphics").Length);
+            // Short location fields; Location3DGraphicsEncodingName shares the prefix but is
+            // excluded.
+            return field.Name.Id != Location3DPropertyGraphicsEncodingName &&
+                0 == string.Compare(field.Name.Id, 0, "SelviZa.Visualization.Location3DGraphics", 0, ("SelviZa.Visualization.Location3DGraphics").Length);
         }
 
 
@@ -186,10 +187,11 @@ namespace SelviZa.PointCloudEngine.PointClouds.Visualization
         public static bool IsGraphicsNormalField(FieldDescription field)
         {
             // True for every name starting with "SelviZa.Visualization.NormalPropertyGraphics",
-            // which covers the Float, Short and Sbyte normals and also
-            // NormalPropertyGraphicsEncodingName; a field whose Name.Id is shorter than the prefix
+            // which covers the Float, Short and Sbyte normals; NormalPropertyGraphicsEncodingName
+            // shares the prefix but is excluded. A field whose Name.Id is shorter than the prefix
             // compares unequal.
-            return 0 == string.Compare(field.Name.Id, 0, "SelviZa.Visualization.NormalPropertyGraphics", 0, ("SelviZa.Visualization.NormalPropertyGraphics").Length);
+            return field.Name.Id != NormalPropertyGraphicsEncodingName &&
+                0 == string.Compare(field.Name.Id, 0, "SelviZa.Visualization.NormalPropertyGraphics", 0, ("SelviZa.Visualization.NormalPropertyGraphics").Length);
         }
     }
 }
