@@ -193,7 +193,7 @@ namespace SelviZa.PointCloudEngine.Analyses.TargetFinder
 
 
             // Start the searching around.
-            _MStepSize = _MInitialStepSize;
+            _MStepSize = new List<double>(_MInitialStepSize);
             _MIterationCount = 0;
 
             while (_MIterationCount < _MIterationLimit)
