@@ -493,9 +493,9 @@ namespace SelviZa.PointCloudEngine.Analyses.TargetFinder
             if (realCenter.Invalid)
                 return false;
 
-            // EvaluateCandidate returns exactly 1.0 when too few points fall inside the radius, so
-            // this value means no candidate was scored.
-            if (fitScore == _CrossTargetMaxScore)
+            // A score of 1.0 or more means no candidate was scored, the fit was penalized or the
+            // refinement failed.
+            if (fitScore >= _CrossTargetMaxScore)
                 return false;
 
             // Flips the error into a quality value where higher is better; an error of 0.04
@@ -779,10 +779,10 @@ namespace SelviZa.PointCloudEngine.Analyses.TargetFinder
 
 
             MinimizerHookeJeeves minimizer = new MinimizerHookeJeeves(targetError);
-            // Any nonzero minimizer result gives a large negative score; FindTargetCenter then
-            // treats that as a passing fit.
+            // Any nonzero minimizer result gives the worst possible score; FindTargetCenter then
+            // treats that as a failed fit.
             if(minimizer.Minimize(resultDelta) != 0)
-                return -Single.MaxValue;
+                return Double.MaxValue;
 
             rTargetParams.DeltaUpdate(resultDelta);
             Double guessResult = EvaluateCandidate(rTargetParams, _MCachedPoints,  _MCachedIntensities, _MCachedPointNumber);
@@ -861,9 +861,8 @@ namespace SelviZa.PointCloudEngine.Analyses.TargetFinder
                 // Cache the candidate points above the median intensity
                 Int32 iceeCachex = 0;
                 Point3D[] cachedPoints = new Point3D[pointCount];
-                // Taken from the raw min and max before normalising, while the values compared
-                // with it are already scaled to 0..1.
-                Double medianIntensity = (maxIntensity + minIntensity) / 2.0f;
+                // Midpoint of the normalised range, matching the 0..1 values compared with it.
+                Double medianIntensity = ((maxIntensity - minIntensity) * intensityRange) / 2.0f;
 
                 for (Int32 i = 0; i < pointCount; i++)
                 {
