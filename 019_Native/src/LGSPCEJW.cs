@@ -30,6 +30,10 @@ public class LGSPCEJW : IDisposable
 	private unsafe void DestroyNative()
 	{
 		LGSPCEO2* ptr = (LGSPCEO2*)nativeReader;
+		if (ptr == null)
+		{
+			return;
+		}
 		Module1.C(ptr);
 		LGSPCEO2* ptr2 = ptr;
 		void* result;
