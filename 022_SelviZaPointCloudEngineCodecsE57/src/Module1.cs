@@ -99,11 +99,13 @@ namespace SelviZa.PointCloudEngine.Codecs.E57.Native
                 this._Reference = -1;
             }
 
+            Boolean closed = this._Reference < 0;
+
             System.Threading.Monitor.Exit(this._Object);
 
             // Dispose runs after the monitor is released, so the native release in A does not
             // execute under the lock.
-            if (this._Reference < 0)
+            if (closed)
             {
                 IDisposable disposable = this;
 
@@ -300,6 +302,8 @@ namespace SelviZa.PointCloudEngine.Codecs.E57.Native
 
             if (image2D != null)
             {
+                this._Image2D = null;
+
                 Module1.A(image2D, 1u);
             }
 
