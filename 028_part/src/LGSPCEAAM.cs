@@ -62,12 +62,16 @@ public class LGSPCEAAM : LGSPCEZW, IDisposable
 	[return: MarshalAs(UnmanagedType.U1)]
 	public unsafe bool D()
 	{
-		// Unlike the guarded members, this calls native code without checking G first.
-		return Module1.ee(nativeObject);
+		// Like the guarded members, this checks G before calling native code.
+		return G() && Module1.ee(nativeObject);
 	}
 
 	public unsafe string C()
 	{
+		if (!G())
+		{
+			return string.Empty;
+		}
 		sbyte* text = Module1.A(nativeObject);
 		return new string(text);
 	}
