@@ -21,11 +21,15 @@ public class NativeResource : System.IDisposable
 	private unsafe void* handle;
 
 	/// <summary>
-	/// Release does not check whether the handle was already released, so calling Dispose twice
-	/// passes -1 to the native release call.
+	/// Release skips the native call when the handle already holds -1, so calling Dispose twice
+	/// frees the handle only once.
 	/// </summary>
 	private unsafe void Release()
 	{
+		if (handle == (void*)(-1L))
+		{
+			return;
+		}
 		Module1.C(handle);
 		// After release the handle holds -1 rather than null, so a later check for a released
 		// resource has to compare against -1.
