@@ -209,8 +209,8 @@ namespace SelviZa.RenderingSample.Renderables
                 // This call sits between Begin and End, where OpenGL treats LineWidth as an
                 // invalid operation.
                 TK.GL.LineWidth(1);
-                // The integer overload of Color3 maps 255 to full intensity, so this is white.
-                TK.GL.Color3(255, 255, 255);    // unlighted white  // cause of the BeginMode.Lines this is now the line color
+                // The float overload of Color3 maps 1.0 to full intensity, so this is white.
+                TK.GL.Color3(1.0f, 1.0f, 1.0f);    // unlighted white  // cause of the BeginMode.Lines this is now the line color
 
                 // the eye point in world coordinates. 
                 // The OpenGL renderer is always positioned in the view space!
