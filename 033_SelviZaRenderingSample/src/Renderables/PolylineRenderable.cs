@@ -99,6 +99,11 @@ namespace SelviZa.RenderingSample.Renderables
 		/// </param>
 		public override void DirectRender(IRendererOpenGL renderer, bool dynamicRendering)
 		{
+			if (_Points.Count == 0)
+			{
+				return;
+			}
+
 			// LineWidth is issued after Begin here, where OpenGL does not accept state changes.
 			GL.Begin(BeginMode.Lines);
 			GL.LineWidth(1.0f);
@@ -115,7 +120,7 @@ namespace SelviZa.RenderingSample.Renderables
 				// degenerate.
 				if (IsClosed)
 				{
-					// An empty list throws an index exception at this point or in the else branch.
+					// An empty list does not reach this point; the method returns before Begin.
 					separatingPoint = (Point3DFloat)(Point3D)(_Points[_Points.Count - 1] - renderer.ClippedCamera.EyePoint);
 				}
 				else
