@@ -83,15 +83,25 @@ namespace SelviZa.Toolkits.Rendering
 
             _Points = incomingBuffer[0].Buffer;
             int incomingValues;
+            IList<FieldBuffer> partBuffer = null;
             do
             {
+                var target = pointCount == 0 ? incomingBuffer : (partBuffer ?? (partBuffer = new PropertyStreamConverter(blockTypes).MakeBuffers(_PointCapacity)));
                 // Each read asks only for the room left, so pointCount never passes capacity.
-                incomingValues = dataSource.Read(incomingBuffer, _PointCapacity - pointCount);
+                incomingValues = dataSource.Read(target, _PointCapacity - pointCount);
                 
                 // Zero values read means the stream is exhausted, so a short block ends the loop.
                 if (incomingValues == 0)
                 {
                     break;
+                }
+                if (target != incomingBuffer)
+                {
+                    for (var i = 0; i < incomingBuffer.Count; i++)
+                    {
+                        var fieldSize = blockTypes.GetBytePackingSizeOfFields(i, i);
+                        System.Array.Copy(target[i].Buffer, 0, incomingBuffer[i].Buffer, pointCount * fieldSize, incomingValues * fieldSize);
+                    }
                 }
                 pointCount += incomingValues;
 
