@@ -193,6 +193,7 @@ internal class PointCloudRenderer : PointCloudRendererCommon, IPointCloudRendere
         return 0;
       }
       _IsRendering = true;
+      try {
 
       if (frameType == PointCloudRendererFrameType.Static) {
         OnChangeCamera(clippedCamera, constraints);
@@ -252,8 +253,10 @@ internal class PointCloudRenderer : PointCloudRendererCommon, IPointCloudRendere
       if (didPush || ejectStaleBlocks) {
         ReloadData();
       }
-      _IsRendering = false;
       return result;
+      } finally {
+        _IsRendering = false;
+      }
     }
 
     private void RequestRegenerateScene(object sender, DataLoadedEventArgs e) {
@@ -282,21 +285,23 @@ internal class PointCloudRenderer : PointCloudRendererCommon, IPointCloudRendere
 
       int pointsDrawn = 0;
       DateTime now = DateTime.Now;
+      HashSet<PointRenderableBuffers> drawnBuffers = new HashSet<PointRenderableBuffers>();
       foreach (NVBlockDescriptionEx block in blocks) {
         BlockId blockId = new BlockId(block.BlockId);
 
         PointRenderableBuffers buffers;
         if (_ShaderCache.TryGetValue(blockId, out buffers)) {
           buffers.LastDrawn = now;
+          drawnBuffers.Add(buffers);
           pointsDrawn += DrawBlock(v, eyePoint, block, buffers, metersToPixels, isOrtho, shaderArg);
         }
       }
 
       // Second pass draws recently drawn buffers of the current version; a block already drawn
-      // above is drawn here again as well.
+      // above is skipped.
       IEnumerable<PointRenderableBuffers> recentBuffers = _ShaderCache.GetRecentBuffers(now, HysteresisFactor);
       foreach (PointRenderableBuffers buffers in recentBuffers) {
-        if (buffers.LoadVersion == _Version) {
+        if (buffers.LoadVersion == _Version && !drawnBuffers.Contains(buffers)) {
           pointsDrawn += buffers.Draw(v, eyePoint, shaderArg);
         }
       }
@@ -334,8 +339,9 @@ internal class PointCloudRenderer : PointCloudRendererCommon, IPointCloudRendere
     public void SetRenderingMode(IShaderFactory shaderFactory, NVElementaryNamedValuesEx options) {
       VersionUpdatingCall(
         delegate {
+          bool factoryChanged = _ShaderFactory != shaderFactory;
           _ShaderFactory = shaderFactory;
-          return InnerSetOptions(CloneOptions(options));
+          return InnerSetOptions(CloneOptions(options)) || factoryChanged;
         }
       );
     }
