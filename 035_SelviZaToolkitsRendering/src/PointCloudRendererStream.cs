@@ -75,7 +75,7 @@ namespace SelviZa.Toolkits.Rendering
 
             _BufferColoringHelperFactory = bufferColoringHelperFactory;
 
-            // This must run before any Render call, because Render and Dispose dereference
+            // This must run before any Render call, because Render dereferences
             // _PointBuffers without a null check.
             ReloadGraphics();
 
@@ -173,6 +173,7 @@ namespace SelviZa.Toolkits.Rendering
             if (reloadDynamic && (rendererConstraints.UseDynamicLevelOfDetailRendering || isStaticFrame))
             {
                 var timeStart = Timer.SystemTimeSeconds;
+                var callerMaxPointCount = rendererConstraints.MaxDisplayPointCount;
 
                 // Account for the first frame:
                 if (!isStaticFrame && _TargetedPointCount > 0)
@@ -195,7 +196,7 @@ namespace SelviZa.Toolkits.Rendering
 
                 // Update sampling budget used by dynamic rendering:
                 var timeDelta = Timer.SystemTimeSeconds - timeStart;
-                ComputeTargetBudget(timeDelta, pointsDrawnCount, rendererConstraints.DesiredFrameRate, rendererConstraints.MaxDisplayPointCount);
+                ComputeTargetBudget(timeDelta, pointsDrawnCount, rendererConstraints.DesiredFrameRate, callerMaxPointCount);
 
                 // Update current stuff:
                 _LastCamera = (ICamera)clippedCamera.Clone();
@@ -251,7 +252,10 @@ namespace SelviZa.Toolkits.Rendering
             // disposes _PointBuffers.
             if (!_IsDisposed)
             {
-                _PointBuffers.Dispose();
+                if (_PointBuffers != null)
+                {
+                    _PointBuffers.Dispose();
+                }
                 _PointBuffers = null;
                 base.Dispose(isDisposing);
                 _IsDisposed = true;
