@@ -53,8 +53,10 @@ namespace SelviZa.Toolkits.Rendering.ReferenceRenderer {
             System.Threading.Monitor.PulseAll(_CookieLock);
           }
           // The handler is invoked outside the lock, so handlers that call GetCookies do not
-          // deadlock; if no handler is attached this throws.
-          callback(this, new EventArgs());
+          // deadlock; if no handler is attached nothing is invoked.
+          if (callback != null) {
+            callback(this, new EventArgs());
+          }
         }
       ); 
     }
