@@ -314,14 +314,19 @@ namespace SelviZa.Toolkits.Rendering.ReferenceRenderer
                             SetState(State.Loading);
                         }
 
-                        Load(nvCookies, colorGenerator, colorerRequestedProperties, version);
-
-                        lock (_Lock)
+                        try
                         {
-                            SetState(State.Inactive);
+                            Load(nvCookies, colorGenerator, colorerRequestedProperties, version);
+                        }
+                        finally
+                        {
+                            lock (_Lock)
+                            {
+                                SetState(State.Inactive);
 
-                            // Wakes any EndLoad waiting for the state to become Inactive.
-                            Monitor.PulseAll(_Lock);
+                                // Wakes any EndLoad waiting for the state to become Inactive.
+                                Monitor.PulseAll(_Lock);
+                            }
                         }
                     });
                 }
@@ -362,7 +367,10 @@ namespace SelviZa.Toolkits.Rendering.ReferenceRenderer
         /// </summary>
         private void EndLoadInner()
         {
-            SetState(State.EndPending);
+            if (_State == State.Loading)
+            {
+                SetState(State.EndPending);
+            }
 
             // empty out the queue
             _NewestItemRunner.Cancel();
@@ -384,6 +392,7 @@ namespace SelviZa.Toolkits.Rendering.ReferenceRenderer
                 switch (_State)
                 {
                     case State.Loading:
+                    case State.EndPending:
                         break;
 
                     default:
