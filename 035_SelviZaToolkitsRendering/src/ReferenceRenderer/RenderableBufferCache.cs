@@ -18,11 +18,16 @@ class RenderableBufferCache {
 
   /// <summary>
   /// The third argument is added to the point count, and a replaced buffer is disposed and its
-  /// count subtracted. This method does not lock _Cache, unlike the other members.
+  /// count subtracted. This method locks _Cache, like the other members.
   /// </summary>
   public bool AddOrSet(BlockId key, PointRenderableBuffers buffer, int floats) {
+    lock(_Cache) {
     PointRenderableBuffers old;
-    if (_Cache.TryGetValue(key, out old)) {
+    bool hasOld = _Cache.TryGetValue(key, out old);
+    if (_PointCount - (hasOld ? old.PointCount : 0) + floats > _Capacity) {
+      return false;
+    }
+    if (hasOld) {
       old.Dispose();
       _PointCount -= old.PointCount;
     }
@@ -31,10 +36,14 @@ class RenderableBufferCache {
     _PointCount += floats;
 
     return true;
+    }
   }
 
   public void Clear() {
     lock(_Cache) {
+      foreach (PointRenderableBuffers buffers in _Cache.Values) {
+        buffers.Dispose();
+      }
       _Cache.Clear();
       _PointCount = 0;
     }
