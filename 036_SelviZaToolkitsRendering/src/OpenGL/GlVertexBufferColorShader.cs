@@ -170,9 +170,8 @@ namespace SelviZa.Toolkits.Rendering.OpenGL
 
 			// for vertices
             GL.BindBuffer(BufferTarget.ArrayBuffer, _BufferIds[0]);
-			// Float is hard-coded even though _GlPointType is stored, so the position buffer is
-			// always read as three floats per point.
-			GL.VertexPointer(BLOCK_MAX_TRIPLE_SIZE, VertexPointerType.Float, 0, 0);
+			// The stored _GlPointType gives the component type of the position buffer.
+			GL.VertexPointer(BLOCK_MAX_TRIPLE_SIZE, (VertexPointerType)_GlPointType, 0, 0);
 
 			GL.EnableClientState(ArrayCap.ColorArray);
 			GL.EnableClientState(ArrayCap.VertexArray);
