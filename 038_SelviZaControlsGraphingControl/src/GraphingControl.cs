@@ -100,7 +100,7 @@ namespace SelviZa.Controls.GraphingControl
 						// This drops the oldest points. With a limit of 100, a set holding 95 that
 						// receives 10 reaches 105, and its first 5 are removed.
 						set.PlotPoints.RemoveRange(0, dataCount - _MaxDatasetDrawPoints);
-						_TransX = (set.PlotPoints[dataCount - _MaxDatasetDrawPoints].X > _TransX) ? set.PlotPoints[dataCount - _MaxDatasetDrawPoints].X : _TransX;
+						_TransX = (set.PlotPoints[0].X > _TransX) ? set.PlotPoints[0].X : _TransX;
 						}
 					}
 				}
