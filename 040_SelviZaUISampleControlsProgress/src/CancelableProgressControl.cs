@@ -312,10 +312,9 @@ namespace SelviZa.UISample.Controls.Progress
 				}
 
 				int dif = 0;
-				// The bar moves by the change since the last shown value, so _PercentDone must
-				// always equal the bar's value. For example, going from 40 to 55 calls
-				// Increment(15), and a lower value moves the bar back.
-				dif = eventArg.PercentComplete - _PercentDone;
+				// The bar moves by the change from its current value. For example, going from
+				// 40 to 55 calls Increment(15), and a lower value moves the bar back.
+				dif = eventArg.PercentComplete - _ProgressBar.Value;
 				_ProgressBar.Increment(dif);
 				_ProgressText.Text = _TrackedTask + StringTable.PercentDoneFormat(eventArg.PercentComplete);
 				_PercentDone = eventArg.PercentComplete;
