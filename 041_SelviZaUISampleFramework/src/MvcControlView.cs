@@ -159,8 +159,8 @@ namespace SelviZa.UISample.Framework
             }
             set
             {                
-                // A value that is not an MvcViewModel is stored as null.
-                _AssocViewModel = value as MvcViewModel;
+                // Any IViewModel implementation is stored as given.
+                _AssocViewModel = value;
             }
         }
 
