@@ -535,7 +535,7 @@ namespace SelviZa.UISample.Framework
 				{
 					XmlDocument toolbarDoc = new XmlDocument();
 					toolbarDoc.Load(toolbarsFileName);
-					ReadToolbars(toolbarDoc.ChildNodes[0]);
+					ReadToolbars(toolbarDoc.DocumentElement);
 				}
 				else
 				{
@@ -570,7 +570,7 @@ namespace SelviZa.UISample.Framework
 				{
 					XmlDocument toolbarDoc = new XmlDocument();
 					toolbarDoc.Load(toolbarFileName);
-					ReadToolbar(toolbarDoc.ChildNodes[0]);
+					ReadToolbar(toolbarDoc.DocumentElement);
 				}
 				else
 				{
@@ -637,10 +637,9 @@ namespace SelviZa.UISample.Framework
 			}
 
 			ToolStripButton toolBarItem = new ToolStripButton(commandName, buttonImage, this.ToolButtonClickEventHandler);
-			// The lookup key is the node's complete InnerText, meaning the concatenated text of
-			// every child element, not just the tool name. MapCommand only matches when that text
-			// equals a key in Commands.
-			toolBarItem.Tag = xmlNode.InnerText; // save command name in tag
+			// The lookup key is the text of the tool name child. MapCommand only matches when that
+			// text equals a key in Commands.
+			toolBarItem.Tag = commandName; // save command name in tag
 			if (text.Length > 0)
 			{
 				toolBarItem.ToolTipText = text;
@@ -660,7 +659,7 @@ namespace SelviZa.UISample.Framework
 				fileName = fileNameAttribute.InnerText;
 				XmlDocument theDoc = new XmlDocument();
 				theDoc.Load(fileName);
-				this.ReadMenus(theDoc.ChildNodes[0]);
+				this.ReadMenus(theDoc.DocumentElement);
 			}
 			else
 			{
@@ -681,7 +680,14 @@ namespace SelviZa.UISample.Framework
 				fileName = fileNameAttribute.InnerText;
 				XmlDocument theDoc = new XmlDocument();
 				theDoc.Load(fileName);
-				return ReadMenu(theDoc.ChildNodes[0]);
+				ToolStripMenuItem loadedMenu = ReadMenu(theDoc.DocumentElement);
+				// A menu loaded from its own file has the document as parent, so it is added
+				// here when its referring element sits directly under the Menus element.
+				if (aMenuNode.ParentNode.Name == StringConstants.Menus)
+				{
+					this.TopLevelMenuItems.Add(loadedMenu);
+				}
+				return loadedMenu;
 			}
 			else
 			{
