@@ -152,10 +152,14 @@ namespace SelviZa.UISample.Framework
             }
             else
             {
-                // Separators or other non-menu drop-down items make this cast throw.
-                foreach (ToolStripMenuItem child in menuItem.DropDownItems)
+                // Separators or other non-menu drop-down items are skipped.
+                foreach (ToolStripItem child in menuItem.DropDownItems)
                 {
-                    MapMenuItemCommand(child, controller);
+                    ToolStripMenuItem childMenuItem = child as ToolStripMenuItem;
+                    if (childMenuItem != null)
+                    {
+                        MapMenuItemCommand(childMenuItem, controller);
+                    }
                 }
             }
         }
@@ -198,8 +202,8 @@ namespace SelviZa.UISample.Framework
             }
             set
             {
-                // A model that is not an MvcViewModel is stored as null.
-                _AssocViewModel = value as MvcViewModel;
+                // Any IViewModel implementation is stored as given.
+                _AssocViewModel = value;
             }
         }
 
