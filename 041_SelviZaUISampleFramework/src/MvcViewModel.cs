@@ -114,8 +114,8 @@ namespace SelviZa.UISample.Framework
             foreach( Type type in assembly.GetTypes())
             {
                 // The first matching class in GetTypes order is taken, and that order is not
-                // defined. Abstract classes have no usable constructor and throw.
-                if (type.IsClass && interfaceNeeded.IsAssignableFrom(type))
+                // defined. Abstract classes are skipped.
+                if (type.IsClass && !type.IsAbstract && interfaceNeeded.IsAssignableFrom(type))
                 {
                     conInfo = type.GetConstructor(Type.EmptyTypes);
                     newItem = conInfo.Invoke(new object[] { });
@@ -138,7 +138,7 @@ namespace SelviZa.UISample.Framework
                 // do not load.
                 foreach (Type type in asmbly.GetTypes())
                 {
-                    if (type.IsClass && interfaceNeeded.IsAssignableFrom(type))
+                    if (type.IsClass && !type.IsAbstract && interfaceNeeded.IsAssignableFrom(type))
                     {
                         conInfo = type.GetConstructor(Type.EmptyTypes);
                         newItem = conInfo.Invoke(new object[] { });
