@@ -545,9 +545,8 @@ namespace SelviZa.UISample.Framework {
         /// </returns>
         internal static string AssemblyLoadFailed1Format()
         {
-            // Called with no arguments. A translation of this key must not reference {0}, or the
-            // call throws FormatException.
-            return string.Format(Culture, ResourceManager.GetString(AssemblyLoadFailed1.ResourceId, Culture));
+            // Called with no arguments. An empty string fills {0}, so the text still formats.
+            return string.Format(Culture, ResourceManager.GetString(AssemblyLoadFailed1.ResourceId, Culture), string.Empty);
         }
 
         /// <summary>
@@ -558,7 +557,7 @@ namespace SelviZa.UISample.Framework {
         /// </returns>
         internal static string AssemblyLoadFailed1Format(System.Globalization.CultureInfo overrideCulture)
         {
-            return string.Format(overrideCulture, ResourceManager.GetString(AssemblyLoadFailed1.ResourceId, overrideCulture));
+            return string.Format(overrideCulture, ResourceManager.GetString(AssemblyLoadFailed1.ResourceId, overrideCulture), string.Empty);
         }
 
         /// <summary>
@@ -569,7 +568,7 @@ namespace SelviZa.UISample.Framework {
         /// </returns>
         internal static string AssemblyLoadFailed1FormatDebug()
         {
-            return string.Format(CultureForDebug, ResourceManager.GetString(AssemblyLoadFailed1.ResourceId, CultureForDebug));
+            return string.Format(CultureForDebug, ResourceManager.GetString(AssemblyLoadFailed1.ResourceId, CultureForDebug), string.Empty);
         }
 
         /// <summary>
