@@ -214,6 +214,7 @@ namespace SelviZa.UISample.PceControls.Viewer
             IRProperties3D pointCloud = dataModel.PointCloudStore;
             if (pointCloud != null)
             {
+                this.PointCloud = pointCloud;
                 this.InitializeCache();
                 // The bounding box is filled by OnRenderableAdded while InitializeCache adds the
                 // renderable, so fitting must come after it. Zero padding makes the view box match
