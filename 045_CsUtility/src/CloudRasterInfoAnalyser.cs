@@ -542,7 +542,7 @@ namespace CsUtility
             }
 
             // If the buffer ended inside a column, the final run is judged the same way. If no
-            // column reaches 4 records, the order cannot be determined.
+            // column reaches 4 records, no split model is fitted.
             if (simpleAtStart < 0)
             {
                 simpleSizeStart = (lastBufferReadPosition - startIndexOffset) / recordSize;
@@ -552,7 +552,7 @@ namespace CsUtility
                 }
                 else
                 {
-                    throw SyroNo<IllegalArgumentException>.ConstructFromResource(StringTable.CantDetermineRasterOrder);
+                    return null;
                 }
             }
 
@@ -660,9 +660,9 @@ namespace CsUtility
             int splitRecPos = FindOffsetOfSplitLocationRecord(model, pointByteBuffer,
                                                               recordSize, numRecords, gridIndexOffset);
 
-            // Centres the window on the split record. Near the buffer's start this offset can go
-            // negative.
-            int start = splitRecPos - (count / 2 * recordSize);
+            // Centres the window on the split record. Near the buffer's start the window begins at
+            // the first record.
+            int start = Math.Max(0, splitRecPos - (count / 2 * recordSize));
             //  we want to prove that the y goes from positive to negative and that
             //  we get smaller and smaller negative z as y gets bigger
             bool foundNegativeY = false;
