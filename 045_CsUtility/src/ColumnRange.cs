@@ -53,6 +53,8 @@ namespace CsUtility
 
         private const double KeepTol = System.Math.PI / 10;
 
+        private readonly Random _Random = new Random();
+
         /// <summary>
         /// Reads as many whole records as fit in the buffer. It keeps reading until the byte count
         /// is a multiple of recordSize, so the caller never sees a partial record. It returns 0
@@ -181,7 +183,7 @@ namespace CsUtility
         /// </summary>
         private IterationResult FitIteration(IList<IndexAngle> columns)
         {
-            var rnd = new Random((int)DateTime.Now.Ticks);
+            var rnd = _Random;
             var k = rnd.Next(columns.Count);
             var begin = columns[k];
             k = rnd.Next(columns.Count);
@@ -301,8 +303,8 @@ namespace CsUtility
                 if (slope != 0)
                 {
                     int row = (int)((wedgePhi - intercept) / slope + 0.5);
-                    if (row < gridRange.Min.Y) row = gridRange.Min.Y;
-                    if (row > gridRange.Max.Y) row = gridRange.Max.Y;
+                    if (row < gridRange.Min.X) row = gridRange.Min.X;
+                    if (row > gridRange.Max.X) row = gridRange.Max.X;
                     limitPhi = new IndexAngle(row, wedgePhi);
                 }
             }
