@@ -238,7 +238,7 @@ namespace CsUtility
 			if (_ConnectionMapById.TryGetValue(connectionId, out connection))
 			{
 				// The path is passed to ServerConnection.DisposeAlias, which looks it up as an
-				// alias and throws if it is not already a known alias.
+				// alias or a remote path and throws if it is neither.
 				connection.DisposeAlias(remotePath);
 			}
 			else
@@ -256,9 +256,20 @@ namespace CsUtility
 		{            
 			ServerConnection connection;
 			// An unknown id is silently ignored here, unlike the alias methods, which throw. The
-			// connection also stays in both maps, so its id still resolves afterwards.
+			// connection is removed from both maps once it has been disconnected.
 			if (_ConnectionMapById.TryGetValue(connectionId, out connection))
+			{
 				connection.Disconnect();
+				_ConnectionMapById.Remove(connectionId);
+				foreach (var pair in _ConnectionMap)
+				{
+					if (pair.Value == connection)
+					{
+						_ConnectionMap.Remove(pair.Key);
+						break;
+					}
+				}
+			}
 		}
         
 		/// <summary>
@@ -461,11 +472,11 @@ namespace CsUtility
 			public void DisposeAlias(string alias)
 			{
 				AliasRecord rec;
-				if (_AliasToPathMap.TryGetValue(alias, out rec))
+				if (_AliasToPathMap.TryGetValue(alias, out rec) || _PathToAliasMap.TryGetValue(alias, out rec))
 				{
-					_Service.Remove(alias);
+					_Service.Remove(rec._Alias);
 					_PathToAliasMap.Remove(rec._RemotePath);
-					_AliasToPathMap.Remove(alias);
+					_AliasToPathMap.Remove(rec._Alias);
 				}
 				else
 				{
