@@ -434,7 +434,7 @@ namespace CsUtility
                 // consumed.
                 var readCount = Math.Min(count, _BytesRemaining);
                 byte[] buffer = _stream.Read(readOffset, (int)readCount);
-                _BytesRemaining -= readCount;
+                _BytesRemaining -= buffer.Length;
                 // The remote read returns a new array, which is copied to the start of the
                 // caller's buffer. The returned length may be less than requested.
                 System.Array.Copy(buffer, outerBuffer, buffer.Length);
@@ -510,6 +510,7 @@ namespace CsUtility
             var maxBytes = kbytes * 1000;
 
             var buffer = new byte[maxBytes];
+            var chunk = new byte[maxBytes];
             int bytesAdded = 0;
             int streamOffset = 0;
             try
@@ -522,8 +523,9 @@ namespace CsUtility
                     // Fills the buffer until it is full or the source returns 0. streamOffset is
                     // the absolute source position, which the remote reader uses as its read
                     // offset.
-                    while (curBytes < buffer.Length && (thisBytesRead = sourceStream.Read(buffer, streamOffset, buffer.Length - curBytes)) != 0)
+                    while (curBytes < buffer.Length && (thisBytesRead = sourceStream.Read(chunk, streamOffset, buffer.Length - curBytes)) != 0)
                     {
+                        Array.Copy(chunk, 0, buffer, curBytes, thisBytesRead);
                         streamOffset += thisBytesRead;
                         curBytes += thisBytesRead;
                     }
