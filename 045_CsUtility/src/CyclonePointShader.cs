@@ -65,7 +65,7 @@ namespace CsUtility {
 
       // Collects maximal stretches of equal tags, e.g. tags A A B A give segments A(0,2), B(2,1),
       // A(3,1), with A's two segments kept in one list.
-      for (; i != this.PointCount; i++) {
+      for (; i < this.PointCount; i++) {
         Tag newTag = new Tag(tags[2 * i], tags[2 * i + 1]);
         if (!newTag.Equals(currTag)) {
           if (!dict.ContainsKey(currTag)) {
@@ -78,10 +78,12 @@ namespace CsUtility {
       }
         // The last stretch is never closed inside the loop, so it is added here with i equal to
         // PointCount.
+      if (this.PointCount > 0) {
         if (!dict.ContainsKey(currTag)) {
           dict.Add(currTag, new List<RunBuilder.RunSegment>());
         }
         dict[currTag].Add(new RunBuilder.RunSegment(start, i - start));
+      }
       IRun run;
 
       // One run per distinct tag, so draw order follows dictionary enumeration rather than point
