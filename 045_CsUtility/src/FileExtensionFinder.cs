@@ -68,6 +68,10 @@ namespace CsUtility
             // The dot position is taken from the string as given, not from the converted file
             // name; for "scan.abc" the result is "scan" + ".abc" + "x" = "scan.abcx".
             int pos = nameOrUrl.LastIndexOf('.');
+            if (pos <= nameOrUrl.LastIndexOfAny(new[] { '/', '\\' }))
+            {
+                pos = nameOrUrl.Length;
+            }
 
             return nameOrUrl.Substring(0, pos) + ext + "x";
         }
@@ -82,6 +86,10 @@ namespace CsUtility
             String ext = GetThreeLetterExt(nameOrUrl, 'x');
 
             int pos = nameOrUrl.LastIndexOf('.');
+            if (pos <= nameOrUrl.LastIndexOfAny(new[] { '/', '\\' }))
+            {
+                pos = nameOrUrl.Length;
+            }
 
             // For "scan.abcx" the extension becomes ".abc" and the result is "scan" + ".abc" + "t"
             // = "scan.abct".
