@@ -437,11 +437,11 @@ namespace CsUtility
                 // The flag is set before the renderers are disposed, so repeated calls, or the
                 // finalizer after an explicit Dispose, do nothing.
                 _IsDisposed = true;
-                if (BlockRenderer != null)
+                if (disposing && BlockRenderer != null)
                 {
                     BlockRenderer.Dispose();
                 }
-                if (StreamRenderer != null)
+                if (disposing && StreamRenderer != null)
                 {
                     StreamRenderer.Dispose();
                 }
@@ -453,8 +453,7 @@ namespace CsUtility
         /// </summary>
         ~CycloneAdvancedRenderingCoordinator()
         {
-            // The finalizer passes false, but Dispose(bool) does not check that flag, so this path
-            // also disposes the renderers.
+            // The finalizer passes false, so this path does not dispose the managed renderers.
             Dispose(false);
         }
         #endregion
