@@ -106,7 +106,11 @@ namespace CsUtility {
         count -= bytes;
         //the offset now points where now data will be written
         //the offset behind the one where data will be written is where the previous point starts
-        _ColumnRecordsOffset -= (2 * _RecordSize) - (bytes);
+        if (alignment + bytes == _RecordSize) {
+          _ColumnRecordsOffset -= (2 * _RecordSize) - (bytes);
+        } else {
+          _ColumnRecordsOffset += bytes;
+        }
 
       }
       if (count > 0) {
