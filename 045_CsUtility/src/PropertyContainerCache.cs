@@ -92,7 +92,7 @@ namespace CsUtility
         /// </summary>
         public void Flush()
         {
-            // The null check covers a Flush run again from the finalizer after Dispose has already
+            // The null check covers a Flush called after Dispose has already
             // cleared the cache.
             if (_Cache != null)
             {
@@ -133,9 +133,10 @@ namespace CsUtility
         /// <param name="disposing"></param>
         protected virtual void Dispose(bool disposing)
         {
-            // Flushes whether or not disposing is true. When run from the finalizer, this touches
-            // cached objects that may already have been finalized.
-            Flush();
+            // Flushes only when disposing is true. When run from the finalizer, cached objects
+            // are not touched, as they may already have been finalized.
+            if (disposing)
+                Flush();
             _Cache = null;
         }
         #endregion
