@@ -85,7 +85,7 @@ namespace CsUtility
                 List<FieldDescription> lst=new List<FieldDescription>();
                 foreach(FieldDescription f in _Container.PropertyType.Fields)
                 {
-                    if(_Remap.ContainsKey(f.Name.Id))
+                    if(_Remap.ContainsKey(f.Name.Id) && _Remap[f.Name.Id]!=null)
                         lst.Add(f.RenameClone(_Remap[f.Name.Id]));
                 }
                 return lst;
@@ -108,7 +108,9 @@ namespace CsUtility
                 List<Identifier> suppress=new List<Identifier>();
                 foreach(FieldDescription f in _Container.PropertyType.Fields)
                 {
-                    if(_Remap.ContainsKey(f.Name.Id))
+                    if(_Remap.ContainsKey(f.Name.Id) && _Remap[f.Name.Id]==null)
+                        suppress.Add(f.Name);
+                    else if(_Remap.ContainsKey(f.Name.Id))
                     {
                         NVRename r=new NVRename();
                         r.OriginalName=f.Name;
@@ -202,6 +204,28 @@ namespace CsUtility
                 
                 // Create the rename maps; collect field remaps
                 IList<Identifier> suppresses=new List<Identifier>();
+                // Apply the base set rename map; fields mapped to null are suppressed
+                if(baseSetRemap!=null)
+                {
+                    List<NVRename> baseRenames=new List<NVRename>();
+                    foreach(FieldDescription f in baseSet.PropertyType.Fields)
+                    {
+                        if(!baseSetRemap.ContainsKey(f.Name.Id))
+                            continue;
+                        if(baseSetRemap[f.Name.Id]==null)
+                        {
+                            suppresses.Add(f.Name);
+                            continue;
+                        }
+                        NVRename br=new NVRename();
+                        br.OriginalName=f.Name;
+                        br.ChangedName=baseSetRemap[f.Name.Id];
+                        if(!br.ChangedName.Equals(br.OriginalName))
+                            baseRenames.Add(br);
+                    }
+                    if(baseRenames.Count!=0)
+                        nv.AddField(WellKnownFields.FieldRenamesGeneral,baseRenames);
+                }
                 // A base field whose description matches a remapped field of any element is
                 // suppressed in the base. This lets the element's renamed field take that name
                 // without a clash. A name can appear more than once if several elements remap onto
