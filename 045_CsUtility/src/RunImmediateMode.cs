@@ -29,7 +29,7 @@ namespace CsUtility
 
         /// <summary>
         /// Colors are read as 3 or 4 bytes per point depending on ColorAsRgba. The builder always
-        /// packs 4 bytes per point, so the 3-byte path walks the array with a different stride.
+        /// packs 4 bytes per point, so both paths walk the array with a stride of 4.
         /// </summary>
         protected override void InnerDraw(GraphicsParams frameParams)
         {
@@ -44,9 +44,9 @@ namespace CsUtility
                 }
                 if (!frameParams.ColorAsRgba)
                 {
-                    GL.Color3(_Colors[3 * i + 0], 
-                                _Colors[3 * i + 1], 
-                                _Colors[3 * i + 2]);
+                    GL.Color3(_Colors[4 * i + 0], 
+                                _Colors[4 * i + 1], 
+                                _Colors[4 * i + 2]);
                 }
                 else
                 {
