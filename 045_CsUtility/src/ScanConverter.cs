@@ -567,12 +567,12 @@ namespace CsUtility
         // non-negative index requests the respective member from the source-set. index is ignored when the source is a simple cloud.
         static public IRPropertyContainer GetActualCloud(IRPropertyContainer sourceset, int index)
         {
-            // A plain cloud ignores index. A group returns its member at index. In both cases a
-            // clone is returned, and the caller owns it.
+            // A plain cloud ignores index. A group returns its member at a non-negative index. In
+            // both cases a clone is returned, and the caller owns it.
             IRPropertyContainer clone = sourceset;
 
             IRPropertyContainerGroup group = sourceset as IRPropertyContainerGroup;
-            if (group != null)
+            if (group != null && index >= 0)
             {
                 NVPropertyContainerInAggregate member = (NVPropertyContainerInAggregate) group.Aggregated[index];
                 clone = (IRPropertyContainer) member.Container;
