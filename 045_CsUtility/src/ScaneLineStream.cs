@@ -347,7 +347,7 @@ namespace CsUtility
     {
       _Columns.Set(col, true);
 
-      if (_SplitCol == 0 || col < _SplitCol)
+      if (_SplitCol <= 0 || col < _SplitCol)
       {
         _Streams[0].Write(count, bytes);
       }
