@@ -144,9 +144,12 @@ abstract partial class CyProperties3DProviderBase : IEnumerator<Byte[]>
   [return: MarshalAs(UnmanagedType.U1)]
   public virtual unsafe bool MoveNext()
   {
-    // The async producer is created on each call; skipping it leaves the queue unfed and the
-    // enumeration ends at once.
-    this.CreateAsyncProvider();
+    // The async producer is created on the first call and kept for later calls; without it the
+    // queue is unfed and the enumeration ends at once.
+    if (asyncProvider == null)
+    {
+      this.CreateAsyncProvider();
+    }
     if (asyncProvider != null)
     {
       SelviZa.PrivateUtilities.IQueueWithLimit<Byte[]> queue = mLimitedQueue;
