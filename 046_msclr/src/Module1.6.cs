@@ -30,7 +30,7 @@ internal partial class Module1
 			identifier,
 			new NVElementaryNamedValues(),
 			new Identifier("masterIdentifier"),
-			TransactionSupportType.Shared);
+			transactionSupportType);
 
 		return delger;
 	}
