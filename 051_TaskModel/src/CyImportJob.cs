@@ -161,7 +161,7 @@ namespace TaskModel
                 ImportOptions = ImportOptions,
                 JobType = JobType,
                 ParentJob = ParentJob,
-                ChildJobs = null,
+                ChildJobs = new List<ICyImportJob>(),
                 OriginalField = OriginalField,
                 RenamedField = RenamedField,
                 ColorExtFile = ColorExtFile,
@@ -194,7 +194,7 @@ namespace TaskModel
                     ImportOptions.FindAutoTargets = XmlUtils.BoolFromString(tmp);
                 }
                 tmp = ((XmlElement)root).GetAttribute("IsScanLevelled");
-                if (tmp != null)
+                if (!string.IsNullOrEmpty(tmp))
                 {
                     // ToXml writes this attribute only for C10 files; for other files the current
                     // value is kept.
