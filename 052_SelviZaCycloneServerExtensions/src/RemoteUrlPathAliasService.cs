@@ -60,9 +60,10 @@ namespace SelviZa.CycloneServerExtensions
         }
 
         /// <summary>
-        /// Counter for synthesized aliases; it is instance state and not synchronized.
+        /// Counter for synthesized aliases; it is instance state guarded by _SyntheticAliasLock.
         /// </summary>
         private int _NextSyntheticAliasNumber = 1;
+        private readonly object _SyntheticAliasLock = new object();
 
         #region IUrlPathAliasService Members
 
@@ -95,15 +96,18 @@ namespace SelviZa.CycloneServerExtensions
             // Alias is "Synthetic" + per-instance random prefix + "_" + counter, e.g. prefix 12345
             // and counter 3 give "Synthetic12345_3". The counter advances even when allocation
             // fails, so a retry tries the next number.
-            var alias = (Identifier)("Synthetic" + _RandomAliasPrefix + "_" + (_NextSyntheticAliasNumber++));
-            // Only one candidate is tried; an alias already registered causes an exception, never
-            // overwriting the existing path.
-            if (PathFor(alias) == null)
+            lock (_SyntheticAliasLock)
             {
-                Add(alias, path);
-                return alias;
+                var alias = (Identifier)("Synthetic" + _RandomAliasPrefix + "_" + (_NextSyntheticAliasNumber++));
+                // Only one candidate is tried; an alias already registered causes an exception,
+                // never overwriting the existing path.
+                if (PathFor(alias) == null)
+                {
+                    Add(alias, path);
+                    return alias;
+                }
+                throw SyroNo<IllegalStateException>.ConstructFromResource(StringTable.FailedToAllocateAlias);
             }
-            throw SyroNo<IllegalStateException>.ConstructFromResource(StringTable.FailedToAllocateAlias);
         }
         #endregion
 
