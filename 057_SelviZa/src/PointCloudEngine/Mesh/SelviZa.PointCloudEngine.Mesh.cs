@@ -504,6 +504,7 @@ public sealed class NVTriangleStripEx : NVTriangleStrip, SelviZa.ApiFramework.Co
   public override object Clone() {
     var clone = (NVTriangleStripEx) base.Clone();
     clone.CloneTypeInfo();
+    clone.mIndexes = (System.Collections.Hashtable) mIndexes.Clone();
     var len = mExtensionFields.GetLength(0);
     clone.mExtensionFields = new SelviZa.ApiFramework.Core.NVNamedValues.AnyValue[len];
     for (var i = 0; i < len; i++) {
