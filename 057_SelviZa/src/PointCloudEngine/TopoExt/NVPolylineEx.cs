@@ -432,6 +432,7 @@ namespace SelviZa.PointCloudEngine.TopoExt
 			// the clone later do not appear in the original.
 			NVPolylineEx clone = (NVPolylineEx)base.Clone();
 			clone.CloneTypeInfo();
+			clone.mIndexes = (Hashtable)mIndexes.Clone();
 			// Each extension value is cloned as well, so setting a value on the clone does not
 			// change the original.
 			int maxfield = mExtensionFields.GetLength(0);
