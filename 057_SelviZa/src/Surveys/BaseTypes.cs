@@ -814,7 +814,8 @@ public class NVArcSegment : NVSurveySegment
 		// Only Center is copied deeply, so the clone can change its centre without touching the
 		// original. Start and End keep the same Identifier references as the source, and
 		// IsClockwise is a value copy.
-		aClone._Center = (NVDouble3D)_Center.Clone();
+		if (_Center != null)
+			aClone._Center = (NVDouble3D)_Center.Clone();
 		
 		return aClone;
 	}
