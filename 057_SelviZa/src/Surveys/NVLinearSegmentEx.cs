@@ -427,6 +427,7 @@ namespace SelviZa.Surveys
 		{
 			NVLinearSegmentEx clone = (NVLinearSegmentEx) base.Clone();
 			clone.CloneTypeInfo();
+			clone.mIndexes = (Hashtable) mIndexes.Clone();
 			
 			int length = mExtensionFields.GetLength( 0 );
 			clone.mExtensionFields = new NVNamedValues.AnyValue[ length ];
