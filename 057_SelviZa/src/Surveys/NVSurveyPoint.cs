@@ -398,7 +398,7 @@ namespace SelviZa.Surveys
             NVSurveyPoint nv = (NVSurveyPoint)base.Clone();
             // The position is cloned so that changing the clone's coordinates does not move the
             // original point.
-            nv._Position = (NVDouble3D)((NVDouble3D)_Position.Clone());
+            nv._Position = (NVDouble3D)(_Position != null ? (NVDouble3D)_Position.Clone() : null);
             // A null collection stays null in the clone. A non-null one is cloned through
             // ObjectUtilities so the clone's feature list can change without touching the
             // original's.
