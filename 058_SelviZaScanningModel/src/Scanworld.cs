@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using SelviZa.ApiFramework.Core;
 using SelviZa.Cyclone;
 using SelviZa.Exceptions;
@@ -26,6 +27,13 @@ namespace SelviZa.ScanningModel
 
         private readonly TransactionSupportType _TransactionSupportType;
         private bool _IsDisposed;
+
+        private sealed class SharedOwners
+        {
+            public int Count = 1;
+        }
+
+        private SharedOwners _Owners = new SharedOwners();
 
         private Object Lock
         {
@@ -112,8 +120,9 @@ namespace SelviZa.ScanningModel
             }
             _Location = null;
             _IntrinsicMetadata = null;
+            bool isLastOwner = Interlocked.Decrement(ref _Owners.Count) == 0;
 
-            if (_Images != null)
+            if (_Images != null && isLastOwner)
             {
                 // Disposes every image of every posed image set; the collections themselves are
                 // only dropped.
@@ -127,7 +136,7 @@ namespace SelviZa.ScanningModel
             }
             _Images = null;
 
-            if (_PointCloud != null)
+            if (_PointCloud != null && isLastOwner)
             {
                 _PointCloud.Dispose();
             }
@@ -142,13 +151,14 @@ namespace SelviZa.ScanningModel
         /// </summary>
         public object Clone()
         {
-            // The clone is shallow, so it shares images and point cloud, and disposing either
-            // instance disposes them for both.
+            // The clone is shallow, so it shares images and point cloud, which are disposed when
+            // the last instance sharing them is disposed.
             object result;
             lock (Lock)
             {
                 CheckDisposed();
                 result = InnerClone();
+                Interlocked.Increment(ref _Owners.Count);
             }
             return result;
         }
