@@ -93,7 +93,7 @@ namespace SelviZa.SDK.Registration
 				{
 					for (int i = 0; i < nReq; i++)
 					{
-						eigenVectors[j, i] = p_eigenVectors[nReq * j + i];
+						eigenVectors[j, i] = p_eigenVectors[nRow * i + j];
 					}
 				}
 			}
