@@ -759,6 +759,8 @@ namespace SelviZa.SDK.Registration
         /// </remarks>
         public bool Match(List<List<IntPair>> constraintsList)
         {
+            constraintsList.Clear();
+
             if (!_Initialized)
                 return false;
 
@@ -1024,14 +1026,15 @@ namespace SelviZa.SDK.Registration
                         bestPairIndex = index;
                         swapped = pairSwapped;
                     }
-                    else
+                    else if (matchingCount == tolerance)
                     {
                         double mismatch0 = CalculateTargetPairMatchingError(targetPair0, targetPair1, false);
                         double mismatch1 = CalculateTargetPairMatchingError(targetPair0, targetPair1, true);
-                        // The orientation with the smaller error is used. On equal error, the
-                        // swapped orientation is chosen.
-                        pairSwapped = mismatch0 >= mismatch1 ? true : false;
-                        double minimalDiff = Math.Min(mismatch0, mismatch1);
+                        // Without ID matches, the orientation with the smaller error is used. On
+                        // equal error, the swapped orientation is chosen.
+                        if (matchingCount == 0)
+                            pairSwapped = mismatch0 >= mismatch1 ? true : false;
+                        double minimalDiff = (matchingCount == 0) ? Math.Min(mismatch0, mismatch1) : (pairSwapped ? mismatch1 : mismatch0);
 
                         if (minimalDiff < matchingError)
                         {
@@ -1476,9 +1479,11 @@ namespace SelviZa.SDK.Registration
                         if (CreateConstraints(swIndex, constraints))
                         {
                             // Rows removed by the clean-up loop are restored on success as well as
-                            // on failure. The caller then restores the combination's own rows, in
-                            // reverse order of removal.
+                            // on failure, followed by the combination's own rows, in reverse order
+                            // of removal.
+                            RestoreMatrixes();
                             RestoreRows(removedRows);
+                            RestoreRows(subIndexes.Count);
 
                             return true;
                         }
@@ -2149,6 +2154,7 @@ namespace SelviZa.SDK.Registration
         /// </summary>
         private static void CreateConstraintsFromMatchedPair(IntPair pair0, IntPair pair1, List<IntPair> constraints)
         {
+            constraints.Clear();
             constraints.Capacity = 2;
             constraints.Add(new IntPair(pair0.First, pair1.First));
             constraints.Add(new IntPair(pair0.Second, pair1.Second));
