@@ -90,8 +90,8 @@ namespace SelviZa.Applications.SampleTools
 
             // Hidden points take no part in the fit.
             IFilterBuilder filter = viewModel.VisualizationManager.HidePointsOutsideFilter ? viewModel.VisualizationManager.Filter : null;
-            // FindPlane takes a tolerance and a point limit but works with its own: a 6 mm point
-            // deviation and at most 10000 points a query.
+            // FindPlane takes a 6 mm point deviation and a point limit of 10000 points a query, which
+            // it does not use.
             FitPlaneToPoints.TutorialFitPlaneResult result =
                 FindPlaneFromPoints.FindPlane(dataModel.PointCloudStore, filter, pickState.PickPoints, 0.006, 10000);
 

@@ -49,15 +49,14 @@ namespace PceSampleApp
             }
 
             // Configure algorithmic input.
-            const double PointStandardDeviation = 0.006; // 6mm
-            // Both values are in metres: 0.006 is 6 mm of noise per point, and 0.3 is a 30 cm
-            // search around the picked points.
+            // Both values are in metres: the error tolerance is the point standard deviation
+            // (0.006 is 6 mm of noise per point), and 0.3 is a 30 cm search around the picked points.
             const double SearchRadius = 0.3; // 30cm
             IRAlgorithm findPlane = new FindPlaneAlgorithm();
             // The outlier tolerance is passed as null, so that option is left out and the
             // algorithm uses its own default.
             NVNamedValues findPlaneOptions = FindPlaneOptions(
-                PointStandardDeviation,
+                errorTolerance,
                 SearchRadius,
                 null);
 
@@ -88,8 +87,8 @@ namespace PceSampleApp
             // Convert algorithmic output.
             FitPlaneToPoints.TutorialFitPlaneResult fpR = FitPlaneToPoints.ConvertNamedValuesResult(findPlaneResult);
 
-            // pointCountLimit and errorTolerance are accepted but do not change the inputs or
-            // options sent to the algorithm.
+            // pointCountLimit is accepted but does not change the inputs or options sent to the
+            // algorithm.
             return fpR;
         }
 
