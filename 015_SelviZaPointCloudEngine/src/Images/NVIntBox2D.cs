@@ -52,6 +52,8 @@ namespace SelviZa.PointCloudEngine.Images
 		}
 		protected NVIntBox2D(TypeInfo typeInfo, bool fromSubclass) : base(typeInfo, true)
 		{
+			_Min = new NVInt2D();
+			_Max = new NVInt2D();
 		}
 		[Field("Min", 0, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Tuples.Int2D", false)]
 		public NVInt2D Min

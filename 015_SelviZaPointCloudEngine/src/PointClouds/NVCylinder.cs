@@ -68,6 +68,8 @@ namespace SelviZa.PointCloudEngine.PointClouds
         /// </summary>
         protected NVCylinder(SelviZa.ApiFramework.Core.TypeInfo typeInfo, bool fromSubclass) : base(typeInfo, true)
         {
+            _Axis = new SelviZa.ApiFramework.Tuples.NVDouble3D();
+            _Origin = new SelviZa.ApiFramework.Tuples.NVDouble3D();
         }
 
         #endregion

@@ -448,10 +448,9 @@ namespace SelviZa.PointCloudEngine.PointClouds
       // Only the tuple fields are then deep-copied.
       NVGridSubsampleFilter clone = (NVGridSubsampleFilter)base.Clone();
       // Replaces the tuples copied by base.Clone with their own clones, so changing a tuple on the
-      // clone leaves this instance unchanged. Both fields must be non-null here, or calling Clone
-      // on them throws NullReferenceException.
-      clone._Offsets = (SelviZa.ApiFramework.Tuples.NVInt2D)((NVNamedValues)_Offsets).Clone();
-      clone._Intervals = (SelviZa.ApiFramework.Tuples.NVInt2D)((NVNamedValues)_Intervals).Clone();
+      // clone leaves this instance unchanged. A field that is null stays null in the clone.
+      clone._Offsets = _Offsets == null ? null : (SelviZa.ApiFramework.Tuples.NVInt2D)((NVNamedValues)_Offsets).Clone();
+      clone._Intervals = _Intervals == null ? null : (SelviZa.ApiFramework.Tuples.NVInt2D)((NVNamedValues)_Intervals).Clone();
       return clone;
     }
 

@@ -44,7 +44,11 @@ namespace SelviZa.PointCloudEngine.PointClouds
 		/// </summary>
 		public NVInfiniteCone():this((TypeInfo) _DefaultTypeInfo.Clone(),false) {}
 		public NVInfiniteCone(TypeInfo typeInfo):this(typeInfo,false) {}
-		protected NVInfiniteCone(TypeInfo typeInfo, bool fromSubclass):base(typeInfo,true) {}
+		protected NVInfiniteCone(TypeInfo typeInfo, bool fromSubclass):base(typeInfo,true)
+		{
+			_Axis = new NVDouble3D();
+			_Origin = new NVDouble3D();
+		}
 
 		[Field("Axis", 0, "SelviZa.ApiFramework:com.SelviZa.ApiFramework.Tuples.Double3D", false)]
 		public NVDouble3D Axis
