@@ -325,6 +325,7 @@ namespace SelviZa.Surveys
       object obj = base.Clone();
       NVSurveyLineEx nvSurveyLineEx = (NVSurveyLineEx)obj;
       nvSurveyLineEx.CloneTypeInfo();
+      nvSurveyLineEx.mIndexes = (Hashtable)mIndexes.Clone();
       // Each slot is cloned on its own, so the copy's values can change independently of this
       // record.
       int length = mExtensionFields.GetLength(0);
