@@ -151,7 +151,7 @@ namespace SelviZa.ApiFramework.Core
             if (!memberVersion)
                equalsMethod = mCollectionEquals;
 
-            // The helpers are closed over B's element type; step 89 has already ensured that A's
+            // The helpers are closed over B's element type; the element-type check above has ensured that A's
             // element type is the same.
             equalsMethod = equalsMethod.MakeGenericMethod(objectBType.GetGenericArguments());
 
