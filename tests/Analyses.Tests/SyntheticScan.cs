@@ -35,25 +35,19 @@ namespace Analyses.Tests
         /// One column as a scanner hands it on: a record per row, each carrying its grid index
         /// (row, column), here written last row first.
         /// </summary>
-        public static byte[] CompressedColumn(TypeInfo type, int rowCount, int columnCount, int column, bool withTarget)
+        public static byte[] CompressedColumn(TypeInfo type, int rowCount, int columnCount, int column, bool withTarget, double turn = 0)
         {
             int stride = type.GetBytePackingSize();
             var data = new byte[rowCount * stride];
             for (int row = 0; row < rowCount; row++)
             {
-                double azimuth = (column - (columnCount - 1) / 2.0) * Step;
-                double elevation = (row - (rowCount - 1) / 2.0) * Step;
-                double x = Math.Sin(azimuth) * Math.Cos(elevation);
-                double y = Math.Cos(azimuth) * Math.Cos(elevation);
-                double z = Math.Sin(elevation);
-                double scale = Range / y;
-                x *= scale;
-                z *= scale;
+                double x, z;
+                WallPoint(row, column, rowCount, columnCount, out x, out z);
 
                 // A return averages what the 6 mm beam covers, so points on the target's lines
                 // come out grey; a little speckle, as real returns have: a tenth of the points
                 // brighter, a tenth darker.
-                int intensity = BeamIntensity(x, z, withTarget);
+                int intensity = withTarget ? (int)Math.Round(BeamAverage(x, z, turn, Wall, White, Black)) : Wall;
                 int speckle = (7 * row + 3 * column) % 10;
                 intensity += speckle == 0 ? 1500 : speckle == 1 ? -1500 : 0;
 
@@ -65,7 +59,24 @@ namespace Analyses.Tests
             return data;
         }
 
-        private static int BeamIntensity(double x, double z, bool withTarget)
+        /// <summary>
+        /// Where the point of a row and column lies on the wall: (x, Range, z).
+        /// </summary>
+        public static void WallPoint(int row, int column, int rowCount, int columnCount, out double x, out double z)
+        {
+            double azimuth = (column - (columnCount - 1) / 2.0) * Step;
+            double elevation = (row - (rowCount - 1) / 2.0) * Step;
+            double scale = Range / (Math.Cos(azimuth) * Math.Cos(elevation));
+            x = Math.Sin(azimuth) * Math.Cos(elevation) * scale;
+            z = Math.Sin(elevation) * scale;
+        }
+
+        /// <summary>
+        /// What a return at (x, Range, z) reads: the average over the 6 mm beam of the wall's level
+        /// and of the target's white and black quadrants, the target turned by
+        /// <paramref name="turn"/> radians in the wall's plane.
+        /// </summary>
+        public static double BeamAverage(double x, double z, double turn, double wall, double white, double black)
         {
             double sum = 0;
             int count = 0;
@@ -75,18 +86,14 @@ namespace Analyses.Tests
                 {
                     if (u * u + v * v > BeamRadius * BeamRadius)
                         continue;
-                    sum += Surface(x + u, z + v, withTarget);
+                    double a = Math.Cos(turn) * (x + u) + Math.Sin(turn) * (z + v);
+                    double b = -Math.Sin(turn) * (x + u) + Math.Cos(turn) * (z + v);
+                    bool onTarget = Math.Abs(a) < TargetHalfSide && Math.Abs(b) < TargetHalfSide;
+                    sum += !onTarget ? wall : a * b > 0 ? white : black;
                     count++;
                 }
             }
-            return (int)Math.Round(sum / count);
-        }
-
-        private static short Surface(double x, double z, bool withTarget)
-        {
-            if (withTarget && Math.Abs(x) < TargetHalfSide && Math.Abs(z) < TargetHalfSide)
-                return x * z > 0 ? White : Black;
-            return Wall;
+            return sum / count;
         }
 
         /// <summary>
