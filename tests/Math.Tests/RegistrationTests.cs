@@ -7,14 +7,11 @@ namespace Math.Tests
 {
     public class RegistrationTests
     {
-        private static ScanWorld World(IEnumerable<Point3D> points)
+        internal static ScanWorld World(IEnumerable<Point3D> points, string[] ids)
         {
-            var world = new ScanWorld { Targets = new List<RegObj>(), TargetIds = new List<string>() };
+            var world = new ScanWorld { Targets = new List<RegObj>(), TargetIds = new List<string>(ids) };
             foreach (var p in points)
-            {
                 world.Targets.Add(new RegPoint(p));
-                world.TargetIds.Add("");
-            }
             world.CreateTargetPairs();
             return world;
         }
@@ -33,7 +30,8 @@ namespace Math.Tests
             foreach (int i in order)
                 seen.Add(known.ApplyTo(targets[i]));
 
-            var matcher = new TargetMatcher(World(targets), World(seen)) { UsingTargetIds = false };
+            string[] noIds = { "", "", "", "", "" };
+            var matcher = new TargetMatcher(World(targets, noIds), World(seen, noIds)) { UsingTargetIds = false };
             var constraints = new List<IntPair>();
             Assert.True(matcher.Match(constraints));
 

@@ -7,24 +7,15 @@ namespace Math.Tests
 {
     public class TargetPairMatchingTests
     {
-        private static ScanWorld World(Point3D[] points, string[] ids)
-        {
-            var world = new ScanWorld { Targets = new List<RegObj>(), TargetIds = new List<string>(ids) };
-            foreach (var p in points)
-                world.Targets.Add(new RegPoint(p));
-            world.CreateTargetPairs();
-            return world;
-        }
-
         [Fact]
         public void PairWithMatchingIdsIsKeptOverACloserPairWithoutIds()
         {
             // A-B is 5 apart in both worlds, within the distance tolerance, and its IDs match; the
             // unnamed pair B-C fits D-E exactly but has no ID to match.
-            ScanWorld world0 = World(
+            ScanWorld world0 = RegistrationTests.World(
                 new[] { new Point3D(0, 0, 0), new Point3D(5, 0, 0), new Point3D(5, 8, 0) },
                 new[] { "A", "B", "" });
-            ScanWorld world1 = World(
+            ScanWorld world1 = RegistrationTests.World(
                 new[] { new Point3D(100, 0, 0), new Point3D(105.005, 0, 0), new Point3D(200, 0, 0), new Point3D(200, 8, 0) },
                 new[] { "A", "B", "", "" });
 
@@ -39,10 +30,10 @@ namespace Math.Tests
         {
             // B-C fits exactly and its IDs match unswapped; level pairs fit equally well either
             // way round.
-            ScanWorld world0 = World(
+            ScanWorld world0 = RegistrationTests.World(
                 new[] { new Point3D(0, 0, 0), new Point3D(5, 0, 0), new Point3D(5, 8, 0) },
                 new[] { "A", "B", "C" });
-            ScanWorld world1 = World(
+            ScanWorld world1 = RegistrationTests.World(
                 new[] { new Point3D(100, 0, 0), new Point3D(105.005, 0, 0), new Point3D(113.005, 0, 0) },
                 new[] { "A", "B", "C" });
 
@@ -55,8 +46,8 @@ namespace Math.Tests
         [Fact]
         public void MatchPairsReplacesWhatTheListHeld()
         {
-            ScanWorld world0 = World(new[] { new Point3D(0, 0, 0), new Point3D(5, 0, 0) }, new[] { "", "" });
-            ScanWorld world1 = World(new[] { new Point3D(10, 10, 0), new Point3D(10, 15, 0) }, new[] { "", "" });
+            ScanWorld world0 = RegistrationTests.World(new[] { new Point3D(0, 0, 0), new Point3D(5, 0, 0) }, new[] { "", "" });
+            ScanWorld world1 = RegistrationTests.World(new[] { new Point3D(10, 10, 0), new Point3D(10, 15, 0) }, new[] { "", "" });
             var matcher = new TargetMatcher(world0, world1);
             var constraints = new List<IntPair>();
             Assert.True(matcher.Match(constraints));
@@ -84,7 +75,7 @@ namespace Math.Tests
             var stale = new List<IntPair> { new IntPair(0, 4), new IntPair(1, 3) };
             var constraintsList = new List<List<IntPair>> { stale, stale, stale, stale, stale };
 
-            Assert.True(new TargetMatcher(World(targets, noIds), World(seen, noIds)) { UsingTargetIds = false }.Match(constraintsList));
+            Assert.True(new TargetMatcher(RegistrationTests.World(targets, noIds), RegistrationTests.World(seen, noIds)) { UsingTargetIds = false }.Match(constraintsList));
 
             Assert.DoesNotContain(stale, constraintsList);
             Assert.All(constraintsList, constraints => Assert.All(constraints, c => Assert.Equal(c.First, c.Second)));
