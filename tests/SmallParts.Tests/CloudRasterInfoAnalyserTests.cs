@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using CsUtility;
+using SelviZa.ApiFramework.ComponentParts.Iterators;
 using SelviZa.ApiFramework.Core;
 using SelviZa.ApiFramework.Tuples;
 using SelviZa.PointCloudEngine;
@@ -26,7 +28,7 @@ namespace SmallParts.Tests
         private static NVElementaryNamedValues Analyse(IList<double[]> records, int rows, int columns)
         {
             TypeInfo type = ScanRecords.RecordType();
-            var stream = new BytesPropertyStream(type, ScanRecords.Pack(type, records));
+            var stream = new StreamWrapper(new MemoryStream(ScanRecords.Pack(type, records)), type);
             return new CloudRasterInfoAnalyser(stream, GridMetadata(rows, columns)).RasterMetadata;
         }
 

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using CsUtility;
+using SelviZa.ApiFramework.ComponentParts.Iterators;
 using SelviZa.ApiFramework.Core;
 using Xunit;
 
@@ -32,8 +33,8 @@ namespace SmallParts.Tests
                 expected.Add(new double[] { row, 10 + row, 20 + row, 9 - row, 1 });
             byte[] data = ScanRecords.Pack(type, input);
 
-            byte[] whole = ReadAll(new PolarRasterPropertyStream(new BytesPropertyStream(type, data), 1, 5, 9, 4), 4096);
-            byte[] byteByByte = ReadAll(new PolarRasterPropertyStream(new BytesPropertyStream(type, data), 1, 5, 9, 4), 1);
+            byte[] whole = ReadAll(new PolarRasterPropertyStream(new StreamWrapper(new MemoryStream(data), type), 1, 5, 9, 4), 4096);
+            byte[] byteByByte = ReadAll(new PolarRasterPropertyStream(new StreamWrapper(new MemoryStream(data), type), 1, 5, 9, 4), 1);
 
             Assert.Equal(ScanRecords.Pack(type, expected), whole);
             Assert.Equal(whole, byteByByte);

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using SelviZa.ApiFramework.Core;
-using SelviZa.Exceptions;
 using SelviZa.PointCloudEngine;
 
 namespace SmallParts.Tests
@@ -37,56 +35,6 @@ namespace SmallParts.Tests
                 BitConverter.GetBytes((int)r[4]).CopyTo(data, i * size + gridIndex + 4);
             }
             return data;
-        }
-    }
-
-    /// <summary>
-    /// A property stream over bytes held in memory.
-    /// </summary>
-    internal class BytesPropertyStream : PropertyStream
-    {
-        private readonly TypeInfo _Type;
-        private readonly byte[] _Data;
-        private int _Position;
-        private bool _Closed;
-
-        public BytesPropertyStream(TypeInfo type, byte[] data)
-        {
-            _Type = type;
-            _Data = data;
-        }
-
-        protected override void CheckClosed()
-        {
-            if (_Closed)
-                throw ObjectClosedExceptionFactory.ConstructFromClassName(GetType().FullName);
-        }
-
-        public override TypeInfo StreamedType
-        {
-            get { return _Type; }
-        }
-
-        public override void Align()
-        {
-            int size = _Type.GetBytePackingSize();
-            if (_Position % size != 0)
-                _Position += size - _Position % size;
-        }
-
-        public override int Read(byte[] buffer, int offset, int count)
-        {
-            CheckClosed();
-            int n = Math.Min(count, _Data.Length - _Position);
-            Buffer.BlockCopy(_Data, _Position, buffer, offset, n);
-            _Position += n;
-            return n;
-        }
-
-        protected override void Dispose(bool disposing)
-        {
-            _Closed = true;
-            base.Dispose(disposing);
         }
     }
 }
