@@ -111,8 +111,8 @@ namespace SelviZa.TruViewPublish.API.Utils
             Bitmap writeBitmap = bitmap;
             if (bFlipVert)
             {
-                // Flips a clone so that the caller's bitmap is left unchanged. The clone is not
-                // disposed here.
+                // Flips a clone so that the caller's bitmap is left unchanged. The clone is
+                // disposed before this method returns.
                 writeBitmap = bitmap.Clone(new Rectangle(0, 0, bitmap.Width, bitmap.Height), bitmap.PixelFormat);
                 writeBitmap.RotateFlip(RotateFlipType.Rotate180FlipX);
             }
@@ -128,6 +128,7 @@ namespace SelviZa.TruViewPublish.API.Utils
             // false instead of failing inside Save.
             if (encoderInfo == null)
             {
+                if (bFlipVert) writeBitmap.Dispose();
                 return false;
             }
 
@@ -139,6 +140,7 @@ namespace SelviZa.TruViewPublish.API.Utils
 
             // write the new image
             writeBitmap.Save(fileName, encoderInfo, null);
+            if (bFlipVert) writeBitmap.Dispose();
 
             return true;
         }
