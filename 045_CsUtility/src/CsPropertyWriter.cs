@@ -89,7 +89,7 @@ namespace CsUtility
         /// <param name="ctr">Container to save.</param>
         /// <param name="target">Target to save to.</param>
         /// <param name="options">Options for the save. If options = null, or does not contain an AugmentationTargetGeneral tag, this function will first try a file URL copy.</param>
-        /// <returns>null, if this persistence can not be supported.</returns>
+        /// <returns>An event that is set when the save has finished.</returns>
         public static ManualResetEvent SaveAs(IRPropertyContainer ctr, string target, NVElementaryNamedValuesEx options)
         {
             // first try to special case through file url's, if not fall through to the property policy
@@ -100,13 +100,16 @@ namespace CsUtility
                 // don't use copy for mutable containers unless it is a pending .pcst color extension
                 if (!(ctr is IRMutablePropertyContainer))
                 {
-                    // A null from the copy path is returned to the caller as is. It does not fall
-                    // back to the property policy.
-                    return FileCopyTranslation(loc, target, options);
+                    // A null from the copy path falls through to the property policy below.
+                    ManualResetEvent copied = FileCopyTranslation(loc, target, options);
+                    if (copied != null)
+                        return copied;
                 }
                 else if (IsColorExtension(ctr))
                 {
-                    return FileCopyTranslation(loc, target, options);
+                    ManualResetEvent copied = FileCopyTranslation(loc, target, options);
+                    if (copied != null)
+                        return copied;
                 }
             }
 
@@ -168,7 +171,7 @@ namespace CsUtility
             }
 
             // When both sides resolve to local form, each must be a file URL. Otherwise no copy is
-            // attempted and null tells SaveAs the copy cannot be done.
+            // attempted and null tells SaveAs to save through the property policy instead.
             if (!newTargetLocal)
             {
                 if (!UrlFileName.IsFileUrl(destLocalLoc.EscapedForm))
