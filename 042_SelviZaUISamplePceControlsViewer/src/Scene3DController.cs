@@ -27,6 +27,10 @@ namespace SelviZa.UISample.PceControls.Viewer
       IScene3DView theView = View as IScene3DView;
       if (theView != null)
       {
+        // Rendering is cancelled before the point cloud renderables are disposed, so a render in
+        // progress stops before its next renderable instead of drawing disposed point clouds. The
+        // cancel does not wait for the renderable being drawn.
+        theView.CancelRender();
         //AutoDispose all point cloud renderables
         List<IPointCloudRenderable> pointCloudRenderables = new List<IPointCloudRenderable>(10);
         // The renderables are copied to a list before disposal, so the renderer's collection is
@@ -41,9 +45,6 @@ namespace SelviZa.UISample.PceControls.Viewer
           pcr.Dispose();
         }
 
-        // Rendering is cancelled before the drawing area is cleared and the renderables are
-        // removed, so no draw runs on disposed point clouds.
-        theView.CancelRender();
         theView.Renderer.ClearDrawingArea();
         theView.Renderer.RemoveRenderables();
         // The view model is closed before the data model, which disposes of the point cloud store.
