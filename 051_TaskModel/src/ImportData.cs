@@ -571,15 +571,6 @@ namespace TaskModel
             {
                 AddChildXml(scanworldNode, CyJobType.AutoTarget);
             }
-            //We always jumped the auto targets, added in the previous step!
-            for (int i = 0; i < this.ChildJobs.Count; i++)
-            {
-                if (this.ChildJobs[i].JobType == CyJobType.AutoTarget)
-                {
-                    this.ChildJobs.RemoveAt(i);
-                    i--;
-                }
-            }
             parentNode.AppendChild(scanworldNode);
             return scanworldNode;
         }
