@@ -211,7 +211,7 @@ namespace PceSampleApp
 
         /// <summary>
         /// Computes the signed distance of every queried point to the plane. The mean, mean
-        /// absolute and RMS errors are taken over all points but divided by the inlier count only.
+        /// absolute and RMS errors are taken over the inliers only.
         /// The box is reset and then holds only the inliers, in plane coordinates.
         /// </summary>
         static private NVNamedValues ComputeFitStatistics(ValueTypePropertyDataSource<Point3D> dataSource, PlaneWithBasis plane,
@@ -229,13 +229,13 @@ namespace PceSampleApp
             foreach (Point3D point in dataSource)
             {
                 double error = normal.Dot((Vector3D)point) + offset;
-                sum += error;
-                sumAbsolute += Math.Abs(error);
-                sumSquare += error * error;
                 // A distance exactly equal to the tolerance counts as an inlier. Written as a
                 // negated comparison, a NaN error also counts as an inlier.
                 if (!(Math.Abs(error) > outlierTolerance))
                 {
+                    sum += error;
+                    sumAbsolute += Math.Abs(error);
+                    sumSquare += error * error;
                     ++pointsUsed;
                     Point2D point2D = plane.FromWorldCoordinates(point);
                     box2D.Add(point2D);

@@ -254,17 +254,17 @@ namespace PceSampleApp
                 // plane. For example, with normal (0,0,1) and offset -2, the point (1,1,5) gives a
                 // distance of 3.
                 double dist = planeNormal.Dot((Vector3D)point) + planeOffset;
-                meanError += dist;
-                meanAbsoluteError += Math.Abs(dist);
-                standardDeviation += dist * dist;
                 // only include points that aren't outliers
                 if (Math.Abs(dist) > outlierTolerance)
                 {
                     ++outlierCount;
                     continue;
                 }
-                // Only points within the tolerance are counted. pointCount is the divisor for all
-                // three statistics below.
+                meanError += dist;
+                meanAbsoluteError += Math.Abs(dist);
+                standardDeviation += dist * dist;
+                // Only points within the tolerance are summed and counted. pointCount is the
+                // divisor for all three statistics below.
                 ++pointCount;
                 // The box is built in the plane's own 2D coordinates, not world coordinates, and
                 // covers only the points that were counted.
