@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using SelviZa.ApiFramework.Core;
+using SelviZa.LinearAlgebra;
 using SelviZa.PointCloudEngine.Codecs.Sample;
 using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.PrivateUtilities;
@@ -11,8 +12,8 @@ namespace PceSampleApp.Tools.Tests
 	/// A small .scod file (headerless records of three doubles and a 2-byte intensity) in a fresh
 	/// folder: a 21 x 21 grid (x, y) = (-0.5 + i / 20, -0.5 + j / 20) at z = 0 with intensity
 	/// 21 i + j, inside the view of the renderer's initial camera (the sample codec gives no
-	/// bounding box to fit the camera to). It is opened by the sample codec's reader as
-	/// PropertyPolicy joins it once the licence check has passed.
+	/// bounding box to fit the camera to), followed by any extra points given. It is opened by the
+	/// sample codec's reader as PropertyPolicy joins it once the licence check has passed.
 	/// </summary>
 	public sealed class ScodCloud : IDisposable
 	{
@@ -20,7 +21,7 @@ namespace PceSampleApp.Tools.Tests
 		public readonly string Folder = Path.Combine(Path.GetTempPath(), "pcesampleapp-tools-" + Guid.NewGuid().ToString("N"));
 		private readonly string _Path;
 
-		public ScodCloud()
+		public ScodCloud(params Point3D[] extraPoints)
 		{
 			Directory.CreateDirectory(Folder);
 			_Path = Path.Combine(Folder, "grid.scod");
@@ -35,6 +36,13 @@ namespace PceSampleApp.Tools.Tests
 						writer.Write(0.0);
 						writer.Write((short)(i * Side + j));
 					}
+				}
+				foreach (Point3D point in extraPoints)
+				{
+					writer.Write(point.X);
+					writer.Write(point.Y);
+					writer.Write(point.Z);
+					writer.Write((short)0);
 				}
 			}
 		}
