@@ -47,9 +47,15 @@ public class NVMeshTriangle : NVPrimitiveNamedValues {
   public NVMeshTriangle() : this((TypeInfo)_DefaultTypeInfo.Clone(), false) { }
   public NVMeshTriangle(TypeInfo typeInfo) : this(typeInfo, false) { }
   /// <summary>
-  /// The fromSubclass flag is not passed to the base; the base always receives true.
+  /// The fromSubclass flag is not passed to the base; the base always receives true. Each vertex
+  /// starts as a default record of the vertex type in the type info, so a new triangle can be
+  /// read in place.
   /// </summary>
-  protected NVMeshTriangle(TypeInfo typeInfo, bool fromSubclass) : base(typeInfo, true) { }
+  protected NVMeshTriangle(TypeInfo typeInfo, bool fromSubclass) : base(typeInfo, true) {
+    _Vertex0 = (NVPrimitiveNamedValuesEx)NamedValuesBuilder.CreateDefaultPrimitiveNamedValues(typeInfo.Fields[0].Type);
+    _Vertex1 = (NVPrimitiveNamedValuesEx)NamedValuesBuilder.CreateDefaultPrimitiveNamedValues(typeInfo.Fields[1].Type);
+    _Vertex2 = (NVPrimitiveNamedValuesEx)NamedValuesBuilder.CreateDefaultPrimitiveNamedValues(typeInfo.Fields[2].Type);
+  }
 
   /**
    * <summary>
@@ -522,8 +528,8 @@ public class NVMeshTriangle : NVPrimitiveNamedValues {
   [System.Security.Permissions.SecurityPermissionAttribute(System.Security.Permissions.SecurityAction.LinkDemand, Flags=System.Security.Permissions.SecurityPermissionFlag.SerializationFormatter)]
   public override void Deserialize(PrimitiveNamedValuesDeserializer deserializer) {
     base.Deserialize(deserializer);
-    // Read takes the current field instance, not a new one, so each vertex is presumably filled in
-    // place. The order must match Serialize: base data first, then Vertex0, Vertex1, Vertex2.
+    // Read takes the current field instance, not a new one, so each vertex is filled in place. The
+    // order must match Serialize: base data first, then Vertex0, Vertex1, Vertex2.
     deserializer.Read(_Vertex0);
     deserializer.Read(_Vertex1);
     deserializer.Read(_Vertex2);

@@ -62,9 +62,13 @@ public class NVTriangleIndexes : NVPrimitiveNamedValues
 	{
 	}
 
+	/// <summary>
+	/// The corner list starts as three zeros, so a new record can be read in place.
+	/// </summary>
 	protected NVTriangleIndexes(TypeInfo typeInfo, bool fromSubclass)
 		: base(typeInfo, fromSubclass: true)
 	{
+		_Vertexes = (IList<int>)ValueTypeCollectionBuilder.CreateDefaultPrimitiveList(typeInfo.Fields[0].Type, 3);
 	}
 
 	/// <summary>
