@@ -1068,19 +1068,20 @@ namespace SelviZa.UISample.Framework
 			{
 				SetCommandCheckState(_CurrentUICommand, false);
 			}
-			// This handler assumes MapCommand has already run on the item. An unmapped item leaves
-			// _CurrentUICommand null, and the next use of it throws.
+			// An item that MapCommand did not bind still holds its tool name as Tag. It leaves
+			// _CurrentUICommand null: the previous tool is ended and nothing is executed.
 			_CurrentUICommand = ((ToolStripMenuItem)sender).Tag as BaseUICommand;
 			// delete all registered events
 			RemoveUserInputListeners();
-            Control uiInputTarget = _CurrentUICommand.Controller.View.UserInputTargetControl;
+            Control uiInputTarget = _CurrentUICommand != null ? _CurrentUICommand.Controller.View.UserInputTargetControl : null;
             if (uiInputTarget != null)
 			{
 				// The arrow cursor is restored first, so a tool that wants a different cursor has
 				// to set it in ExecuteTool.
 				uiInputTarget.Cursor = Cursors.Arrow;
 			}
-			_CurrentUICommand.ExecuteTool();
+			if (_CurrentUICommand != null)
+				_CurrentUICommand.ExecuteTool();
 
 			//In case the param state is not correct but toolstrip buttons
 			this.UpdateUIElementsState();
@@ -1102,18 +1103,19 @@ namespace SelviZa.UISample.Framework
 				SetCommandCheckState(_CurrentUICommand, false);
 			}
 
-			// The same rule as the menu handler applies: the button's Tag must already be a
-			// BaseUICommand.
+			// The same rule as the menu handler applies: a button whose Tag is not a
+			// BaseUICommand ends the previous tool and executes nothing.
 			this._CurrentUICommand = ((ToolStripButton)sender).Tag as BaseUICommand;
 			// delete all registered events
 			RemoveUserInputListeners();
 
-            Control uiInputTarget = _CurrentUICommand.Controller.View.UserInputTargetControl;
+            Control uiInputTarget = _CurrentUICommand != null ? _CurrentUICommand.Controller.View.UserInputTargetControl : null;
             if (uiInputTarget != null)
 			{
 				uiInputTarget.Cursor = Cursors.Arrow;
 			}
-			_CurrentUICommand.ExecuteTool();
+			if (_CurrentUICommand != null)
+				_CurrentUICommand.ExecuteTool();
 
 			//In case the param state is not correct but toolstrip buttons
 			this.UpdateUIElementsState();
