@@ -155,9 +155,10 @@ namespace SelviZa.Geometry
                 throw SyroNo<NullArgumentException>.ConstructFromResource(StringTable.NullArgument);
             }
 
-            // Exact comparison of unit directions: nearly parallel lines take this branch, where d
-            // is close to zero and the result can be unstable.
-            if (_Direction != line.Direction && _Direction != -(line.Direction))
+            // Directions parallel within the angle tolerance of IsParallel, in either sense, take
+            // the parallel branch below, as d would be zero or nearly so and the divisions
+            // would grow without bound.
+            if (!IsParallel(line.Direction))
             {
 
                 Vector2D w0 = line.Point - _Origin;
@@ -283,9 +284,9 @@ namespace SelviZa.Geometry
 
         public override int GetHashCode()
         {
-            // This hash differs for equal lines that have different origins or reversed
-            // directions.
-            return _Origin.GetHashCode() ^ _Direction.GetHashCode();
+            // Equals accepts any origin on the line and a reversed direction, so only the
+            // direction's component magnitudes, which a reversal keeps, go into the hash.
+            return Math.Abs(_Direction[0]).GetHashCode() ^ Math.Abs(_Direction[1]).GetHashCode();
         }
         #endregion
     }

@@ -204,8 +204,8 @@ namespace SelviZa.Geometry
 		{
 			if (null == line) throw SyroNo<NullArgumentException>.ConstructFromResource(StringTable.NullArgument);
 			// Collinear needs a parallel direction and the other line's point lying on this line,
-			// tested with a tolerance of zero.
-			return (IsParallel(line._Direction) && IsOn(line.Point, 0));
+			// tested within Tolerances.Length so that rounding in the projection does not fail it.
+			return (IsParallel(line._Direction) && IsOn(line.Point, Tolerances.Length));
 		}
 
 		/// <summary>
@@ -218,9 +218,9 @@ namespace SelviZa.Geometry
 		{
 			if (null == line) throw SyroNo<NullArgumentException>.ConstructFromResource(StringTable.NullArgument);
 
-			// This is an exact component comparison of the two unit directions. Nearly parallel
-			// lines fall through to the closest-point computation instead.
-			if (_Direction == line.Direction || _Direction == -line.Direction)
+			// Parallel lines, within the angle tolerance of Vector3D.IsParallel and in either
+			// direction, always share a plane.
+			if (IsParallel(line.Direction))
 			{
 				return true;
 			}
@@ -229,10 +229,11 @@ namespace SelviZa.Geometry
 			// if intersection found, they are coplanar
 			Point3D otherPoint = new Point3D(0);
 			// Non-parallel lines are coplanar only when their closest points coincide, which means
-			// they meet. The Equals call decides how exact that comparison is.
+			// they meet. The points are compared within Tolerances.Length, as rounding keeps them
+			// from matching exactly.
 			Point3D thisPoint = ClosestPointToLine(line, out otherPoint);
 
-			return otherPoint.Equals(thisPoint);
+			return otherPoint.EqualsWithinAbsoluteTolerance(thisPoint);
 		}
 
 		/// <summary>
@@ -246,9 +247,10 @@ namespace SelviZa.Geometry
 		{
 			if (null == line) throw SyroNo<NullArgumentException>.ConstructFromResource(StringTable.NullArgument);
 
-			// The exact comparison means that nearly parallel directions take this branch. There
-			// lenSqr approaches zero and the divisions below grow without bound.
-			if (_Direction != line.Direction && _Direction != -line.Direction)
+			// Directions parallel within the angle tolerance of Vector3D.IsParallel, in either
+			// sense, take the parallel branch below, as lenSqr would be zero or nearly so and the
+			// divisions would grow without bound.
+			if (!IsParallel(line.Direction))
 			{
 				// non-parallel lines
 				// using linear algebra compute the closest point along each line
@@ -459,9 +461,9 @@ namespace SelviZa.Geometry
 
 			bool icp = false;
 			intersectionPoint = new Point3D();
-			// Parallel or equal directions are reported as not intersecting, even when the lines
-			// are collinear.
-			if (_Direction == line._Direction || _Direction == -line._Direction)
+			// Directions parallel within the angle tolerance of Vector3D.IsParallel are reported
+			// as not intersecting, even when the lines are collinear.
+			if (IsParallel(line._Direction))
 			{
 				// parallel lines
 				icp = false;
@@ -471,9 +473,9 @@ namespace SelviZa.Geometry
 				Point3D otherPoint = new Point3D(0);
 				intersectionPoint = ClosestPointToLine(line, out otherPoint);
 
-				// IsOn uses a tolerance of zero, so this holds only when the computed closest
-				// points match exactly. Skew lines and rounding both give false.
-				if (IsOn(intersectionPoint) && line.IsOn(intersectionPoint))
+				// IsOn is tested within Tolerances.Length, so rounding in the closest points does
+				// not hide an intersection, while skew lines farther apart still give false.
+				if (IsOn(intersectionPoint, Tolerances.Length) && line.IsOn(intersectionPoint, Tolerances.Length))
 				{
 					icp = true;
 				}
@@ -515,9 +517,9 @@ namespace SelviZa.Geometry
 			if (line != null)
 			{
 				// Two lines are equal when they are parallel and this line contains the other's
-				// point, so lines with different stored origins or opposite directions can still
-				// be equal.
-				return (Direction.IsParallel(line.Direction) && IsOn(line.Point));
+				// point within Tolerances.Length, so lines with different stored origins or
+				// opposite directions can still be equal.
+				return (Direction.IsParallel(line.Direction) && IsOn(line.Point, Tolerances.Length));
 			}
 			return false;
 		}
@@ -537,9 +539,10 @@ namespace SelviZa.Geometry
 		/// <returns>A hash code.</returns>
 		public override int GetHashCode()
 		{
-			// The hash uses the stored origin and direction, while Equals accepts other origins
-			// and reversed directions. Equal lines can therefore hash differently.
-			return _Origin.GetHashCode() ^ _Direction.GetHashCode();
+			// Equals accepts any origin on the line, a reversed direction and directions parallel
+			// within a tolerance, so no stored value is the same for all equal lines. Every line
+			// therefore gets the same hash and Equals alone tells lines apart.
+			return 0;
 		}
 
 		/// <summary>
