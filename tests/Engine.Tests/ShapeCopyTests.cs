@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using SelviZa.ApiFramework.Core;
 using SelviZa.PointCloudEngine.Images;
+using SelviZa.PointCloudEngine.Mesh;
 using SelviZa.PointCloudEngine.PointClouds;
 using SelviZa.PointCloudEngine.PointClouds.Visualization;
 using Xunit;
@@ -9,8 +10,8 @@ using Xunit;
 namespace Engine.Tests
 {
     /// <summary>
-    /// Shapes, filters and viewports as their constructors leave them: copied with Clone, and
-    /// read in place from the binary form.
+    /// Shapes, filters, viewports and mesh records as their constructors leave them: copied with
+    /// Clone, and read in place from the binary form.
     /// </summary>
     public class ShapeCopyTests
     {
@@ -56,17 +57,43 @@ namespace Engine.Tests
         [InlineData(typeof(NVPlaneWithBasis))]
         [InlineData(typeof(NVViewport))]
         [InlineData(typeof(NVPerspectiveViewport))]
+        [InlineData(typeof(NVTriangleIndexes))]
+        [InlineData(typeof(NVMeshTriangle))]
         public void NewInstancesReadTheirBinaryFormInPlace(Type type)
         {
             NVPrimitiveNamedValues written = NamedValuesBuilder.CreateDefaultPrimitiveNamedValues(TypeInfoFactory.GetTypeInfo(type));
             double next = 1;
             Fill(written, ref next);
+
+            ReadInPlace(written, (NVPrimitiveNamedValues)Activator.CreateInstance(type));
+        }
+
+        [Fact]
+        public void NewTriangleOfAVertexTypeReadsItsVertexesInPlace()
+        {
+            TypeInfo vertexType = TypeInfoFactory.GetTypeInfo(typeof(NVPrimitiveNamedValuesEx));
+            vertexType.AddField(SelviZa.PointCloudEngine.WellKnownFields.Location3DProperty);
+            TypeInfo triangleType = SelviZa.PointCloudEngine.Mesh.WellKnownFields.GetVertexesProperty(vertexType).Type;
+            NVPrimitiveNamedValues written = NamedValuesBuilder.CreateDefaultPrimitiveNamedValues(triangleType);
+            double next = 1;
+            Fill(written, ref next);
+            NVMeshTriangle read = new NVMeshTriangle(triangleType);
+
+            ReadInPlace(written, read);
+            Assert.Equal(written, read.Clone());
+        }
+
+        /// <summary>
+        /// Writes the record and a marker, reads the record into the given one and checks that it
+        /// equals the written one and that the marker follows it.
+        /// </summary>
+        private static void ReadInPlace(NVPrimitiveNamedValues written, NVPrimitiveNamedValues read)
+        {
             MemoryStream stream = new MemoryStream();
             PrimitiveNamedValuesSerializer serializer = new PrimitiveNamedValuesSerializer(stream);
             serializer.Write(written);
             serializer.Write(-7);
 
-            NVPrimitiveNamedValues read = (NVPrimitiveNamedValues)Activator.CreateInstance(type);
             PrimitiveNamedValuesDeserializer deserializer = new PrimitiveNamedValuesDeserializer(stream.ToArray());
             deserializer.Read(read);
 
